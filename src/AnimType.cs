@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum AnimType{
+	ZOOMINOUT,
+	UPDOWN,
+	LEFTRIGHT,
+	BOUNCE,
+	ROTATE,
+	LEFTRIGHTORUPDOWN,
+	POPUPEFFECT
+		}

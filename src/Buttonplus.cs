@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class Buttonplus : MonoBehaviour
+{
+	
+	// Use this for initialization
+	void Start ()
+	{
+		
+	}
+	
+	private void OnMouseDown()
+	{
+		if(Spinit.raisemoney && Spinit.spincount!=0)
+			Spinit.betAmount += Spinit.betIncrement;
+	}
+	
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void Light2DEvent(GameObject obj, Light2DEmitter hitObject);

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public enum TransformType{POSITION, SCALE, ROTATION}
+public enum MovePath{Linear, Perabolic, PerabolicTopToBottom}
