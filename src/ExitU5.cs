@@ -21,7 +21,7 @@ public class ExitU5 : MonoBehaviour
 		// In InGame the quit board opens only during live play, with no fail, cleared, game-over
 		// or no-moves popup up. In farm_menu only the exit camera is shown. Other scenes do
 		// nothing.
-		if (Application.loadedLevelName == "InGame" && GameObject.Find ("LevelFail") == null && GameObject.Find ("level_cleared") == null && !WinningConditions.obj.isGameOver && !WinningConditions.showNoMovesPopup && GameManager.mee.gameState == GameState.game) {
+		if (Application.loadedLevelName == "InGame" && GameObject.Find ("LevelFail") == null && GameObject.Find ("level_cleared") == null && !WinningConditions.obj.isGameOver && !WinningConditions.showNoMovesPopup && GameManager.mee.gameState == GameState.GameActive) {
 			gameConfigs.ismoreGamesShowing=true;
 			PopUpNavigator.mee.quitHolder.SetActive (true);
 			iTween.ScaleTo (PopUpNavigator.mee.quitboard.gameObject, iTween.Hash ("x", 3.12f, "y", 3.12f, "time", 0.5f));
@@ -41,7 +41,7 @@ public class ExitU5 : MonoBehaviour
 		gameConfigs.ismoreGamesShowing=false;
 		// An inactive Exitcam means the in-game quit board path was taken, so play is resumed only
 		// then.
-		if (Application.loadedLevelName == "InGame" && !Exitcam.activeInHierarchy && GameManager.mee.gameState == GameState.game) {
+		if (Application.loadedLevelName == "InGame" && !Exitcam.activeInHierarchy && GameManager.mee.gameState == GameState.GameActive) {
 			onMouseDownFun.mee.QuitIngame_NO ();
 			GameManager.gamePaused=false;
 		}

@@ -11,18 +11,18 @@ public class ListenerClass : MonoBehaviour {
 		GameObject.Find ("messageTxt").GetComponent<TextMesh> ().text = PlayerPrefs.GetInt(StoreManager.KEY_COINS).ToString();
 	}
 
-	public static void sendEventTypeOf(string eventtype , object paramsExtra){
+	public static void sendEventTypeOf(string eventtype , object paramsExtra = null){
 		mygobj.SendMessage (eventtype, paramsExtra);
 
 	}
 
-	public void gemsupdatedfun(  ) {
+	public void coinsupdatedfun(  ) {
 		print ("***M3MEvent Fired coinsupdatedfun =" + PlayerPrefs.GetInt(StoreManager.KEY_COINS));
 		GameObject.Find ("messageTxt").GetComponent<TextMesh> ().text = PlayerPrefs.GetInt(StoreManager.KEY_COINS).ToString();
 
 	}
 
-	public void coinsupdatedfun(  ) {
+	public void gemsupdatedfun(  ) {
 		print ("***M3MEvent Fired coinsupdatedfun =" + PlayerPrefs.GetInt(StoreManager.KEY_COINS));
 
 	}

@@ -1,0 +1,80 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Lives: at most 5, kept in "GameLifes" and StoreManager.NoOfLives. A lost life comes back every
+/// RefillSeconds; while "GivenLives" + "Limit" hours last, lives are unlimited.
+/// </summary>
+public class CountTimer : MonoBehaviour {
+
+	public static CountTimer Instance;
+	public const int MaxLives = 5;
+	public static string LivesKey = "GameLifes", RefillKey = "LifeRefillFrom";
+	public int RefillSeconds = 1800;
+	public TextMesh timerTxt;
+
+	void Awake () {
+		Instance = this;
+		DontDestroyOnLoad(gameObject);
+		if (!PlayerPrefs.HasKey(LivesKey))
+			PlayerPrefs.SetInt(LivesKey, MaxLives);
+		StoreManager.NoOfLives = PlayerPrefs.GetInt(LivesKey);
+	}
+
+	public static bool Unlimited {
+		get {
+			DateTime given;
+			return DateTime.TryParse(PlayerPrefs.GetString(StoreManager.UNLIMITED_LIVES), out given)
+				&& DateTime.Now < given.AddHours(PlayerPrefs.GetFloat("Limit", 24f));
+		}
+	}
+
+	public void AddLives (int lives) {
+		SetLives(Math.Min(MaxLives, PlayerPrefs.GetInt(LivesKey) + lives));
+	}
+
+	public void DecreaseLive () {
+		if (Unlimited)
+			return;
+		int lives = Math.Max(0, PlayerPrefs.GetInt(LivesKey) - 1);
+		if (lives < MaxLives && PlayerPrefs.GetInt(LivesKey) == MaxLives)
+			PlayerPrefs.SetString(RefillKey, DateTime.Now.ToString("o"));
+		SetLives(lives);
+		PushNotificator.ShowLocalNotification((MaxLives - lives) * RefillSeconds);
+	}
+
+	void SetLives (int lives) {
+		PlayerPrefs.SetInt(LivesKey, lives);
+		StoreManager.NoOfLives = lives;
+		GameObject label = GameObject.Find("lifes_txt");
+		if (label)
+			label.GetComponent<TextMesh>().text = "L: " + lives;
+	}
+
+	void Update () {
+		if (GameConfigs2015.mee && GameConfigs2015.mee.GotUnlimitedLives) {
+			GameConfigs2015.mee.GotUnlimitedLives = false;
+			PopUpNavigator.GiveUnlimitedLives();
+		}
+		int lives = PlayerPrefs.GetInt(LivesKey);
+		if (Unlimited && lives < MaxLives)
+			SetLives(MaxLives);
+		if (lives >= MaxLives) {
+			if (timerTxt) timerTxt.text = "Full";
+			return;
+		}
+		DateTime from;
+		if (!DateTime.TryParse(PlayerPrefs.GetString(RefillKey), null, System.Globalization.DateTimeStyles.RoundtripKind, out from)) {
+			from = DateTime.Now;
+			PlayerPrefs.SetString(RefillKey, from.ToString("o"));
+		}
+		double waited = (DateTime.Now - from).TotalSeconds;
+		int earned = (int)(waited / RefillSeconds);
+		if (earned > 0) {
+			PlayerPrefs.SetString(RefillKey, from.AddSeconds(earned * RefillSeconds).ToString("o"));
+			AddLives(earned);
+		}
+		if (timerTxt)
+			timerTxt.text = TimeSpan.FromSeconds(RefillSeconds - waited % RefillSeconds).ToString(@"mm\:ss");
+	}
+}

@@ -1,0 +1,47 @@
+using Parse;
+using UnityEngine;
+
+/// <summary>
+/// Sign-in follow-ups, the free game offer (its image and store link come from the settings
+/// FARM_FREEGAME_IMAGE and FARM_FREEGAME_LINK) and the Parse counters of purchases, level
+/// completes, fails, quits, level loads and game closes.
+/// </summary>
+public class GameConfigs2015 : MonoBehaviour {
+
+	public static GameConfigs2015 mee;
+	public bool GotUnlimitedLives;
+	public static bool ShowAchievementsOnSignIn, ShowLeaderBoardsOnSignIn;
+	public static string DownLoadFreegameImg = System.Environment.GetEnvironmentVariable("FARM_FREEGAME_IMAGE") ?? string.Empty;
+	public static string DownLoadFreegameData = System.Environment.GetEnvironmentVariable("FARM_FREEGAME_LINK") ?? string.Empty;
+	public static string[] allMoregamesImgData = { DownLoadFreegameImg };
+	public static ParseObject myPurchases, myLCs, myLFs, myQuits, myLL, myGameClose;
+	public static int FreeGameReward = 500;
+
+	void Awake () {
+		mee = this;
+		DontDestroyOnLoad(gameObject);
+		myPurchases = new ParseObject("Purchases");
+		myLCs = new ParseObject("LevelCompletes");
+		myLFs = new ParseObject("LevelFails");
+		myQuits = new ParseObject("Quits");
+		myLL = new ParseObject("LevelLoads");
+		myGameClose = new ParseObject("GameCloses");
+	}
+
+	/// <summary>Opens the free game in the store; its reward can then be claimed.</summary>
+	public static void downLoadNewGame () {
+		Application.OpenURL(DownLoadFreegameData);
+		PlayerPrefs.SetInt("FreeGameDownloaded", 1);
+	}
+
+	public static void cliamNow () {
+		if (PlayerPrefs.GetInt("FreeGameDownloaded") != 1)
+			gameConfigs.mee.jarToast("Download the game first");
+		else if (PlayerPrefs.GetInt("FreeGameClaimed") == 1)
+			gameConfigs.mee.jarToast("Reward already claimed");
+		else {
+			PlayerPrefs.SetInt("FreeGameClaimed", 1);
+			StoreManager.AddCoins(FreeGameReward);
+		}
+	}
+}
