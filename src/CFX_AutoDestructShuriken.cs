@@ -7,6 +7,7 @@ public class CFX_AutoDestructShuriken : MonoBehaviour {
 
 	void OnEnable()
 	{
+		StartCoroutine("CheckIfAlive");
 	}
 	
 	/// <summary>

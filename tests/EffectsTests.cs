@@ -1,0 +1,133 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 34-36 and 38: effect scripts run frame by frame on the engine.</summary>
+public class EffectsTests : GameTest
+{
+	static T With<T>(string name, System.Action<T> set = null) where T : Component
+	{
+		T c = Wire.Add<T>(Wire.Obj(name));
+		if (set != null) set(c);
+		return c;
+	}
+
+	static RPlayer Player()
+	{
+		Wire.Sizes["RPlayer.soundclips"] = 4;
+		Wire.Sizes["RPlayer.source4clips"] = 1;
+		Wire.Sizes["RPlayer.source5clips"] = 1;
+		return With<RPlayer>("RPlayer");
+	}
+
+	[Fact]
+	public void TweensMoveScaleFadeAndCallBack()
+	{
+		Wire.Sizes["bar.Stars"] = 3;
+		Wire.Sizes["zipzap_power.allItems"] = 4;
+		bar stars = null; GameObject zip = null, falling = null; Doors_dallelix doors = null; ArrowAnim arrow = null;
+		Runtime.Build(() =>
+		{
+			Player();
+			Wire.Obj("Barscale");
+			stars = With<bar>("bar");
+			zip = With<zipzap_power>("zipzap").gameObject;
+			falling = With<testtween>("falling").gameObject;
+			doors = With<Doors_dallelix>("Doors");
+			arrow = With<ArrowAnim>("arrow");
+			arrow.gameObject.AddComponent<MeshRenderer>();
+		});
+		Wait(0.3f);
+		stars.ShowOneStar();
+		doors.CloseDoors();
+		Wait(1.2f);
+		Assert.InRange(arrow.GetComponent<Renderer>().material.color.a, 0f, 0.15f);
+		Wait(0.3f);
+
+		Assert.Equal(-1f, falling.transform.position.y, 2);
+		Assert.True(zip == null);
+		Assert.Equal(4.87f, doors.doorUp.transform.position.y, 2);
+		Assert.Equal(1, bar.StarCount);
+		Assert.Equal(6.097f, stars.Stars[0].transform.localPosition.x, 2);
+		Assert.Equal(0.3f, stars.Stars[0].transform.localScale.x, 2);
+		Wait(1.2f);
+		Assert.InRange(arrow.GetComponent<Renderer>().material.color.a, 0.85f, 1f);
+	}
+
+	[Fact]
+	public void MotionAndParticleScriptsTurnTimeAndDestroy()
+	{
+		RotateObject spinner = null; Rayenabler ray = null; GameObject effect = null, empty = null, sparks = null, kept = null;
+		Runtime.Scenes["next"] = () => { };
+		Runtime.Build(() =>
+		{
+			spinner = With<RotateObject>("spinner", r => r.speed = 90);
+			ray = With<Rayenabler>("ray");
+			GameObject fx = Wire.Obj("effect");
+			fx.AddComponent<Animator>().states = new[] { "Start", "Complete" };
+			fx.AddComponent<SR_LifeSpan>();
+			effect = fx;
+			empty = With<CFX_AutodestructWhenNoChildren>("empty").gameObject;
+			sparks = Wire.Obj("sparks");
+			sparks.AddComponent<ParticleSystem>().Play();
+			sparks.AddComponent<CFX_AutoDestructShuriken>();
+			kept = With<DontDestroy>("kept").gameObject;
+		});
+		ray.enableIt();
+		Wait(1f);
+		Assert.Equal(90f, spinner.transform.eulerAngles.z, 0);
+		Assert.True(ray.Ray_rot.activeSelf);
+		Assert.True(empty == null);
+		Assert.True(sparks == null);
+		Wait(0.6f);
+		Assert.False(ray.Ray_rot.activeSelf);
+		Assert.True(effect == null);
+
+		Application.LoadLevel("next");
+		Wait(0.1f);
+		Assert.True(spinner == null);
+		Assert.True(kept != null);
+	}
+
+	[Fact]
+	public void FindAndFitScalesAButtonToTheScreenWidth()
+	{
+		GUITexture button = null;
+		Runtime.Build(() =>
+		{
+			button = Wire.Obj("PlayButton").AddComponent<GUITexture>();
+			button.pixelInset = new Rect(0, 0, 100, 50);
+		});
+		GUIItils.FindAndFit("PlayButton");
+		Assert.Equal(100f * Screen.width / 1280, button.pixelInset.width, 3);
+		Assert.Equal(50f * Screen.width / 1280, button.pixelInset.height, 3);
+	}
+
+	[Fact]
+	public void AudioFollowsTheSwitchesAndChecksClipIndexes()
+	{
+		PlayerPrefs.SetInt(StoreManager.MusicOn, 0);
+		RPlayer player = null;
+		Runtime.Build(() => player = Player());
+		Assert.False(player.MUSICSOURCE.isPlaying);
+		player.EnableMusic();
+		Assert.True(player.MUSICSOURCE.isPlaying);
+
+		player.PlayClip(2, 0);
+		Assert.Equal(player.soundclips[2], player.SOUNDSOURCE.clip);
+		player.DisableSounds();
+		player.PlayClip(3, 0);
+		Assert.Equal(player.soundclips[2], player.SOUNDSOURCE.clip);
+		player.EnableSounds();
+
+		player.PlayClip(4, 0);
+		player.PlaySource5Clip(1, 0);
+		Assert.Single(Log.FindAll(l => l == "NOT ENOUGH CLIPS IN ARRAY.."));
+		Assert.Null(player.SOURCE5.clip);
+
+		player.PlaySource4Clip(0, 0);
+		AudioClip first = player.SOURCE4.clip;
+		player.source4clips[0] = new AudioClip();
+		player.PlaySource4Clip(0, 0);
+		Assert.Same(first, player.SOURCE4.clip);
+	}
+}
