@@ -1,6 +1,7 @@
 // The host's stand-in for what a Unity scene file holds: it adds a script to an object and wires
 // each public reference the scene would have set and the builder left unset, with a blank
-// placeholder named after the field (art, sounds and materials are blank).
+// placeholder named after the field (art, sounds and materials are blank; a placeholder
+// object has a sprite and a text label, either of which the scripts may read).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,6 +12,8 @@ public static class Wire
 {
 	/// <summary>Array lengths by "Type.field"; an array not listed stays empty.</summary>
 	public static readonly Dictionary<string, int> Sizes = new Dictionary<string, int>();
+	/// <summary>"Type.field" GameObject references that are prefabs (kept out of the scene).</summary>
+	public static readonly HashSet<string> Prefabs = new HashSet<string>();
 
 	public static GameObject Obj(string name, Transform parent = null, bool active = true)
 	{
@@ -51,18 +54,24 @@ public static class Wire
 					Sizes.TryGetValue(t.Name + "." + f.Name, out n);
 					if (n == 0 && v != null) continue;
 					Array a = Array.CreateInstance(f.FieldType.GetElementType(), n);
-					for (int i = 0; i < n; i++) a.SetValue(Make(f.GetElementType(), f.Name + i, c.transform), i);
+					for (int i = 0; i < n; i++) a.SetValue(Make(f.GetElementType(), f.Name + i, c.transform, t.Name + "." + f.Name), i);
 					f.SetValue(c, a);
 				}
-				else f.SetValue(c, Make(f.FieldType, f.Name, c.transform));
+				else f.SetValue(c, Make(f.FieldType, f.Name, c.transform, t.Name + "." + f.Name));
 			}
 	}
 
 	static Type GetElementType(this FieldInfo f) { return f.FieldType.GetElementType(); }
 
-	static object Make(Type type, string name, Transform parent)
+	static object Make(Type type, string name, Transform parent, string key)
 	{
-		if (type == typeof(GameObject)) { GameObject go = Obj(name, parent); go.AddComponent<MeshRenderer>(); return go; }
+		if (type == typeof(GameObject))
+		{
+			GameObject go = Prefabs.Contains(key) ? Runtime.Prefab(Obj(name)) : Obj(name, parent);
+			go.AddComponent<SpriteRenderer>();
+			go.AddComponent<TextMesh>();
+			return go;
+		}
 		if (type == typeof(Transform)) return Obj(name, parent).transform;
 		if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return Add(Obj(name, parent), type);
 		if (typeof(UnityEngine.Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)

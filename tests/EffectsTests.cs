@@ -73,12 +73,12 @@ public class EffectsTests : GameTest
 			kept = With<DontDestroy>("kept").gameObject;
 		});
 		ray.enableIt();
-		Wait(1f);
-		Assert.Equal(90f, spinner.transform.eulerAngles.z, 0);
+		Wait(1.1f);
+		Assert.Equal(99f, spinner.transform.eulerAngles.z, 0);
 		Assert.True(ray.Ray_rot.activeSelf);
 		Assert.True(empty == null);
 		Assert.True(sparks == null);
-		Wait(0.6f);
+		Wait(0.5f);
 		Assert.False(ray.Ray_rot.activeSelf);
 		Assert.True(effect == null);
 

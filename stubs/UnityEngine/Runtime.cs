@@ -27,9 +27,13 @@ namespace UnityEngine
 
 		class Invocation { public MonoBehaviour owner; public string method; public float due, repeat; }
 
-		internal static void Log(string line) { Logged?.Invoke(line); }
+		static readonly object logLock = new object();
+		internal static void Log(string line) { lock (logLock) Logged?.Invoke(line); }
 		internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && !g.isAsset).ToList(); }
 		internal static void Register(GameObject go) { objects.Add(go); }
+
+		/// <summary>The first object of that name, active or not (for the host's "show").</summary>
+		public static GameObject FindAny(string name) { return Live().FirstOrDefault(g => g.name == name); }
 
 		/// <summary>Builds a scene the way the host's builders do: Awake and OnEnable run once it is built.</summary>
 		public static void Build(Action builder)

@@ -1,0 +1,161 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 1-5, 19, 32, 33 and 37: from the splash to the menu, and the services around it.</summary>
+public class StartTests : GameTest
+{
+	[Fact]
+	public void SplashFadesInTheLogoThenOpensTheConfigScene()
+	{
+		Scenes.Register();
+		Application.LoadLevel(Scenes.First);
+		Wait(1f);
+		GameObject logo = Find("google_play");
+		Assert.InRange(logo.GetComponent<Renderer>().material.color.a, 0.4f, 0.6f);
+		Assert.Equal(1f, logo.transform.localScale.x, 1);
+		Assert.Equal(Scenes.First, Application.loadedLevelName);
+		Wait(1.1f);
+		Assert.Equal("gameConfigsDllJar", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ConfigSceneSetsFirstRunDefaultsStartsServicesAndOpensTheMenu()
+	{
+		StartGame();
+		Assert.Equal(50, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Assert.Equal(1, PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr));
+		Assert.Equal(1, PlayerPrefs.GetInt(StoreManager.SoundOn));
+		Assert.Equal(1, PlayerPrefs.GetInt(StoreManager.MusicOn));
+		Assert.Equal("50", Find("messageTxt").GetComponent<TextMesh>().text);
+		Assert.Contains("queryInventorySucceededEvent.==", Log);
+		Assert.Contains("[play games] init", Log);
+		Assert.Contains("[ads] Chartboost caches an interstitial at Default", Log);
+		Assert.Equal("device-player", PushNotificator.PushTag);
+		Assert.NotNull(Find("gameConfigs"));
+		Assert.Equal(0, Runtime.Exceptions);
+	}
+
+	[Fact]
+	public void MenuAppliesSavedAudioSignsInOnceAndItsButtonsOpenTheirPages()
+	{
+		StartGame("gameConfigsDllJar");
+		PlayerPrefs.SetInt(StoreManager.MusicOn, 0);
+		Wait(6);
+		Assert.False(farm_levelSelection.GameFx_music);
+		Assert.Equal(0f, Find("Music_obj").GetComponent<MusicObject>().MusicTrack[0].volume);
+		Wait(1.1f);
+		Assert.True(Prime31.PlayGameServices.isSignedIn());
+		Assert.True(Find("G_signout").activeSelf);
+		Assert.False(Find("G_signin").activeSelf);
+		Assert.Contains(PushNotificationsAndroid.Scheduled.Values, t => t.Contains("Farm"));
+
+		Do("click G_signout"); Wait(1.5f);
+		Assert.True(Find("G_signin").activeSelf);
+		Do("click leaderBoard"); Wait(0.3f);
+		Assert.Contains("[play games] shows leaderboard " + GSConfig.LB_1, Log);
+		Do("click settings_btn"); Wait(0.3f);
+		Assert.True(Find("settings_bg").activeSelf);
+		Do("click Shop_close_btn"); Wait(0.3f);
+		Assert.False(Find("settings_bg").activeSelf);
+		Do("click credits"); Wait(0.3f);
+		Assert.True(Find("About_bg").activeSelf);
+
+		Do("click play_btn"); Wait(0.3f);
+		Assert.Equal("Loading", Application.loadedLevelName);
+		Assert.True(Find("wheel").activeSelf);
+		Wait(1.5f);
+		Assert.Equal("farm_levelselection", Application.loadedLevelName);
+		Assert.False(Find("wheel").activeSelf);
+		Assert.Equal(0, Runtime.Exceptions);
+	}
+
+	[Fact]
+	public void BackKeyClosesTheTopPopupElseShowsTheExitBoard()
+	{
+		StartGame();
+		Do("click help_btn"); Wait(0.3f);
+		Assert.True(Find("help_01").activeSelf);
+		Do("key Escape");
+		Assert.False(Find("help_01").activeSelf);
+		Do("key Escape");
+		Assert.True(ExitU5.obj.Exitcam.activeSelf);
+		Do("click ExitNo"); Wait(0.3f);
+		Assert.False(ExitU5.obj.Exitcam.activeSelf);
+		Do("key Escape");
+		Do("click ExtiYes"); Wait(0.3f);
+		Assert.True(Find("ExitQuitTint").activeSelf);
+		Wait(2.1f);
+		Assert.Contains("Application.Quit", Log);
+	}
+
+	[Fact]
+	public void PromoCodeGivesCoinsOnceForTheRightCode()
+	{
+		StartGame();
+		Do("click settings_btn"); Wait(0.3f);
+		Do("click promocode"); Wait(0.3f);
+		Assert.Contains("[dialog] Enter Promo Code to Get 275 Coins Free, worth $9.99", Log);
+		Do("type WRONG");
+		Assert.Equal(50, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Do("click promocode"); Wait(0.3f);
+		Do("type promo2015");
+		Assert.Equal(325, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Assert.Equal("325", Find("messageTxt").GetComponent<TextMesh>().text);
+		Do("click promocode"); Wait(0.3f);
+		Do("type PROMO2015");
+		Assert.Equal(325, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+	}
+
+	[Fact]
+	public void PushWithFullLivesGivesUnlimitedLivesAndABadOneGivesNothing()
+	{
+		StartGame();
+		CountTimer.Instance.DecreaseLive();
+		CountTimer.Instance.DecreaseLive();
+		Assert.Equal(3, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Contains(PushNotificationsAndroid.Scheduled.Values, t => t.StartsWith("Lives full"));
+
+		Do("push {not json");
+		Do("push {\"userdata\":{\"custom\":\"other\"}}");
+		Wait(0.1f);
+		Assert.False(PlayerPrefs.HasKey("GivenLives"));
+		Assert.Equal(3, PlayerPrefs.GetInt("GameLifes"));
+
+		Do("push {\"userdata\":{\"custom\":\"fulllives\"}}");
+		Wait(0.1f);
+		Assert.True(CountTimer.Unlimited);
+		Assert.Equal(5, PlayerPrefs.GetInt("GameLifes"));
+		CountTimer.Instance.DecreaseLive();
+		Assert.Equal(5, StoreManager.NoOfLives);
+	}
+
+	[Fact]
+	public void AdsShowOnAdPagesUntilNoAdsIsBought()
+	{
+		StartGame();
+		gameConfigs.mee.runActions(gameConfigs.OTHER_page, 1);
+		Assert.DoesNotContain("devtag chartboost showInterstitial", Log);
+		gameConfigs.mee.runActions(gameConfigs.LEVELFAIL_page, 1);
+		Assert.Contains("devtag chartboost showInterstitial", Log);
+		Log.Clear();
+		PlayerPrefs.SetString(gameConfigs.NoAdsDone, "true");
+		gameConfigs.mee.runActions(gameConfigs.LEVELFAIL_page, 1);
+		Assert.DoesNotContain("devtag chartboost showInterstitial", Log);
+	}
+
+	[Fact]
+	public void PowerUpBoughtEventUpdatesItsLabelAndSavedCount()
+	{
+		TextMesh label = null;
+		Runtime.Build(() =>
+		{
+			Wire.Text("messageTxt");
+			Wire.Obj("listener").AddComponent<ListenerClass>();
+			label = Wire.Text("lolypoptxt", Wire.Obj("BoosterPanel").transform);
+		});
+		ExtraPack.powerPacks[0] = 7;
+		ListenerClass.sendEventTypeOf(M3MEvents.POWERUP_BUY_STATUS, StoreManager.LOLYPOP);
+		Assert.Equal("7", label.text);
+		Assert.Equal(7, PlayerPrefs.GetInt(StoreManager.powerUpsCount[0]));
+	}
+}
