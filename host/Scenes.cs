@@ -125,6 +125,5 @@ public static partial class Scenes
 
 public static partial class Scenes
 {
-	static void LevelSelection() { }
 	static void InGame() { }
 }

@@ -19,7 +19,7 @@ public class LController : MonoBehaviour
     private Vector3 speed = new Vector3(0, 2.0f, 0);
 
     int no = 1;
-    public static int totallevels = 300;
+    public static int totallevels = 500;
     private int index;
     private Vector3 focus_dist;
     public GameObject MovingIcon1;
@@ -69,8 +69,8 @@ public class LController : MonoBehaviour
 
     /// <summary>
     /// Pads the saved star record with '0' so it has one character per level, and leaves it
-    /// untouched when it is already at least totallevels long. With 300 levels, a stored "312"
-    /// becomes "312" followed by 297 zeros.
+    /// untouched when it is already at least totallevels long. With 500 levels, a stored "312"
+    /// becomes "312" followed by 497 zeros.
     /// </summary>
     public static void StarsStringSet()
     {
