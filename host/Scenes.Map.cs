@@ -26,6 +26,17 @@ public static partial class Scenes
 		Farm_shop shop = AllPopups(scene);
 		TargetBoardFor(scene, shop.SettingsPage);
 		Wire.Obj("BackButton", scene).AddComponent<BackButton>();
+		farm_levelSelection sel = Wire.Obj("farm_levelSelection", scene).AddComponent<farm_levelSelection>();
+		sel.CoinsTxt = Wire.Text("coins_txt", scene);
+		sel.gemsTxt = Wire.Text("gems_txt", scene);
+		sel.lifesTxt = Wire.Text("lifes_txt", scene);
+		sel.lvlBg = Wire.Obj("lvlBg", scene);
+		sel.lvlBg.AddComponent<CamScroller>();
+		GameObject profile = Runtime.Prefab(Wire.Obj("FriendOnMap"));
+		Wire.Add<FBFriendLevelSelection>(profile);
+		sel.CustomProfile = profile;
+		Wire.Fill(sel);
+
 		GameObject cam = Wire.Obj("MapCamera", scene);
 		cam.AddComponent<Camera>();
 
@@ -46,17 +57,6 @@ public static partial class Scenes
 			for (int i = 0; i < TilesPerPiece; i++) Tile("tile", piece.transform, i);
 			map.pieces.Add(piece);
 		}
-
-		farm_levelSelection sel = Wire.Obj("farm_levelSelection", scene).AddComponent<farm_levelSelection>();
-		sel.CoinsTxt = Wire.Text("coins_txt", scene);
-		sel.gemsTxt = Wire.Text("gems_txt", scene);
-		sel.lifesTxt = Wire.Text("lifes_txt", scene);
-		sel.lvlBg = Wire.Obj("lvlBg", scene);
-		sel.lvlBg.AddComponent<CamScroller>();
-		GameObject profile = Runtime.Prefab(Wire.Obj("FriendOnMap"));
-		Wire.Add<FBFriendLevelSelection>(profile);
-		sel.CustomProfile = profile;
-		Wire.Fill(sel);
 
 		Buttonlives lives = Wire.Obj("lives_btn", scene).AddComponent<Buttonlives>();
 		lives.gameObject.AddComponent<BoxCollider>();

@@ -59,8 +59,8 @@ public static partial class Scenes
 		Button("claim_task", shop.Daily_challenge_bg.transform).tag = "sell_btn";
 		shop.DailyChallenge_btn = Button("Daily_challenge", r);
 		shop.Inventory_btn = Button("Shop_collections", r);
-		Button("Challenge_btn", r);
-		Button("coins", r);
+		foreach (string b in new[] { "Challenge_btn", "coins", "settings_btn", "help_btn", "credits", "mg_btn" })
+			Button(b, r);
 
 		shop.Shop_collections_bg = Page("Shop_setup", r);
 		shop.StatusTexts = new GameObject[9];

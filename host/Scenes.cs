@@ -91,7 +91,7 @@ public static partial class Scenes
 		fm.Gsignin = Button("G_signin", menu);
 		fm.Gsignout = Button("G_signout", menu);
 		fm.UnlimitedLivesPopup = Wire.Obj("UnlimitedLivesPopup", menu, false);
-		foreach (string b in new[] { "play_btn", "fb_play", "g+_play", "leaderBoard", "Achievementss", "settings_btn", "help_btn", "credits", "mg_btn" })
+		foreach (string b in new[] { "play_btn", "fb_play", "g+_play", "leaderBoard", "Achievementss" })
 			Button(b, menu);
 		Script<FBLoginButton>("FBConnect", menu).gameObject.AddComponent<BoxCollider>();
 		Common(menu);

@@ -81,8 +81,11 @@ public class Farm_shop : MonoBehaviour {
 			PageNameis = "settings_page";
 	}
 
-	public void OpenMoregamesPage () { Open(MoregamesPage, "MoreGames", CloseMoregamesPage); }
-	public void CloseMoregamesPage () { Close(MoregamesPage, CloseMoregamesPage); }
+	/// <summary>Closed by its download_close button.</summary>
+	public void OpenMoregamesPage () {
+		PageNameis = "MoreGames";
+		MoregamesPage.SetActive(true);
+	}
 
 	/// <summary>The daily-challenge map.</summary>
 	public void openDailyChallenge () {

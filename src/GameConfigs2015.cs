@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Sign-in follow-ups, the free game offer (its image and store link come from the settings
-/// FARM_FREEGAME_IMAGE and FARM_FREEGAME_LINK) and the Parse counters of purchases, level
-/// completes, fails, quits, level loads and game closes.
+/// FARM_FREEGAME_IMAGE and FARM_FREEGAME_LINK), the more-games list (FARM_MOREGAMES, image
+/// addresses separated by commas) and the Parse counters of purchases, level completes, fails,
+/// quits, level loads and game closes.
 /// </summary>
 public class GameConfigs2015 : MonoBehaviour {
 
@@ -13,13 +14,14 @@ public class GameConfigs2015 : MonoBehaviour {
 	public static bool ShowAchievementsOnSignIn, ShowLeaderBoardsOnSignIn;
 	public static string DownLoadFreegameImg = System.Environment.GetEnvironmentVariable("FARM_FREEGAME_IMAGE") ?? string.Empty;
 	public static string DownLoadFreegameData = System.Environment.GetEnvironmentVariable("FARM_FREEGAME_LINK") ?? string.Empty;
-	public static string[] allMoregamesImgData = { DownLoadFreegameImg };
+	public static string[] allMoregamesImgData = new string[0];
 	public static ParseObject myPurchases, myLCs, myLFs, myQuits, myLL, myGameClose;
 	public static int FreeGameReward = 500;
 
 	void Awake () {
 		mee = this;
 		DontDestroyOnLoad(gameObject);
+		allMoregamesImgData = (System.Environment.GetEnvironmentVariable("FARM_MOREGAMES") ?? "").Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
 		myPurchases = new ParseObject("Purchases");
 		myLCs = new ParseObject("LevelCompletes");
 		myLFs = new ParseObject("LevelFails");

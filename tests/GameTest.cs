@@ -18,7 +18,17 @@ public abstract class GameTest : IDisposable
 		Runtime.Reset();
 		PlayerPrefs.DeleteAll();
 		Runtime.Exceptions = 0;
+		ForgetStaticEvents();
 		Runtime.Logged += Log.Add;
+	}
+
+	/// <summary>The game keeps its listeners in static events; each test's game starts with none.</summary>
+	static void ForgetStaticEvents()
+	{
+		foreach (System.Type t in typeof(onMouseDownFun).Assembly.GetTypes())
+			if (!t.ContainsGenericParameters)
+				foreach (var f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+					if (typeof(System.Delegate).IsAssignableFrom(f.FieldType) && !f.IsInitOnly && !f.IsLiteral) f.SetValue(null, null);
 	}
 
 	public void Dispose()
@@ -41,7 +51,16 @@ public abstract class GameTest : IDisposable
 	/// <summary>A typed host command, as a player gives it.</summary>
 	protected static string Do(string command) { return Commands.Run(command); }
 
+	/// <summary>A tap, then time for it to act (buttons act 0.2 s later and take no tap for 0.3 s).</summary>
+	protected static void Tap(string name) { Do("click " + name); Wait(0.4f); }
+
 	protected static GameObject Find(string name) { return Runtime.FindAny(name); }
+
+	/// <summary>No script threw (Unity would have logged and gone on).</summary>
+	protected void NoExceptions()
+	{
+		Assert.True(Runtime.Exceptions == 0, string.Join("\n", Log.FindAll(l => l.Contains("Exception")).GetRange(0, System.Math.Min(2, Runtime.Exceptions))));
+	}
 
 	/// <summary>Runs frames for the given seconds.</summary>
 	protected static void Wait(float seconds, float step = Program.Step)

@@ -32,7 +32,7 @@ public class StartTests : GameTest
 		Assert.Contains("[ads] Chartboost caches an interstitial at Default", Log);
 		Assert.Equal("device-player", PushNotificator.PushTag);
 		Assert.NotNull(Find("gameConfigs"));
-		Assert.Equal(0, Runtime.Exceptions);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -51,38 +51,38 @@ public class StartTests : GameTest
 
 		Do("click G_signout"); Wait(1.5f);
 		Assert.True(Find("G_signin").activeSelf);
-		Do("click leaderBoard"); Wait(0.3f);
+		Tap("leaderBoard");
 		Assert.Contains("[play games] shows leaderboard " + GSConfig.LB_1, Log);
-		Do("click settings_btn"); Wait(0.3f);
+		Tap("settings_btn");
 		Assert.True(Find("settings_bg").activeSelf);
-		Do("click Shop_close_btn"); Wait(0.3f);
+		Tap("Shop_close_btn");
 		Assert.False(Find("settings_bg").activeSelf);
-		Do("click credits"); Wait(0.3f);
+		Tap("credits");
 		Assert.True(Find("About_bg").activeSelf);
 
-		Do("click play_btn"); Wait(0.3f);
+		Tap("play_btn");
 		Assert.Equal("Loading", Application.loadedLevelName);
 		Assert.True(Find("wheel").activeSelf);
 		Wait(1.5f);
 		Assert.Equal("farm_levelselection", Application.loadedLevelName);
 		Assert.False(Find("wheel").activeSelf);
-		Assert.Equal(0, Runtime.Exceptions);
+		NoExceptions();
 	}
 
 	[Fact]
 	public void BackKeyClosesTheTopPopupElseShowsTheExitBoard()
 	{
 		StartGame();
-		Do("click help_btn"); Wait(0.3f);
+		Tap("help_btn");
 		Assert.True(Find("help_01").activeSelf);
 		Do("key Escape");
 		Assert.False(Find("help_01").activeSelf);
 		Do("key Escape");
 		Assert.True(ExitU5.obj.Exitcam.activeSelf);
-		Do("click ExitNo"); Wait(0.3f);
+		Tap("ExitNo");
 		Assert.False(ExitU5.obj.Exitcam.activeSelf);
 		Do("key Escape");
-		Do("click ExtiYes"); Wait(0.3f);
+		Tap("ExtiYes");
 		Assert.True(Find("ExitQuitTint").activeSelf);
 		Wait(2.1f);
 		Assert.Contains("Application.Quit", Log);
@@ -92,16 +92,16 @@ public class StartTests : GameTest
 	public void PromoCodeGivesCoinsOnceForTheRightCode()
 	{
 		StartGame();
-		Do("click settings_btn"); Wait(0.3f);
-		Do("click promocode"); Wait(0.3f);
+		Tap("settings_btn");
+		Tap("promocode");
 		Assert.Contains("[dialog] Enter Promo Code to Get 275 Coins Free, worth $9.99", Log);
 		Do("type WRONG");
 		Assert.Equal(50, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
-		Do("click promocode"); Wait(0.3f);
+		Tap("promocode");
 		Do("type promo2015");
 		Assert.Equal(325, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
 		Assert.Equal("325", Find("messageTxt").GetComponent<TextMesh>().text);
-		Do("click promocode"); Wait(0.3f);
+		Tap("promocode");
 		Do("type PROMO2015");
 		Assert.Equal(325, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
 	}

@@ -1,0 +1,372 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 6-18 and 20: the level map and its popups.</summary>
+public class MapTests : GameTest
+{
+	/// <summary>Opens the map as a player does, from the menu.</summary>
+	static void OpenMap(bool seenHelp = true)
+	{
+		StartGame("gameConfigsDllJar");
+		if (seenHelp) PlayerPrefs.SetInt(StoreManager.NewUSer_count, 1);
+		Wait(5.5f);
+		Do("click play_btn");
+		for (int i = 0; i < 500 && Application.loadedLevelName != "farm_levelselection"; i++) Runtime.Step(Program.Step);
+		Wait(2.1f);
+	}
+
+	static string Text(string name) { return Find(name).GetComponent<TextMesh>().text; }
+	static bool Active(string name) { return Find(name).activeInHierarchy; }
+
+	[Fact]
+	public void MapNumbersTilesLocksByProgressShowsStarsAndUnlocksBoosters()
+	{
+		StartGame("gameConfigsDllJar");
+		PlayerPrefs.SetInt(StoreManager.levelsUnlockedStr, 9);
+		PlayerPrefs.SetString(StoreManager.levelstarsStr, "3210");
+		PlayerPrefs.SetInt(StoreManager.TotalGems, 7);
+		OpenMap(false);
+		Assert.NotNull(GameObject.Find("Level" + LcontrollerNew.totallevels));
+		Assert.Equal("Unlock", Find("Level9").GetComponent<MeshRenderer>().material.name);
+		Assert.Equal("Lock", Find("Level10").GetComponent<MeshRenderer>().material.name);
+		bool[] Stars(int level) { return Find("Level" + level).GetComponentsInChildren<Transform>(true).Where(t => t.name.StartsWith("Star")).Select(t => t.gameObject.activeSelf).ToArray(); }
+		Assert.Equal(new[] { true, true, true }, Stars(1));
+		Assert.Equal(new[] { true, true, false }, Stars(2));
+		Assert.Equal(new[] { true, false, false }, Stars(3));
+		Assert.Equal(new[] { false, false, false }, Stars(4));
+		Assert.Equal(Find("Level9").transform.position.x, Find("MovingIcon").transform.position.x, 2);
+		Assert.Equal("50", Text("coins_txt"));
+		Assert.Equal("7", Text("gems_txt"));
+		Assert.False(Active("Help_holder"));
+		Assert.Equal(new[] { 1, 0, 1, 1 }, StoreManager.dallelixBoostersUnlocked.Select(k => PlayerPrefs.GetInt(k)).ToArray());
+		NoExceptions();
+	}
+
+	[Fact]
+	public void FirstVisitShowsHelpOnceAndBlocksScrollingUntilClosed()
+	{
+		OpenMap(false);
+		Assert.True(Active("Help_Board"));
+		Assert.Equal(1, PlayerPrefs.GetInt(StoreManager.NewUSer_count));
+		Assert.Equal("help_LevelSelction", Farm_shop.PageNameis);
+		Tap("OkBtn_hide");
+		Assert.False(Active("Help_Board"));
+		Assert.Equal("LevelSelction", Farm_shop.PageNameis);
+	}
+
+	[Fact]
+	public void DraggingScrollsTheMapWithInertiaWithinItsLimits()
+	{
+		OpenMap();
+		Transform cam = Find("MapCamera").transform;
+		float start = cam.position.x;
+		Do("press 300 100"); Do("move 250 100"); Do("move 200 100");
+		float dragged = cam.position.x;
+		Assert.Equal(start + 1.3f, dragged, 1);
+		Do("release");
+		Wait(1);
+		Assert.True(cam.position.x > dragged + 0.5f);
+		Do("press 100 100"); Do("move 600 100"); Do("release");
+		Wait(0.5f);
+		Assert.Equal(0f, cam.position.x);
+	}
+
+	[Fact]
+	public void TappingAnOpenLevelShowsItsBoardALockedOneNothingAndNoLivesTheLivesPage()
+	{
+		OpenMap();
+		Do("click Level2"); Wait(0.5f);
+		Assert.False(Active("target_board"));
+		Do("click Level1"); Wait(1.5f);
+		Assert.True(Active("target_board"));
+		Assert.Equal("LEVEL 1", Text("Level_txt"));
+		Assert.Equal("Score 600 in 15 moves", Text("Mission2_txt"));
+		Assert.Equal(2, Find("TargetsHolder").transform.childCount / 2);
+		Assert.True(Active("TR_Play"));
+		Tap("TR_Close");
+		Assert.False(Active("target_board"));
+
+		PlayerPrefs.SetInt("GameLifes", 0);
+		StoreManager.NoOfLives = 0;
+		Do("click Level1"); Wait(0.5f);
+		Assert.False(Active("target_board"));
+		Assert.True(Active("Conformation_BuyLives"));
+	}
+
+	[Fact]
+	public void PreGameBoostersSelectDeselectBuyAndShowWhenLocked()
+	{
+		PlayerPrefs.SetInt(StoreManager.levelsUnlockedStr, 5);
+		OpenMap();
+		PlayerPrefs.SetInt(StoreManager.KEY_COINS, 80);
+		Do("click Level1"); Wait(1.5f);
+		Transform b1 = Find("ColorBooster1").transform, b2 = Find("ColorBooster2").transform;
+		Runtime.Click(b2.Find("Plus").gameObject); Wait(0.4f);
+		Assert.Equal("Unlocks at Level 11", Text("PopUpText_powerups"));
+		Tap("farmShop_Ok_btn");
+
+		Runtime.Click(b1.Find("Plus").gameObject); Wait(0.4f);
+		Assert.True(Active("BoosterPanel"));
+		Assert.Equal("50", Text("Booster_cost_txt"));
+		Tap("BOOSTER_BUY");
+		Assert.Equal(30, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Assert.Equal("5", b1.Find("Contains").GetComponent<TextMesh>().text);
+		Assert.False(b1.Find("Plus").gameObject.activeSelf);
+
+		Runtime.Click(b1.Find("Contains").gameObject); Wait(0.4f);
+		Assert.True(b1.Find("tick").gameObject.activeSelf);
+		Assert.Equal("Score 600 in 20 moves", Text("Mission2_txt"));
+		Runtime.Click(b1.Find("Contains").gameObject); Wait(0.4f);
+		Assert.False(b1.Find("tick").gameObject.activeSelf);
+		Assert.Equal("Score 600 in 15 moves", Text("Mission2_txt"));
+
+		PlayerPrefs.SetInt(StoreManager.dallelixBoostersUnlocked[2], 1);
+		Runtime.Click(Find("ColorBooster3").transform.Find("Plus").gameObject); Wait(0.4f);
+		Tap("BOOSTER_BUY");
+		Assert.Equal(30, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Assert.True(Active("BuyCoins"));
+	}
+
+	[Fact]
+	public void CoinShopAnimatesItsStripsAndBillingAnswersUnpaid()
+	{
+		OpenMap();
+		Do("click coins"); Wait(1.5f);
+		Assert.True(Active("BuyCoins"));
+		BuyCoins shop = Find("BuyCoins").GetComponent<BuyCoins>();
+		Assert.Equal(0f, shop.BuyCoin_strips[0].transform.eulerAngles.x, 1);
+		Assert.Equal(0.5145f, shop.BuyCoin_strips[6].transform.localScale.x, 2);
+		Assert.Equal("Buy", shop.PriceTexts[0].text);
+		Tap("Buy1");
+		Assert.Contains("purchaseFailedEvent: payment not made, response: 1", Log);
+		Assert.Equal(50, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Tap("Shop_close_btn");
+		Assert.False(Active("BuyCoins"));
+		Assert.Equal("LevelSelction", Farm_shop.PageNameis);
+	}
+
+	[Fact]
+	public void PaidPurchaseIsConsumedAndCredited()
+	{
+		OpenMap();
+		GoogleIAB.AnswersPaid = true;
+		try
+		{
+			Tap("coins");
+			Tap("Buy2");
+		}
+		finally { GoogleIAB.AnswersPaid = false; }
+		Assert.Equal(185, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Assert.Equal("true", PlayerPrefs.GetString(gameConfigs.NoAdsDone));
+		Assert.False(Active("BuyCoins"));
+	}
+
+	[Fact]
+	public void LivesAreBoughtWithCoinsWonByVideoAndRefillOverTime()
+	{
+		OpenMap();
+		PlayerPrefs.SetInt("GameLifes", 2);
+		PlayerPrefs.SetInt(StoreManager.KEY_COINS, 150);
+		Do("click lives_btn"); Wait(1.5f);
+		Assert.True(Active("Conformation_BuyLives"));
+		Do("click VideoAdd_buy"); Wait(1.1f);
+		Assert.Equal(3, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal("VideoAdd_buy takes no taps", Do("click VideoAdd_buy"));
+		Assert.Equal(0.2f, Find("VideoAd").GetComponent<Renderer>().material.color.a, 2);
+		Wait(10);
+		Assert.True(Find("VideoAdd_buy").GetComponent<BoxCollider>().enabled);
+
+		Tap("Buy");
+		Assert.Equal(5, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(50, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		PlayerPrefs.SetInt("GameLifes", 4);
+		Tap("Buy");
+		Assert.True(Active("BuyCoins"));
+
+		PlayerPrefs.SetInt("GameLifes", 2);
+		PlayerPrefs.SetString(CountTimer.RefillKey, System.DateTime.Now.AddMinutes(-61).ToString("o"));
+		Wait(0.1f);
+		Assert.Equal(4, PlayerPrefs.GetInt("GameLifes"));
+
+		PopUpNavigator.GiveUnlimitedLives();
+		CountTimer.Instance.DecreaseLive();
+		Assert.Equal(5, PlayerPrefs.GetInt("GameLifes"));
+	}
+
+	[Fact]
+	public void SpinWheelGivesAFreeSpinThenAPrizeBySectorAndResetsDaily()
+	{
+		OpenMap();
+		Tap("SpinWheelBtn");
+		Assert.Equal("Free", Text("spinbetmoney"));
+		Do("click Buttonplus");
+		Assert.Equal(0, Spinit.betAmount);
+		Do("click spin_btn");
+		Assert.Equal(1, PlayerPrefs.GetInt("SpinCount"));
+		Wait(32);
+		string[] prizes = { "CHEERS!! YOU WON 500 COINS", "CHEERS!! YOU WON DIGGER POWERUP", "CHEERS!! YOU WON 1000 COINS", "CHEERS!! YOU WON A DIAMOND", "CHEERS!! YOU WON 3x LIVES", "OOPS!! BETTER LUCK NEXT TIME" };
+		int lucky = int.Parse(Text("luckynum"));
+		Assert.Equal(prizes[lucky - 1], Text("PopUpText_powerups"));
+		Assert.Equal(50 + (lucky == 1 ? 500 : lucky == 3 ? 1000 : 0), PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Assert.Equal("1000 coins to spin", Text("spinbetmoney"));
+		Do("click Buttonplus");
+		Assert.Equal(1100, Spinit.betAmount);
+		Do("click Buttonminus");
+		Assert.Equal(1000, Spinit.betAmount);
+
+		Do("key A");
+		Assert.Equal(0, PlayerPrefs.GetInt("SpinCount"));
+	}
+
+	[Fact]
+	public void DailyChallengeCountsDownRenewsAndRewardsItsTasks()
+	{
+		OpenMap();
+		Wait(0.2f);
+		Assert.Matches(@"^23:59:\d\d$", Text("timer_fall_text"));
+		Assert.Equal(DailyChallenge_timer.objectives_String[PlayerPrefs.GetInt(StoreManager.Daily_challenege_taskNumber)], Text("dailyTaskTxt"));
+
+		PlayerPrefs.SetInt(StoreManager.Daily_challenege_taskNumber, 0);
+		Tap("Daily_challenge");
+		Assert.True(Active("dailyChallenge_setup"));
+		Tap("claim_task");
+		Assert.Equal("Gift 10 Lives to claim your reward", Text("PopUpText_powerups"));
+
+		PlayerPrefs.SetInt(StoreManager.Daily_challenege_taskNumber, 2);
+		PlayerPrefs.SetInt(StoreManager.reward_DC[2], 30);
+		Tap("claim_task");
+		Assert.Equal("Congrats! Here's your reward of 1000 Coins", Text("PopUpText_powerups"));
+		Assert.Equal(1050, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Assert.Equal(2, PlayerPrefs.GetInt(StoreManager.Daily_challenege));
+
+		DailyChallenge_timer timer = Find("DailyChallengeTimer").GetComponent<DailyChallenge_timer>();
+		timer.nexttime = System.DateTime.Now.AddSeconds(-3);
+		Wait(0.1f);
+		Assert.Equal(1, PlayerPrefs.GetInt(StoreManager.Daily_challenege));
+		Assert.Equal(0, PlayerPrefs.GetInt(StoreManager.reward_DC[PlayerPrefs.GetInt(StoreManager.Daily_challenege_taskNumber)]));
+		Assert.Matches(@"^23:59:\d\d$", Text("timer_fall_text"));
+	}
+
+	[Fact]
+	public void ChallengeMapNumbersLevelsWithRewardsLocksByProgressAndScrolls()
+	{
+		PlayerPrefs.SetInt(StoreManager.levelsUnlockedDaillyChallenge, 2);
+		OpenMap();
+		Do("click Challenge_btn"); Wait(0.5f);
+		Assert.True(LcontrollerNew.isChallengemode);
+		Assert.NotNull(Find("DCLevel" + ChallengeModeCam.DailyChallengeTotlevels));
+		Assert.Equal("Reward 50 coins", Find("DCLevel3").transform.parent.Find("reward_txt").GetComponent<TextMesh>().text);
+		Assert.True(Find("DCLevel2").GetComponent<BoxCollider>().enabled);
+		Assert.False(Find("DCLevel3").GetComponent<BoxCollider>().enabled);
+		Assert.Equal(0.2f, Find("DCLevel3").GetComponent<Renderer>().material.color.a, 2);
+
+		Transform cam = Find("ChallengeCam").transform;
+		Do("press 100 100"); Do("move 100 300"); Do("release"); Wait(0.5f);
+		Assert.Equal(-3f, cam.localPosition.y, 2);
+
+		Do("click DCLevel2"); Wait(1.5f);
+		Assert.Equal(1001, BalaLevelParserXML.getMyBoardColumnsData(0) == null ? 0 : 1001);
+		Assert.Equal("LEVEL 2", Text("Level_txt"));
+		Assert.False(Active("DailyChallengeMap"));
+		Do("click dc_close_btn");
+		LcontrollerNew.isChallengemode = false;
+	}
+
+	[Fact]
+	public void GardenUnlocksWithGemsSellsForCoinsAndCollectionsGiveGems()
+	{
+		OpenMap();
+		PlayerPrefs.SetInt(StoreManager.TotalGems, 10);
+		PlayerPrefs.SetInt(StoreManager.KEY_COINS, 100);
+		PlayerPrefs.SetString(StoreManager.FarmTargets[0], "250");
+		Tap("Shop_collections");
+		Assert.Equal(" Claim", Text("status1"));
+		Assert.Equal("  100", Text("status2"));
+		Tap("collect_1");
+		Assert.Equal("Yay! You earned 2 Gems", Text("PopUpText"));
+		Tap("farmShop_Ok_btn");
+		Assert.Equal(12, PlayerPrefs.GetInt(StoreManager.TotalGems));
+
+		Tap("Garden_powerups");
+		Assert.Equal("4", Text("Garden_notify_num"));
+		Tap("Garden_powerup_1");
+		Assert.Equal("Powerup Unlocked!", Text("PopUpText_powerups"));
+		Assert.Equal(3, PlayerPrefs.GetInt(StoreManager.TotalGems));
+		Assert.Equal(2, PlayerPrefs.GetInt(StoreManager.powerUpsCount[0]));
+		Tap("farmShop_Ok_btn");
+		Tap("Garden_powerup_1");
+		Assert.Equal("Purchase Successful!", Text("PopUpText_powerups"));
+		Assert.Equal(5, PlayerPrefs.GetInt(StoreManager.powerUpsCount[0]));
+		Assert.Equal(50, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+	}
+
+	[Fact]
+	public void SettingsSwitchesAreSavedAndApplied()
+	{
+		OpenMap();
+		Tap("settings_btn");
+		Assert.True(Active("settings_bg"));
+		Tap("Sound_On");
+		Assert.Equal(0, PlayerPrefs.GetInt(StoreManager.SoundOn));
+		Assert.False(farm_levelSelection.GameFx_sound);
+		Assert.True(Active("Sound_Off"));
+		Tap("Music_On");
+		Assert.Equal(0, PlayerPrefs.GetInt(StoreManager.MusicOn));
+		Assert.False(RPlayer.obj.MUSICSOURCE.enabled);
+		Assert.Equal(0f, Find("Music_obj").GetComponent<MusicObject>().MusicTrack[0].volume);
+		Tap("Notification_on");
+		Assert.Empty(PushNotificationsAndroid.Scheduled);
+		Tap("Hint_on");
+		Assert.Equal(0, PlayerPrefs.GetInt(TargetBoard.HintsOn));
+		Tap("Sound_Off");
+		Tap("Music_Off");
+		Assert.True(farm_levelSelection.GameFx_sound);
+		Assert.True(RPlayer.obj.MUSICSOURCE.isPlaying);
+		Tap("Shop_close_btn");
+		Assert.False(Active("settings_bg"));
+	}
+
+	[Fact]
+	public void HelpPagesTurnWithNextAndCloseOnOk()
+	{
+		OpenMap();
+		Tap("help_btn");
+		Farm_shop shop = Farm_shop.mee;
+		Assert.True(shop.Help_popUp.activeSelf);
+		for (int i = 1; i <= 4; i++)
+		{
+			Tap("HNext");
+			Assert.True(shop.farmHelpBg[i].activeSelf);
+		}
+		Assert.Equal("OK", Text("HNext"));
+		Tap("HNext");
+		Assert.False(shop.Help_popUp.activeSelf);
+		Assert.True(shop.farmHelpBg[0].activeSelf);
+	}
+
+	[Fact]
+	public void MoreGamesScrollsAndTheFreeGameIsDownloadedThenClaimed()
+	{
+		System.Environment.SetEnvironmentVariable("FARM_MOREGAMES", "a.png,b.png,c.png");
+		OpenMap();
+		System.Environment.SetEnvironmentVariable("FARM_MOREGAMES", null);
+		Tap("mg_btn");
+		Transform list = Find("MoreGamesList").transform;
+		Assert.Equal(-4f, list.position.y, 1);
+		Do("press 100 100"); Do("move 100 200");
+		Assert.Equal(-5.3f, list.position.y, 1);
+		Do("release"); Wait(2);
+		Assert.Equal(-9.45f, list.position.y, 2);
+
+		Tap("dld_btn");
+		Assert.True(Active("DownlaodNewGame"));
+		Assert.False(Active("ClaimReward"));
+		Do("click DownlaodNewGame"); Wait(1.3f);
+		Assert.True(Active("ClaimReward"));
+		Tap("ClaimReward");
+		Assert.Equal(550, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Tap("ClaimReward");
+		Assert.Equal(550, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+	}
+}
