@@ -122,8 +122,3 @@ public static partial class Scenes
 		Wire.Obj("loading").AddComponent<loading>();
 	}
 }
-
-public static partial class Scenes
-{
-	static void InGame() { }
-}

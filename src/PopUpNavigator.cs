@@ -263,7 +263,7 @@ public class PopUpNavigator : MonoBehaviour {
             for (int s = 0; s < chars.Length; s++) {
                 ss = ss + chars[s];
             }
-            if (PlayerPrefs.GetString(StoreManager.levelstarsStr) != "3") {
+            if (PlayerPrefs.GetString(StoreManager.levelstarsStr)[BalaLevelParserXML.currentLevel - 1] != '3') {
                 PlayerPrefs.SetString(StoreManager.levelstarsStr, ss);
             }
         } else if (GameManager.BarScaleValue >= 0.3f) {
@@ -273,8 +273,8 @@ public class PopUpNavigator : MonoBehaviour {
             for (int s = 0; s < chars.Length; s++) {
                 ss = ss + chars[s];
             }
-            if (PlayerPrefs.GetString(StoreManager.levelstarsStr) != "3"
-                && PlayerPrefs.GetString(StoreManager.levelstarsStr) != "2") {
+            if (PlayerPrefs.GetString(StoreManager.levelstarsStr)[BalaLevelParserXML.currentLevel - 1] != '3'
+                && PlayerPrefs.GetString(StoreManager.levelstarsStr)[BalaLevelParserXML.currentLevel - 1] != '2') {
                 PlayerPrefs.SetString(StoreManager.levelstarsStr, ss);
             }
         } else {
@@ -284,9 +284,9 @@ public class PopUpNavigator : MonoBehaviour {
             for (int s = 0; s < chars.Length; s++) {
                 ss = ss + chars[s];
             }
-            if (PlayerPrefs.GetString(StoreManager.levelstarsStr) != "3"
-                && PlayerPrefs.GetString(StoreManager.levelstarsStr) != "2"
-                && PlayerPrefs.GetString(StoreManager.levelstarsStr) != "1") {
+            if (PlayerPrefs.GetString(StoreManager.levelstarsStr)[BalaLevelParserXML.currentLevel - 1] != '3'
+                && PlayerPrefs.GetString(StoreManager.levelstarsStr)[BalaLevelParserXML.currentLevel - 1] != '2'
+                && PlayerPrefs.GetString(StoreManager.levelstarsStr)[BalaLevelParserXML.currentLevel - 1] != '1') {
                 PlayerPrefs.SetString(StoreManager.levelstarsStr, ss);
             }
         }
@@ -298,7 +298,7 @@ public class PopUpNavigator : MonoBehaviour {
             DisplayStars('0');
         }
         if (InitializeParseUser.mee && FB.IsLoggedIn) {
-            InitializeParseUser.mee.saveUserDataToParse(StoreManager.levelstarsStr, ss);
+            InitializeParseUser.mee.saveUserDataToParse(StoreManager.levelstarsStr, PlayerPrefs.GetString(StoreManager.levelstarsStr));
         }
         #endregion
 

@@ -32,6 +32,9 @@ public class WinningConditions : MonoBehaviour {
 		TimeGiven = level.timebase;
 		allowedMoves = level.moves;
 		isCharGame = level.CharCount > 0;
+		Extrapack_btns powerUps = FindObjectOfType<Extrapack_btns>();
+		if (powerUps)
+			powerUps.PowerUpsUnlocking();
 	}
 
 	void Update () {

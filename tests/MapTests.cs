@@ -6,7 +6,7 @@ using Xunit;
 public class MapTests : GameTest
 {
 	/// <summary>Opens the map as a player does, from the menu.</summary>
-	static void OpenMap(bool seenHelp = true)
+	public static void OpenMap(bool seenHelp = true)
 	{
 		StartGame("gameConfigsDllJar");
 		if (seenHelp) PlayerPrefs.SetInt(StoreManager.NewUSer_count, 1);
@@ -16,8 +16,8 @@ public class MapTests : GameTest
 		Wait(2.1f);
 	}
 
-	static string Text(string name) { return Find(name).GetComponent<TextMesh>().text; }
-	static bool Active(string name) { return Find(name).activeInHierarchy; }
+	public static string Text(string name) { return Find(name).GetComponent<TextMesh>().text; }
+	public static bool Active(string name) { return Find(name).activeInHierarchy; }
 
 	[Fact]
 	public void MapNumbersTilesLocksByProgressShowsStarsAndUnlocksBoosters()

@@ -87,13 +87,14 @@ public class GameManager : MonoBehaviour
 	/// <summary>The player's move: two neighbouring pieces change places, a move is used, the board stabilizes.</summary>
 	public bool PlayerSwap(int x1, int y1, int x2, int y2)
 	{
-		if (gamePaused || gameState != GameState.GameActive || JMFUtils.wc.isGameOver) return false;
+		WinningConditions wc = JMFUtils.wc;
+		if (gamePaused || gameState != GameState.GameActive || wc.isGameOver || WinningConditions.showNoMovesPopup || !wc.isTimerGame && wc.allowedMoves <= 0) return false;
 		if (System.Math.Abs(x1 - x2) + System.Math.Abs(y1 - y2) != 1 || !Inside(x1, y1) || !Inside(x2, y2)) return false;
 		Swap(board[x1, y1], board[x2, y2]);
 		PlayerMoved = true;
 		Dallelix_charpiece.switchChar = true;
 		Dallelix_CharBomb.switchCharbomb = true;
-		JMFUtils.wc.MoveUsed();
+		wc.MoveUsed();
 		Stabilize();
 		PlayerMoved = false;
 		return true;
