@@ -8,9 +8,14 @@ public static class Commands
 {
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+	/// <summary>Frames at the fixed step, each given a millisecond so network replies (WWW) can land.</summary>
 	static void Frames(float seconds)
 	{
-		for (float t = 0; t < seconds - 1e-4f; t += Program.Step) Runtime.Step(Program.Step);
+		for (float t = 0; t < seconds - 1e-4f; t += Program.Step)
+		{
+			Runtime.Step(Program.Step);
+			System.Threading.Thread.Sleep(1);
+		}
 	}
 
 	/// <summary>Runs one command and returns what it shows.</summary>

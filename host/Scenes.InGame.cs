@@ -87,7 +87,7 @@ public static partial class Scenes
 
 		nav.LevelCompleteBg = Page("level_cleared", r, null);
 		Transform lc = nav.LevelCompleteBg.transform;
-		nav.ButtonsLC = new[] { Button("LC_Close", lc) };
+		nav.ButtonsLC = new[] { Button("LC_Close", lc), FacebookButton("FBShare", lc, f => { f.IsShare = true; f.ShouldBeActive = true; }).gameObject };
 		Wire.Text("levelScore", lc);
 		Wire.Sizes["PopUpNavigator.Stars"] = 3;
 		LcAnim anim = nav.LevelCompleteBg.AddComponent<LcAnim>();

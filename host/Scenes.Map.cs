@@ -20,23 +20,17 @@ public static partial class Scenes
 		return tile;
 	}
 
+	/// <summary>
+	/// The map. Builder order stands for the scene's script order: LcontrollerNew numbers the
+	/// tiles, then farm_levelSelection pads the star string and places friends, then the tiles
+	/// read their stars.
+	/// </summary>
 	static void LevelSelection()
 	{
 		Transform scene = Wire.Obj("LevelSelection").transform;
 		Farm_shop shop = AllPopups(scene);
 		TargetBoardFor(scene, shop.SettingsPage);
 		Wire.Obj("BackButton", scene).AddComponent<BackButton>();
-		farm_levelSelection sel = Wire.Obj("farm_levelSelection", scene).AddComponent<farm_levelSelection>();
-		sel.CoinsTxt = Wire.Text("coins_txt", scene);
-		sel.gemsTxt = Wire.Text("gems_txt", scene);
-		sel.lifesTxt = Wire.Text("lifes_txt", scene);
-		sel.lvlBg = Wire.Obj("lvlBg", scene);
-		sel.lvlBg.AddComponent<CamScroller>();
-		GameObject profile = Runtime.Prefab(Wire.Obj("FriendOnMap"));
-		Wire.Add<FBFriendLevelSelection>(profile);
-		sel.CustomProfile = profile;
-		Wire.Fill(sel);
-
 		GameObject cam = Wire.Obj("MapCamera", scene);
 		cam.AddComponent<Camera>();
 
@@ -49,6 +43,17 @@ public static partial class Scenes
 		map.cam = cam;
 		map.Lock = new Material { name = "Lock" };
 		map.Unlock = new Material { name = "Unlock" };
+		farm_levelSelection sel = Wire.Obj("farm_levelSelection", scene).AddComponent<farm_levelSelection>();
+		sel.CoinsTxt = Wire.Text("coins_txt", scene);
+		sel.gemsTxt = Wire.Text("gems_txt", scene);
+		sel.lifesTxt = Wire.Text("lifes_txt", scene);
+		sel.lvlBg = Wire.Obj("lvlBg", scene);
+		sel.lvlBg.AddComponent<CamScroller>();
+		GameObject profile = Runtime.Prefab(Wire.Obj("FriendOnMap"));
+		Wire.Add<FBFriendLevelSelection>(profile);
+		sel.CustomProfile = profile;
+		Wire.Fill(sel);
+
 		Transform pieces = Wire.Obj("Pieces", scene).transform;
 		for (int p = 0; p < 4; p++)
 		{

@@ -45,6 +45,7 @@ public static partial class Scenes
 		video.AddComponent<SpriteRenderer>();
 		Wire.Obj("VideoAdd_buy", video.transform).AddComponent<BoxCollider>().gameObject.AddComponent<RefillLives>();
 		Label("Timer", shop.ConformationPopUp_Buylifes.transform);
+		FacebookButton("GetLives", shop.ConformationPopUp_Buylifes.transform, f => { f.IsAskForLives = true; f.ShouldBeActive = true; });
 
 		shop.Help_holder = Wire.Obj("Help_holder", r, false);
 		shop.Help_Board = Wire.Obj("Help_Board", shop.Help_holder.transform);
@@ -94,7 +95,7 @@ public static partial class Scenes
 		Transform b = tb.board.transform;
 		PreGameBoard pre = Wire.Obj("PreGameBoard", b).AddComponent<PreGameBoard>();
 		tb.preGameBoard = pre;
-		pre.Buttons = new[] { Button("TR_Play", b), Button("FBConnect_target", b) };
+		pre.Buttons = new[] { Button("TR_Play", b), FacebookButton("FBConnect", b, f => f.ShowFriendsOnLoggedIn = true).gameObject };
 		pre.CloseButton = Button("TR_Close", b);
 		pre.Boosters = new GameObject[4];
 		tb.BoostersHave = new TextMesh[4];

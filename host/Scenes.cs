@@ -71,16 +71,59 @@ public static partial class Scenes
 			Wire.Add(root, t);
 		Script<MusicObject>("Music_obj", r);
 		Script<RPlayer>("RPlayer", r);
-		SliderControlHorizontal slider = Script<SliderControlHorizontal>("LevelSlider", r);
+		SliderControlHorizontal slider = Wire.Obj("LevelSlider", r).AddComponent<SliderControlHorizontal>();
 		GameObject tile = Runtime.Prefab(Wire.Obj("FriendTile"));
 		Wire.Add<LevelTile>(tile);
 		slider.tilePrefab = tile;
-		Script<ExitPage>("ExitPage");
+		FriendsPopup();
 
 		GameObject loader = Wire.Obj("Loader");
 		GameObject bar = Wire.Obj("Loader_bg", loader.transform);
 		bar.transform.localScale = new Vector3(0.5f, 1, 1);
 		loader.AddComponent<MenuLoader>().Loader_bg = bar;
+	}
+
+	/// <summary>The friends popup (kept across scenes): ask or send lives, accept them, invite.</summary>
+	static void FriendsPopup()
+	{
+		ExitPage page = Wire.Obj("ExitPage").AddComponent<ExitPage>();
+		Transform popup = Wire.Obj("FriendListPopup", page.transform).transform;
+		page.FriendListPopup = popup.gameObject;
+		foreach (string part in new[] { "BG", "AllFriends", "AppFriends", "Tint", "InviteBG" })
+			typeof(ExitPage).GetField(part).SetValue(page, Wire.Obj(part, popup, false));
+		page.Close = Wire.Obj("FBClose", popup, false);
+		page.Close.AddComponent<BoxCollider>();
+		ClosePopup close = page.Close.AddComponent<ClosePopup>();
+		close.Popup = popup.gameObject;
+		close.ScrollCamera = Wire.Obj("FriendsScroll", popup, false);
+		page.InviteBtn = Button("Exit_Invite", popup);
+		page.InviteBtn.SetActive(false);
+		page.Send = Wire.Obj("SendLives", popup, false);
+		page.Send.AddComponent<MeshRenderer>();
+		page.Send.AddComponent<BoxCollider>();
+		Wire.Text("SendLivesTxt", page.Send.transform, "SEND");
+		Wire.Add<LivesHandler>(page.Send);
+		page.SelectAll = Wire.Obj("SelectAll", popup, false);
+		page.SelectAll.AddComponent<MeshRenderer>();
+		page.SelectAll.AddComponent<BoxCollider>();
+		Wire.Add<SelectAllFriends>(page.SelectAll).SelectText = Wire.Text("SelectAllTxt", page.SelectAll.transform);
+		for (int tab = 0; tab < 2; tab++)
+		{
+			GameObject t = Wire.Obj(tab == 0 ? "AskLivesTab" : "SendLivesTab", popup);
+			t.AddComponent<BoxCollider>();
+			t.AddComponent<TabSelector>().tab = tab;
+		}
+		Wire.Fill(page);
+	}
+
+	/// <summary>A Facebook login button; its flags say what it does once logged in.</summary>
+	static FBLoginButton FacebookButton(string name, Transform parent, System.Action<FBLoginButton> set = null)
+	{
+		FBLoginButton b = Wire.Obj(name, parent).AddComponent<FBLoginButton>();
+		b.gameObject.AddComponent<BoxCollider>();
+		if (set != null) set(b);
+		Wire.Fill(b);
+		return b;
 	}
 
 	// ---- the main menu ----
@@ -93,7 +136,7 @@ public static partial class Scenes
 		fm.UnlimitedLivesPopup = Wire.Obj("UnlimitedLivesPopup", menu, false);
 		foreach (string b in new[] { "play_btn", "fb_play", "g+_play", "leaderBoard", "Achievementss" })
 			Button(b, menu);
-		Script<FBLoginButton>("FBConnect", menu).gameObject.AddComponent<BoxCollider>();
+		FacebookButton("FBConnect", menu);
 		Common(menu);
 	}
 

@@ -28,6 +28,7 @@ public class FBMainMenu : MonoBehaviour {
 
 	void Awake () {
 		Instance = this;
+		IsFBPopupOpened = false;
 		DontDestroyOnLoad(gameObject);
 	}
 
@@ -94,9 +95,18 @@ public class FBMainMenu : MonoBehaviour {
 		});
 	}
 
+	/// <summary>Brings the friends popup in; its ClosePopup button (or the back key) takes it out.</summary>
 	public void OpenPopup () {
 		IsFBPopupOpened = true;
 		SelectedFriends = AppFriendIds.ToList();
+		GameObject popup = ExitPage.Obj.FriendListPopup;
+		iTween.Stop(popup);
+		popup.transform.localPosition = Vector3.zero;
+		ClosePopup.Obj.ScrollCamera.SetActive(true);
+		if (BackButton.CurrentPopup != popup) {
+			BackButton.Instance.Add(popup);
+			BackButton.CloseCurrentPopupEvent += ClosePopup.Obj.HidePopup;
+		}
 		if (PopupEvent != null) PopupEvent();
 	}
 
@@ -104,6 +114,11 @@ public class FBMainMenu : MonoBehaviour {
 	public void ShowRequests () {
 		ActiveRequestsList = requests.Any(r => r.Get<string>("type") == "gift") ? 1 : 0;
 		if (ExitPage.Obj) ExitPage.Obj.ShowBGAskLives();
+		Invoke("ShowRequestsButton", 0);
+	}
+
+	/// <summary>After the popup's first frame, when its send button has started.</summary>
+	void ShowRequestsButton () {
 		LivesHandler.SetTexture();
 	}
 

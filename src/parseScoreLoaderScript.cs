@@ -121,7 +121,7 @@ public class parseScoreLoaderScript : MonoBehaviour {
 	public void showLoadFrnds()
 	{
 		print ("---- parse score loader showLoadFrnds----::" + Application.loadedLevelName);
-		if (Application.loadedLevelName == "LevelSelection") {
+		if (Application.loadedLevelName == "farm_levelselection") {
 				
 				TargetBoard.obj.loadingFrndsTxt.SetActive (true);
 				

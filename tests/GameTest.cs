@@ -19,6 +19,7 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.DeleteAll();
 		Runtime.Exceptions = 0;
 		ForgetStaticEvents();
+		if (FB.IsLoggedIn) FB.Logout();
 		Runtime.Logged += Log.Add;
 	}
 
@@ -31,7 +32,7 @@ public abstract class GameTest : IDisposable
 					if (typeof(System.Delegate).IsAssignableFrom(f.FieldType) && !f.IsInitOnly && !f.IsLiteral) f.SetValue(null, null);
 	}
 
-	public void Dispose()
+	public virtual void Dispose()
 	{
 		Runtime.Logged -= Log.Add;
 		Runtime.Reset();
@@ -47,6 +48,20 @@ public abstract class GameTest : IDisposable
 		Assert.Equal(until, Application.loadedLevelName);
 		Wait(0.1f);
 	}
+
+	/// <summary>Opens the map as a player does, from the menu.</summary>
+	protected static void OpenMap(bool seenHelp = true)
+	{
+		StartGame("gameConfigsDllJar");
+		if (seenHelp) PlayerPrefs.SetInt(StoreManager.NewUSer_count, 1);
+		Wait(5.5f);
+		Do("click play_btn");
+		for (int i = 0; i < 500 && Application.loadedLevelName != "farm_levelselection"; i++) Runtime.Step(Program.Step);
+		Wait(2.1f);
+	}
+
+	protected static string Text(string name) { return Find(name).GetComponent<TextMesh>().text; }
+	protected static bool Active(string name) { return Find(name).activeInHierarchy; }
 
 	/// <summary>A typed host command, as a player gives it.</summary>
 	protected static string Do(string command) { return Commands.Run(command); }

@@ -5,16 +5,13 @@ using Xunit;
 /// <summary>Jobs 21-27: a level played from the map.</summary>
 public class InGameTests : GameTest
 {
-	static string Text(string name) { return MapTests.Text(name); }
-	static bool Active(string name) { return MapTests.Active(name); }
-
 	/// <summary>Opens level n from the map through its target board and TR_Play.</summary>
 	static void OpenLevel(int n, int coins = 50)
 	{
 		StartGame("gameConfigsDllJar");
 		PlayerPrefs.SetInt(StoreManager.levelsUnlockedStr, System.Math.Max(n, PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr)));
 		PlayerPrefs.SetInt(StoreManager.KEY_COINS, coins);
-		MapTests.OpenMap();
+		OpenMap();
 		Play(n);
 	}
 

@@ -5,20 +5,6 @@ using Xunit;
 /// <summary>Jobs 6-18 and 20: the level map and its popups.</summary>
 public class MapTests : GameTest
 {
-	/// <summary>Opens the map as a player does, from the menu.</summary>
-	public static void OpenMap(bool seenHelp = true)
-	{
-		StartGame("gameConfigsDllJar");
-		if (seenHelp) PlayerPrefs.SetInt(StoreManager.NewUSer_count, 1);
-		Wait(5.5f);
-		Do("click play_btn");
-		for (int i = 0; i < 500 && Application.loadedLevelName != "farm_levelselection"; i++) Runtime.Step(Program.Step);
-		Wait(2.1f);
-	}
-
-	public static string Text(string name) { return Find(name).GetComponent<TextMesh>().text; }
-	public static bool Active(string name) { return Find(name).activeInHierarchy; }
-
 	[Fact]
 	public void MapNumbersTilesLocksByProgressShowsStarsAndUnlocksBoosters()
 	{

@@ -1,6 +1,7 @@
 // Stand-in for the Parse SDK and its server (outside code and a server that can't be had): a
 // small local store in the folder FARM_PARSE_DIR (else "parse" in the save folder), one JSON file
-// per class, that really saves objects and really filters, orders and limits queries. The
+// per class, that really saves objects and really filters, orders and limits queries (the work
+// is done when the call returns; a script's continuations come back at the next frame). The
 // signed-up user stays current on this device (a file in the save folder).
 using System;
 using System.Collections.Generic;
@@ -24,7 +25,7 @@ namespace Parse
 		public bool ContainsKey(string key) { return data.ContainsKey(key); }
 		public T Get<T>(string key) { return Store.Convert<T>(data[key]); }
 		public void Increment(string key) { data[key] = (data.ContainsKey(key) ? Get<long>(key) : 0) + 1; }
-		public Task SaveAsync() { return Task.Run(() => Store.Save(this)); }
+		public Task SaveAsync() { Store.Save(this); return Task.CompletedTask; }
 
 		public static ParseQuery<ParseObject> GetQuery(string className) { return new ParseQuery<ParseObject>(className); }
 	}
@@ -38,13 +39,15 @@ namespace Parse
 		string Str(string key) { return data.ContainsKey(key) ? data[key].ToString() : null; }
 
 		static ParseUser current;
+		static string currentFile;
 		static string CurrentFile { get { return Path.Combine(Application.persistentDataPath, "parse_current_user"); } }
 
-		/// <summary>The user signed up on this device, kept across runs.</summary>
+		/// <summary>The user signed up on this device (its save folder), kept across runs.</summary>
 		public static ParseUser CurrentUser
 		{
 			get
 			{
+				if (currentFile != CurrentFile) { current = null; currentFile = CurrentFile; }
 				if (current == null && File.Exists(CurrentFile))
 					current = Store.Find<ParseUser>("_User", File.ReadAllText(CurrentFile));
 				return current;
@@ -54,24 +57,20 @@ namespace Parse
 		/// <summary>Fails, as the server does, when the username is taken.</summary>
 		public Task SignUpAsync()
 		{
-			return Task.Run(() =>
+			lock (Store.Lock)
 			{
-				lock (Store.Lock)
-				{
-					if (Store.Load("_User").Any(u => Username != null && Username.Equals(u.Get<string>("username"))))
-						throw new InvalidOperationException("username " + Username + " already taken");
-					Store.Save(this);
-					current = this;
-					Directory.CreateDirectory(Application.persistentDataPath);
-					File.WriteAllText(CurrentFile, ObjectId);
-				}
-			});
+				if (Store.Load("_User").Any(u => Username != null && Username.Equals(u.Get<string>("username"))))
+					return Task.FromException(new InvalidOperationException("username " + Username + " already taken"));
+				Store.Save(this);
+				current = this;
+				currentFile = CurrentFile;
+				Directory.CreateDirectory(Application.persistentDataPath);
+				File.WriteAllText(CurrentFile, ObjectId);
+				return Task.CompletedTask;
+			}
 		}
 
 		public static ParseQuery<ParseUser> Query { get { return new ParseQuery<ParseUser>("_User"); } }
-
-		/// <summary>Forgets the device's user (as logging out does).</summary>
-		public static void LogOut() { current = null; if (File.Exists(CurrentFile)) File.Delete(CurrentFile); }
 	}
 
 	public class ParseQuery<T> where T : ParseObject
@@ -102,12 +101,9 @@ namespace Parse
 
 		public Task<IEnumerable<T>> FindAsync()
 		{
-			return Task.Run(() =>
-			{
-				IEnumerable<ParseObject> found = Store.Load(className).Where(o => filters.All(f => f(o)));
-				if (orderKey != null) found = found.OrderByDescending(o => o.ContainsKey(orderKey) ? o.Get<double>(orderKey) : double.MinValue);
-				return (IEnumerable<T>)found.Take(limit).Cast<T>().ToList();
-			});
+			IEnumerable<ParseObject> found = Store.Load(className).Where(o => filters.All(f => f(o)));
+			if (orderKey != null) found = found.OrderByDescending(o => o.ContainsKey(orderKey) ? o.Get<double>(orderKey) : double.MinValue);
+			return Task.FromResult((IEnumerable<T>)found.Take(limit).Cast<T>().ToList());
 		}
 	}
 

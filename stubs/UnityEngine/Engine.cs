@@ -73,14 +73,19 @@ namespace UnityEngine
 			public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
 		}
 		static Store store;
+		static string storeFile;
 		static bool dirty;
 		static string File { get { return Path.Combine(Application.persistentDataPath, "playerprefs.json"); } }
+		/// <summary>Read from the save folder, again when the folder changes.</summary>
 		static Store S
 		{
 			get
 			{
-				if (store == null)
+				if (store == null || storeFile != File)
+				{
+					storeFile = File;
 					store = System.IO.File.Exists(File) ? JsonSerializer.Deserialize<Store>(System.IO.File.ReadAllText(File)) : new Store();
+				}
 				return store;
 			}
 		}
@@ -95,8 +100,7 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key); }
 		public static void DeleteKey(string key) { dirty |= S.ints.Remove(key) | S.floats.Remove(key) | S.strings.Remove(key); }
-		/// <summary>Also forgets what was read, so a changed save folder is read anew.</summary>
-		public static void DeleteAll() { store = new Store(); dirty = true; Save(); store = null; }
+		public static void DeleteAll() { store = new Store(); storeFile = File; dirty = true; Save(); }
 		public static int GetInt(string key, int defaultValue = 0) { return Get(S.ints, key, defaultValue); }
 		public static void SetInt(string key, int value) { Set(S.ints, key, value); }
 		public static float GetFloat(string key, float defaultValue = 0) { return Get(S.floats, key, defaultValue); }
@@ -106,8 +110,8 @@ namespace UnityEngine
 		public static void Save()
 		{
 			if (!dirty) return;
-			Directory.CreateDirectory(Application.persistentDataPath);
-			System.IO.File.WriteAllText(File, JsonSerializer.Serialize(S));
+			Directory.CreateDirectory(Path.GetDirectoryName(storeFile));
+			System.IO.File.WriteAllText(storeFile, JsonSerializer.Serialize(store));
 			dirty = false;
 		}
 	}

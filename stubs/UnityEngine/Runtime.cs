@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -36,7 +37,9 @@ namespace UnityEngine
 		public static GameObject FindAny(string name) { return Live().FirstOrDefault(g => g.name == name); }
 
 		/// <summary>Builds a scene the way the host's builders do: Awake and OnEnable run once it is built.</summary>
-		public static void Build(Action builder)
+		public static void Build(Action builder) { main.Run(() => BuildNow(builder)); }
+
+		static void BuildNow(Action builder)
 		{
 			int first = objects.Count;
 			building++;
@@ -48,8 +51,31 @@ namespace UnityEngine
 		/// <summary>Makes an object a prefab: kept out of the scene until Instantiate copies it.</summary>
 		public static GameObject Prefab(GameObject go) { go.isAsset = true; return go; }
 
-		/// <summary>Runs one frame: Start and Update, then Invoke, coroutines, Destroy and a pending scene load.</summary>
-		public static void Step(float deltaTime)
+		/// <summary>
+		/// Scripts run as tasks of this scheduler, so task continuations they ask for (Parse's
+		/// ContinueWith) come back on the main thread at the next frame, as Unity's player loop
+		/// hands them back.
+		/// </summary>
+		sealed class MainThread : TaskScheduler
+		{
+			readonly List<Task> queue = new List<Task>();
+			protected override void QueueTask(Task task) { lock (queue) queue.Add(task); }
+			protected override bool TryExecuteTaskInline(Task task, bool wasQueued) { return TryExecuteTask(task); }
+			protected override IEnumerable<Task> GetScheduledTasks() { lock (queue) return queue.ToArray(); }
+			public void Run(Action action) { new Task(action).RunSynchronously(this); }
+			public void Drain()
+			{
+				Task[] due;
+				lock (queue) { due = queue.ToArray(); queue.Clear(); }
+				foreach (Task t in due) TryExecuteTask(t);
+			}
+		}
+		static readonly MainThread main = new MainThread();
+
+		/// <summary>Runs one frame: Start and Update, then Invoke, coroutines, task continuations, Destroy and a pending scene load.</summary>
+		public static void Step(float deltaTime) { main.Run(() => Frame(deltaTime)); }
+
+		static void Frame(float deltaTime)
 		{
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
@@ -69,6 +95,7 @@ namespace UnityEngine
 			}
 			foreach (Coroutine co in coroutines.ToList()) if (Ready(co)) Advance(co);
 			coroutines.RemoveAll(c => c.done);
+			main.Drain();
 			foreach (var d in destroys.ToList())
 				if (d.Value <= Time.time) { destroys.Remove(d); DestroyNow(d.Key); }
 			if (pendingScene != null) { string s = pendingScene; pendingScene = null; LoadNow(s); }
@@ -95,7 +122,7 @@ namespace UnityEngine
 			if (!Scenes.TryGetValue(name, out builder)) { Debug.LogError("Scene '" + name + "' couldn't be loaded."); return; }
 			foreach (GameObject go in Live().Where(g => g.transform.parent == null && !g.persistent)) DestroyNow(go);
 			Application.loadedLevelName = name;
-			Build(builder);
+			BuildNow(builder);
 		}
 
 		// ---- lifecycle ----
@@ -214,6 +241,13 @@ namespace UnityEngine
 
 		/// <summary>A tap on an object: OnMouseDown, then OnMouseUpAsButton. A disabled collider takes no taps.</summary>
 		public static bool Click(GameObject go)
+		{
+			bool clicked = false;
+			main.Run(() => clicked = ClickNow(go));
+			return clicked;
+		}
+
+		static bool ClickNow(GameObject go)
 		{
 			Collider col = go.GetComponent<Collider>();
 			if (!go.activeInHierarchy || (col != null && !col.enabled)) return false;

@@ -1,0 +1,177 @@
+using System;
+using System.IO;
+using System.Linq;
+using Parse;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 28-31: two local users who are friends share one Parse folder.</summary>
+public class FacebookTests : GameTest
+{
+	readonly string shared = Path.Combine(Path.GetTempPath(), "farmparse-" + Guid.NewGuid().ToString("N"));
+
+	public FacebookTests() { Environment.SetEnvironmentVariable("FARM_PARSE_DIR", shared); }
+
+	public override void Dispose()
+	{
+		Environment.SetEnvironmentVariable("FARM_PARSE_DIR", null);
+		Environment.SetEnvironmentVariable("FARM_USER", null);
+		Environment.SetEnvironmentVariable("FARM_FRIENDS", null);
+		base.Dispose();
+	}
+
+	/// <summary>The game starts on another phone: its own save folder, user and friends.</summary>
+	static void Device(string user, string friend)
+	{
+		Runtime.Reset();
+		if (FB.IsLoggedIn) FB.Logout();
+		Environment.SetEnvironmentVariable("FARM_SAVE_DIR", Path.Combine(Path.GetTempPath(), "farmtest-" + user + "-" + Guid.NewGuid().ToString("N")));
+		Environment.SetEnvironmentVariable("FARM_USER", user);
+		Environment.SetEnvironmentVariable("FARM_FRIENDS", friend);
+		StartGame();
+	}
+
+	static void Settle(float seconds = 0.2f) { Wait(seconds); }
+
+	static void ToMap()
+	{
+		PlayerPrefs.SetInt(StoreManager.NewUSer_count, 1);
+		Tap("play_btn");
+		for (int i = 0; i < 500 && Application.loadedLevelName != "farm_levelselection"; i++) Runtime.Step(Program.Step);
+		Settle(2.1f);
+	}
+
+	static void WinLevel1(int score)
+	{
+		Tap("Level1");
+		Wait(1.2f);
+		Tap("TR_Play");
+		for (int i = 0; i < 500 && Application.loadedLevelName != "InGame"; i++) Runtime.Step(Program.Step);
+		Wait(0.5f);
+		Do("score " + score);
+		for (int i = 0; i < 15 && !WinningConditions.obj.isGameOver; i++) Do("swap 0 7 0 6");
+		Settle(3.5f);
+	}
+
+	[Fact]
+	public void LoginButtonsSayConnectThenDisconnectAndActOnWhatWasAskedBeforeLogin()
+	{
+		Device("alice", "bob");
+		Assert.Equal("Connect", Find("LoginText").GetComponent<TextMesh>().text);
+		Tap("FBConnect");
+		Assert.True(FB.IsLoggedIn);
+		Assert.Equal("alice", FB.UserId);
+		Assert.Equal("Disconnect", Find("LoginText").GetComponent<TextMesh>().text);
+		Assert.False(Active("FBConnect"));
+		Assert.Equal("alice", ParseUser.CurrentUser.Get<string>("FBUserID"));
+
+		FB.Logout();
+		ToMap();
+		Tap("lives_btn");
+		Wait(1.5f);
+		FBLoginButton getLives = Find("GetLives").GetComponent<FBLoginButton>();
+		Assert.Equal("Get Lives", getLives.LoginText.text);
+		Tap("GetLives");
+		Assert.True(FB.IsLoggedIn);
+		Assert.True(ExitPage.Obj.BG.activeSelf);
+		Assert.True(FBMainMenu.IsFBPopupOpened);
+		Do("key Escape"); Wait(1);
+		Assert.Equal(30f, ExitPage.Obj.FriendListPopup.transform.position.y, 1);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void FriendsAskSendAndAcceptLives()
+	{
+		Device("bob", "alice");
+		Tap("FBConnect");
+		ToMap();
+		Tap("lives_btn"); Wait(1.5f);
+		Tap("GetLives");
+		Assert.Equal("Deselect All", Text("SelectAllTxt"));
+		Tap("AskLivesTab");
+		Tap("SendLives");
+		Assert.Contains("[toast] Asked 1 friends", Log);
+		Tap("SendLivesTab");
+		Tap("SelectAll");
+		Assert.Equal("Select All", Text("SelectAllTxt"));
+		Tap("SendLives");
+		Assert.Contains("[toast] Sent lives to 0 friends", Log);
+		Tap("SelectAll");
+		Tap("SendLives");
+		Assert.Contains("[toast] Sent lives to 1 friends", Log);
+		Assert.Equal(1, Farm_shop.SendLives_task);
+
+		Device("alice", "bob");
+		PlayerPrefs.SetInt("GameLifes", 3);
+		Tap("FBConnect");
+		Settle(0.5f);
+		Assert.Equal(2, FBMainMenu.Instance.NoOfRequests);
+		ToMap();
+		Assert.Equal("2", Text("messages_count"));
+		Tap("FBMessages");
+		Assert.Equal("ACCEPT", Text("SendLivesTxt"));
+		Tap("SendLives");
+		Assert.Equal(4, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(1, FBMainMenu.Instance.NoOfRequests);
+	}
+
+	[Fact]
+	public void FriendsScoresShowForALevelFriendsStandOnTheMapAndABeatenFriendIsTold()
+	{
+		Device("bob", "alice");
+		Tap("FBConnect");
+		ToMap();
+		WinLevel1(400);
+		Assert.Equal(400, ParseUser.CurrentUser.Get<int>("level1"));
+
+		Device("alice", "bob");
+		Tap("FBConnect");
+		Settle(0.5f);
+		ToMap();
+		Assert.Equal(Find("Level2").transform.position, Find("FriendOnMap(Clone)").transform.position);
+		WinLevel1(600);
+		Settle(6);
+		Assert.Equal(2, Find("LevelSlider").transform.childCount);
+		Assert.True(LcAnim.IsFBscoreBeated);
+		Assert.Equal("bob", SliderControlHorizontal.beatedPersonName);
+		Tap("LC_Close");
+		Settle(2);
+		Assert.True(Active("FBBeatenPopup"));
+		Assert.Equal("400", Text("FrndScoreText"));
+		Assert.Equal("bob", Text("beatedName"));
+		for (int i = 0; i < 300 && !Log.Contains("balatm error while idiot push...."); i++) { System.Threading.Thread.Sleep(10); Wait(0.02f); }
+		Assert.Contains("balatm error while idiot push....", Log);
+	}
+
+	[Fact]
+	public void ProgressAndAnalyticsAreSavedToParseAndStarsComeBackFromIt()
+	{
+		Device("alice", "bob");
+		Tap("FBConnect");
+		ToMap();
+		WinLevel1(600);
+		ParseUser me = ParseUser.CurrentUser;
+		Assert.Equal(600, me.Get<int>("level1"));
+		Assert.Equal(2, me.Get<int>(StoreManager.levelsUnlockedStr));
+		Assert.StartsWith("3", me.Get<string>(StoreManager.levelstarsStr));
+		ParseObject loads = ParseObject.GetQuery("LevelLoads").FindAsync().Result.Single();
+		Assert.Equal(1, loads.Get<int>("L1"));
+		Assert.Contains(ParseObject.GetQuery("_Event").FindAsync().Result, e => e.Get<string>("etype") == "LC");
+
+		me[StoreManager.levelstarsStr] = "23";
+		me[StoreManager.levelsUnlockedStr] = 3;
+		me.SaveAsync();
+		PlayerPrefs.DeleteKey(StoreManager.levelstarsStr);
+		Tap("LC_Close");
+		for (int i = 0; i < 500 && Application.loadedLevelName != "farm_levelselection"; i++) Runtime.Step(Program.Step);
+		Settle(2);
+		Assert.StartsWith("23", PlayerPrefs.GetString(StoreManager.levelstarsStr));
+		Assert.Equal(3, PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr));
+
+		Do("add parseSample sample");
+		Settle();
+		Assert.Contains(ParseUser.Query.FindAsync().Result, u => u.Username == "jdoe_Test2");
+		Assert.Contains(Log, l => l.StartsWith("results:::"));
+	}
+}
