@@ -43,10 +43,10 @@ public static class Commands
 				return rest + " = " + (v ?? "(none)");
 			case "scene": return "scene " + Application.loadedLevelName;
 			case "add":
-				Type type = typeof(onMouseDownFun).Assembly.GetType(a[1]) ?? throw new ArgumentException("no script " + a[1]);
+				Type type = typeof(onMouseDownFun).Assembly.GetType(a[1]);
+				if (type == null || !typeof(Component).IsAssignableFrom(type)) return "no script " + a[1];
 				string name = line.Substring(line.IndexOf(a[1]) + a[1].Length).Trim();
-				GameObject target = GameObject.Find(name) ?? Wire.Obj(name);
-				Wire.Add(target, type);
+				Runtime.Build(() => Scenes.Add(GameObject.Find(name) ?? Wire.Obj(name), type));
 				return "added " + a[1] + " to " + name;
 			case "swap":
 				if (GameManager.mee == null) return "no board";

@@ -31,8 +31,32 @@ public static partial class Scenes
 			("PreGameBoard.pregame_pieces", 6), ("PreGameBoard.pregame_Tresures", 11), ("PreGameBoard.pregame_CharPiece", 4),
 			("PreGameBoard.pregame_panels", 4), ("PreGameBoard.pregame_cyvizaPieces", 5), ("PreGameBoard.Buttons", 2),
 			("PreGameBoard.Boosters", 4), ("SelectAllFriends.ActiveTwoTabs", 2), ("SelectAllFriends.SelectDeselectTextures", 2),
+			("zipzap_power.allItems", 4), ("rotateInARect.poses", 2), ("CharAnims.animToplay", 3), ("Cyviza_score.tiles", 2),
 		})
 			Wire.Sizes[s.Item1] = s.Item2;
+	}
+
+	/// <summary>
+	/// Adds a script to an object as a scene would hold it (the host's "add"): with the
+	/// components and children the script looks for.
+	/// </summary>
+	public static Component Add(GameObject go, Type type)
+	{
+		if (type == typeof(SR_LifeSpan) || type == typeof(CharAnims))
+			go.AddComponent<Animator>().states = new[] { "Start", "Complete" };
+		if (type == typeof(CFX_ShurikenThreadFix))
+			Wire.Obj("particles", go.transform).AddComponent<ParticleSystem>();
+		if (type == typeof(BorderController))
+			foreach (string part in new[] { "BORDER_top_left", "BORDER_top_right", "BORDER_bottom_left", "BORDER_bottom_right", "Border_top", "Border_right", "Border_down", "Border_left", "Boxx" })
+				Wire.Obj(part, go.transform);
+		Component c = Wire.Add(go, type);
+		rotateInARect rect = c as rotateInARect;
+		if (rect != null)
+		{
+			rect.poses[1].localPosition = new Vector3(2, 0, 0);
+			rect.timeToTake = 1;
+		}
+		return c;
 	}
 
 	/// <summary>A tappable object with the game's button script.</summary>

@@ -54,7 +54,11 @@ public static class Wire
 					Sizes.TryGetValue(t.Name + "." + f.Name, out n);
 					if (n == 0 && v != null) continue;
 					Array a = Array.CreateInstance(f.FieldType.GetElementType(), n);
-					for (int i = 0; i < n; i++) a.SetValue(Make(f.GetElementType(), f.Name + i, c.transform, t.Name + "." + f.Name), i);
+					for (int i = 0; i < n; i++)
+					{
+						object e = Make(f.GetElementType(), f.Name + i, c.transform, t.Name + "." + f.Name);
+						if (e != null) a.SetValue(e, i);
+					}
 					f.SetValue(c, a);
 				}
 				else f.SetValue(c, Make(f.FieldType, f.Name, c.transform, t.Name + "." + f.Name));

@@ -39,11 +39,14 @@ public class EffectsTests : GameTest
 		Wait(0.3f);
 		stars.ShowOneStar();
 		doors.CloseDoors();
+		GameObject thrown = Wire.Obj("thrown");
+		PerabolicPath.FollowTarget(thrown, MovePath.Perabolic, new Vector3(4, 2, 0), 1);
 		Wait(1.2f);
 		Assert.InRange(arrow.GetComponent<Renderer>().material.color.a, 0f, 0.15f);
 		Wait(0.3f);
 
 		Assert.Equal(-1f, falling.transform.position.y, 2);
+		Assert.Equal(new Vector3(4, 2, 0), thrown.transform.position);
 		Assert.True(zip == null);
 		Assert.Equal(4.87f, doors.doorUp.transform.position.y, 2);
 		Assert.Equal(1, bar.StarCount);

@@ -41,11 +41,10 @@ namespace UnityEngine
 
 		static void BuildNow(Action builder)
 		{
-			int first = objects.Count;
 			building++;
 			try { builder(); }
 			finally { building--; }
-			foreach (GameObject go in objects.Skip(first).ToList()) Wake(go);
+			foreach (GameObject go in Live()) Wake(go, true);
 		}
 
 		/// <summary>Makes an object a prefab: kept out of the scene until Instantiate copies it.</summary>
@@ -127,12 +126,13 @@ namespace UnityEngine
 
 		// ---- lifecycle ----
 
-		static void Wake(GameObject go)
+		/// <summary>Awake (once) and OnEnable for the scripts of an object that is active; onlyNew: only scripts not yet awake.</summary>
+		static void Wake(GameObject go, bool onlyNew = false)
 		{
 			if (go.destroyed || !go.activeInHierarchy) return;
 			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
 			{
-				if (mb.destroyed) continue;
+				if (mb.destroyed || onlyNew && mb.awoken) continue;
 				if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); }
 				if (mb.enabled && go.activeInHierarchy && !mb.destroyed) Call(mb, "OnEnable");
 			}
