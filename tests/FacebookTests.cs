@@ -9,6 +9,7 @@ using Xunit;
 public class FacebookTests : GameTest
 {
 	readonly string shared = Path.Combine(Path.GetTempPath(), "farmparse-" + Guid.NewGuid().ToString("N"));
+	static readonly System.Collections.Generic.List<string> devices = new System.Collections.Generic.List<string>();
 
 	public FacebookTests() { Environment.SetEnvironmentVariable("FARM_PARSE_DIR", shared); }
 
@@ -18,6 +19,9 @@ public class FacebookTests : GameTest
 		Environment.SetEnvironmentVariable("FARM_USER", null);
 		Environment.SetEnvironmentVariable("FARM_FRIENDS", null);
 		base.Dispose();
+		foreach (string dir in devices.Append(shared))
+			if (Directory.Exists(dir)) Directory.Delete(dir, true);
+		devices.Clear();
 	}
 
 	/// <summary>The game starts on another phone: its own save folder, user and friends.</summary>
@@ -25,7 +29,8 @@ public class FacebookTests : GameTest
 	{
 		Runtime.Reset();
 		if (FB.IsLoggedIn) FB.Logout();
-		Environment.SetEnvironmentVariable("FARM_SAVE_DIR", Path.Combine(Path.GetTempPath(), "farmtest-" + user + "-" + Guid.NewGuid().ToString("N")));
+		devices.Add(Path.Combine(Path.GetTempPath(), "farmtest-" + user + "-" + Guid.NewGuid().ToString("N")));
+		Environment.SetEnvironmentVariable("FARM_SAVE_DIR", devices[devices.Count - 1]);
 		Environment.SetEnvironmentVariable("FARM_USER", user);
 		Environment.SetEnvironmentVariable("FARM_FRIENDS", friend);
 		StartGame();
