@@ -12,8 +12,7 @@ public class GameConfigs2015 : MonoBehaviour {
 	public static GameConfigs2015 mee;
 	public bool GotUnlimitedLives;
 	public static bool ShowAchievementsOnSignIn, ShowLeaderBoardsOnSignIn;
-	public static string DownLoadFreegameImg = System.Environment.GetEnvironmentVariable("FARM_FREEGAME_IMAGE") ?? string.Empty;
-	public static string DownLoadFreegameData = System.Environment.GetEnvironmentVariable("FARM_FREEGAME_LINK") ?? string.Empty;
+	public static string DownLoadFreegameImg = string.Empty, DownLoadFreegameData = string.Empty;
 	public static string[] allMoregamesImgData = new string[0];
 	public static ParseObject myPurchases, myLCs, myLFs, myQuits, myLL, myGameClose;
 	public static int FreeGameReward = 500;
@@ -21,6 +20,8 @@ public class GameConfigs2015 : MonoBehaviour {
 	void Awake () {
 		mee = this;
 		DontDestroyOnLoad(gameObject);
+		DownLoadFreegameImg = System.Environment.GetEnvironmentVariable("FARM_FREEGAME_IMAGE") ?? string.Empty;
+		DownLoadFreegameData = System.Environment.GetEnvironmentVariable("FARM_FREEGAME_LINK") ?? string.Empty;
 		allMoregamesImgData = (System.Environment.GetEnvironmentVariable("FARM_MOREGAMES") ?? "").Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
 		myPurchases = new ParseObject("Purchases");
 		myLCs = new ParseObject("LevelCompletes");

@@ -334,9 +334,21 @@ public class MapTests : GameTest
 	[Fact]
 	public void MoreGamesScrollsAndTheFreeGameIsDownloadedThenClaimed()
 	{
+		int port = new System.Random().Next(20000, 60000);
+		var server = new System.Net.HttpListener();
+		server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		server.Start();
+		server.GetContextAsync().ContinueWith(t =>
+		{
+			byte[] png = { 137, 80, 78, 71 };
+			t.Result.Response.OutputStream.Write(png, 0, png.Length);
+			t.Result.Response.Close();
+		});
 		System.Environment.SetEnvironmentVariable("FARM_MOREGAMES", "a.png,b.png,c.png");
+		System.Environment.SetEnvironmentVariable("FARM_FREEGAME_IMAGE", "http://127.0.0.1:" + port + "/free.png");
 		OpenMap();
 		System.Environment.SetEnvironmentVariable("FARM_MOREGAMES", null);
+		System.Environment.SetEnvironmentVariable("FARM_FREEGAME_IMAGE", null);
 		Tap("mg_btn");
 		Transform list = Find("MoreGamesList").transform;
 		Assert.Equal(-4f, list.position.y, 1);
@@ -346,6 +358,10 @@ public class MapTests : GameTest
 		Assert.Equal(-9.45f, list.position.y, 2);
 
 		Tap("dld_btn");
+		Renderer image = Find("free_game_image").GetComponent<Renderer>();
+		for (int i = 0; i < 200 && image.material.mainTexture == null; i++) { System.Threading.Thread.Sleep(10); Wait(0.02f); }
+		server.Stop();
+		Assert.Equal(4, ((Texture2D)image.material.mainTexture).bytes.Length);
 		Assert.True(Active("DownlaodNewGame"));
 		Assert.False(Active("ClaimReward"));
 		Do("click DownlaodNewGame"); Wait(1.3f);
