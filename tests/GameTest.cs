@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,20 +18,35 @@ public abstract class GameTest : IDisposable
 	{
 		Environment.SetEnvironmentVariable("FARM_SAVE_DIR", dir);
 		Runtime.Reset();
+		FreshStatics();
 		PlayerPrefs.DeleteAll();
-		Runtime.Exceptions = 0;
-		ForgetStaticEvents();
-		if (FB.IsLoggedIn) FB.Logout();
 		Runtime.Logged += Log.Add;
 	}
 
-	/// <summary>The game keeps its listeners in static events; each test's game starts with none.</summary>
-	static void ForgetStaticEvents()
+	static Dictionary<FieldInfo, object> initial;
+
+	/// <summary>
+	/// Each test's game starts as a new process would: every static of the game and its
+	/// stand-ins back at its first value, kept collections emptied.
+	/// </summary>
+	static void FreshStatics()
 	{
-		foreach (System.Type t in typeof(onMouseDownFun).Assembly.GetTypes())
-			if (!t.ContainsGenericParameters)
-				foreach (var f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
-					if (typeof(System.Delegate).IsAssignableFrom(f.FieldType) && !f.IsInitOnly && !f.IsLiteral) f.SetValue(null, null);
+		var fields = typeof(onMouseDownFun).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			.Where(f => !f.IsLiteral).ToList();
+		if (initial == null) initial = fields.Where(f => !f.IsInitOnly).ToDictionary(f => f, f => Copy(f.GetValue(null)));
+		foreach (var f in initial) f.Key.SetValue(null, Copy(f.Value));
+		foreach (var f in fields.Where(f => f.IsInitOnly && f.DeclaringType.Namespace != "UnityEngine"))
+			(f.GetValue(null) as System.Collections.IDictionary)?.Clear();
+		foreach (var f in fields.Where(f => f.IsInitOnly && f.GetValue(null) is HashSet<string>))
+			((HashSet<string>)f.GetValue(null)).Clear();
+	}
+
+	static object Copy(object v)
+	{
+		if (v is Array) return ((Array)v).Clone();
+		if (v is System.Collections.IList && v.GetType().IsGenericType) return Activator.CreateInstance(v.GetType(), v);
+		return v;
 	}
 
 	public virtual void Dispose()

@@ -252,11 +252,9 @@ public class MapTests : GameTest
 		Assert.Equal(-3f, cam.localPosition.y, 2);
 
 		Do("click DCLevel2"); Wait(1.5f);
-		Assert.Equal(1001, BalaLevelParserXML.getMyBoardColumnsData(0) == null ? 0 : 1001);
+		Assert.Equal(1001, LoadThisLevel.lvlnum);
 		Assert.Equal("LEVEL 2", Text("Level_txt"));
 		Assert.False(Active("DailyChallengeMap"));
-		Do("click dc_close_btn");
-		LcontrollerNew.isChallengemode = false;
 	}
 
 	[Fact]
