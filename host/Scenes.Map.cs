@@ -71,6 +71,7 @@ public static partial class Scenes
 		DailyChallenge_timer timer = Wire.Obj("DailyChallengeTimer", scene).AddComponent<DailyChallenge_timer>();
 		timer.maintime = 24;
 		Wire.Fill(timer);
+		FacebookButton("InviteFriends", scene, f => { f.InviteOnly = true; f.ShouldBeActive = true; });
 		FBMessageButton messages = Wire.Obj("FBMessages", scene).AddComponent<FBMessageButton>();
 		messages.CounterTxt = Wire.Text("messages_count", messages.transform);
 		ChallengeMap(shop.dailyChallengeHolder.transform);

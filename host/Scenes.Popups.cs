@@ -46,6 +46,7 @@ public static partial class Scenes
 		Wire.Obj("VideoAdd_buy", video.transform).AddComponent<BoxCollider>().gameObject.AddComponent<RefillLives>();
 		Label("Timer", shop.ConformationPopUp_Buylifes.transform);
 		FacebookButton("GetLives", shop.ConformationPopUp_Buylifes.transform, f => { f.IsAskForLives = true; f.ShouldBeActive = true; });
+		Wire.Obj("fb_ask_lives", shop.ConformationPopUp_Buylifes.transform).AddComponent<BoxCollider>().gameObject.AddComponent<Buttonfbasklives>();
 
 		shop.Help_holder = Wire.Obj("Help_holder", r, false);
 		shop.Help_Board = Wire.Obj("Help_Board", shop.Help_holder.transform);

@@ -122,6 +122,7 @@ public static partial class Scenes
 		close.ScrollCamera = Wire.Obj("FriendsScroll", popup, false);
 		page.InviteBtn = Button("Exit_Invite", popup);
 		page.InviteBtn.SetActive(false);
+		Button("InviteClose", page.InviteBtn.transform);
 		page.Send = Wire.Obj("SendLives", popup, false);
 		page.Send.AddComponent<MeshRenderer>();
 		page.Send.AddComponent<BoxCollider>();

@@ -82,6 +82,16 @@ public class FacebookTests : GameTest
 		Assert.True(FBMainMenu.IsFBPopupOpened);
 		Do("key Escape"); Wait(1);
 		Assert.Equal(30f, ExitPage.Obj.FriendListPopup.transform.position.y, 1);
+		Tap("fb_ask_lives");
+		Assert.Contains("kk Show fb friends list here in popup", Log);
+
+		Tap("InviteFriends");
+		Assert.True(ExitPage.Obj.InviteBG.activeSelf);
+		Assert.False(ExitPage.Obj.BG.activeSelf);
+		Tap("Exit_Invite");
+		Assert.Contains("[facebook] invite friends", Log);
+		Tap("InviteClose");
+		Assert.False(ExitPage.Obj.InviteBG.activeSelf);
 		NoExceptions();
 	}
 

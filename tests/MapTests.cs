@@ -203,6 +203,9 @@ public class MapTests : GameTest
 
 		Do("key A");
 		Assert.Equal(0, PlayerPrefs.GetInt("SpinCount"));
+		Tap("spin_close");
+		Assert.False(Active("SPIN_WHEEL"));
+		Assert.Equal("LevelSelction", Farm_shop.PageNameis);
 	}
 
 	[Fact]

@@ -51,6 +51,11 @@ public class StartTests : GameTest
 
 		Do("click G_signout"); Wait(1.5f);
 		Assert.True(Find("G_signin").activeSelf);
+		Tap("Achievementss");
+		Assert.True(Find("G_signout").activeSelf);
+		Assert.Contains("[play games] shows 0 achievements", Log);
+		Tap("fb_play");
+		Assert.True(FB.IsLoggedIn);
 		Tap("leaderBoard");
 		Assert.Contains("[play games] shows leaderboard " + GSConfig.LB_1, Log);
 		Tap("settings_btn");
@@ -60,7 +65,7 @@ public class StartTests : GameTest
 		Tap("credits");
 		Assert.True(Find("About_bg").activeSelf);
 
-		Tap("play_btn");
+		Tap("g+_play");
 		Assert.Equal("Loading", Application.loadedLevelName);
 		Assert.True(Find("wheel").activeSelf);
 		Wait(1.5f);
