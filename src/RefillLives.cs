@@ -36,7 +36,7 @@ public class RefillLives : MonoBehaviour {
 		MironoLevelParserXML.mee.StartCoroutine (MironoLevelParserXML.mee.RestrictButtonClick ());
 
 		print ("btn name " + name);
-			if (name == ("VideoAdd_buy")) {
+			if (name == ("VideoAdd_buy") && PlayerPrefs.GetInt ("GameLifes") < 5) {
 			Debug.Log(" ad is ready : "+Advertisement.IsReady(null));
 
 			if(Advertisement.IsReady(null)){

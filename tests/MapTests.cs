@@ -166,6 +166,8 @@ public class MapTests : GameTest
 		Tap("Buy");
 		Assert.Equal(5, PlayerPrefs.GetInt("GameLifes"));
 		Assert.Equal(50, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Tap("VideoAdd_buy");
+		Assert.Contains("[toast] Already lives are full", Log);
 		PlayerPrefs.SetInt("GameLifes", 4);
 		Tap("Buy");
 		Assert.True(Active("BuyCoins"));
