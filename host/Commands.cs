@@ -32,7 +32,7 @@ public static class Commands
 				Runtime.Step(Program.Step);
 				return "clicked " + rest;
 			case "press": Input.Press(new Vector3(F(a[1]), F(a[2]), 0)); Runtime.Step(Program.Step); return "pressed";
-			case "move": Input.mousePosition = new Vector3(F(a[1]), F(a[2]), 0); Runtime.Step(Program.Step); return "moved";
+			case "move": Input.Move(new Vector3(F(a[1]), F(a[2]), 0)); Runtime.Step(Program.Step); return "moved";
 			case "release": Input.Release(); Runtime.Step(Program.Step); return "released";
 			case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); Runtime.Step(Program.Step); return "key " + rest;
 			case "wait": Frames(F(rest)); return "waited " + rest + " s";

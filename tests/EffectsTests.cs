@@ -59,7 +59,7 @@ public class EffectsTests : GameTest
 	[Fact]
 	public void MotionAndParticleScriptsTurnTimeAndDestroy()
 	{
-		RotateObject spinner = null; Rayenabler ray = null; GameObject effect = null, empty = null, sparks = null, kept = null;
+		RotateObject spinner = null; Rayenabler ray = null; MouseLook look = null; GameObject effect = null, empty = null, sparks = null, kept = null;
 		Runtime.Scenes["next"] = () => { };
 		Runtime.Build(() =>
 		{
@@ -74,9 +74,13 @@ public class EffectsTests : GameTest
 			sparks.AddComponent<ParticleSystem>().Play();
 			sparks.AddComponent<CFX_AutoDestructShuriken>();
 			kept = With<DontDestroy>("kept").gameObject;
+			look = With<MouseLook>("look");
 		});
+		Do("move 10 2");
+		Assert.Equal(15f, look.transform.localEulerAngles.y, 1);
+		Assert.Equal(360f - 3f, look.transform.localEulerAngles.x, 1);
 		ray.enableIt();
-		Wait(1.1f);
+		Wait(1.08f);
 		Assert.Equal(99f, spinner.transform.eulerAngles.z, 0);
 		Assert.True(ray.Ray_rot.activeSelf);
 		Assert.True(empty == null);

@@ -15,25 +15,30 @@ namespace UnityEngine
 		public static int frameCount;
 	}
 
-	public enum KeyCode { None, A, Escape, Space, Return }
+	public enum KeyCode { None, A, Escape }
 
-	/// <summary>The host feeds the mouse and keys; "down" and "up" last one frame.</summary>
+	/// <summary>The host feeds the mouse and keys; "down", "up", keys and mouse axes last one frame.</summary>
 	public static class Input
 	{
 		public static Vector3 mousePosition;
-		static bool held, down, up;
+		static bool down, up;
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
-		public static void Press(Vector3 at) { mousePosition = at; held = down = true; }
-		public static void Release() { held = false; up = true; }
+		public static void Press(Vector3 at) { mousePosition = at; down = true; }
+		public static void Release() { up = true; }
+		/// <summary>The mouse moves: "Mouse X" and "Mouse Y" give the move, a tenth a pixel, as Unity's do.</summary>
+		public static void Move(Vector3 to)
+		{
+			axes["Mouse X"] = (to.x - mousePosition.x) * 0.1f;
+			axes["Mouse Y"] = (to.y - mousePosition.y) * 0.1f;
+			mousePosition = to;
+		}
 		public static void PressKey(KeyCode key) { keysDown.Add(key); }
-		public static void SetAxis(string name, float value) { axes[name] = value; }
 		internal static void EndFrame() { down = up = false; keysDown.Clear(); axes.Clear(); }
 
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
 	}
@@ -264,7 +269,6 @@ namespace UnityEngine
 		float since = -1;
 		public void SetInteger(string name, int value) { parameters[name] = value; Begin(); }
 		public void SetBool(string name, bool value) { parameters[name] = value; Begin(); }
-		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
 		void Begin() { if (since < 0) since = Time.time; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
 		{

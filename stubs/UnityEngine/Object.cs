@@ -173,7 +173,6 @@ namespace UnityEngine
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return StartCoroutine((IEnumerator)m.Invoke(this, value != null ? new[] { value } : null));
 		}
-		public void StopAllCoroutines() { Runtime.StopCoroutines(this); }
 	}
 
 	public enum Space { World, Self }

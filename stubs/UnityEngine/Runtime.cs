@@ -220,7 +220,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a message such as Start or OnMouseDown if the script has it.</summary>
-		public static void Call(MonoBehaviour mb, string name)
+		static void Call(MonoBehaviour mb, string name)
 		{
 			MethodInfo m = FindMethod(mb.GetType(), name, 0);
 			if (m != null) Run(mb, m, null);

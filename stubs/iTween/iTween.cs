@@ -8,7 +8,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, spring, easeOutBounce, easeOutCubic, easeInOutBack, easeOutElastic, easeOutSine, easeOutQuad }
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	string kind;
 	Hashtable args;
@@ -55,7 +55,7 @@ public class iTween : MonoBehaviour
 		t.time = Num("time", 1);
 		t.delay = Num("delay", 0);
 		t.local = args.ContainsKey("islocal") && (bool)args["islocal"];
-		t.loop = args.ContainsKey("looptype") ? (args["looptype"] is LoopType ? (LoopType)args["looptype"] : (LoopType)Enum.Parse(typeof(LoopType), args["looptype"].ToString(), true)) : LoopType.none;
+		t.loop = args.ContainsKey("looptype") ? (LoopType)args["looptype"] : LoopType.none;
 		float Num(string key, float d) { return args.ContainsKey(key) ? Convert.ToSingle(args[key]) : d; }
 		if (t.delay <= 0) t.Begin();
 	}
@@ -163,7 +163,7 @@ public class iTween : MonoBehaviour
 		Apply(forward ? p : 1 - p);
 		if (p < 1) return;
 		if (loop == LoopType.none) Destroy(this);
-		else { elapsed = 0; if (loop == LoopType.pingPong) forward = !forward; }
+		else { elapsed = 0; forward = !forward; }
 		if (args.ContainsKey("oncomplete"))
 		{
 			GameObject target = args.ContainsKey("oncompletetarget") ? (GameObject)args["oncompletetarget"] : gameObject;
