@@ -42,17 +42,13 @@ public class FacebookTests : GameTest
 	{
 		PlayerPrefs.SetInt(StoreManager.NewUSer_count, 1);
 		Tap("play_btn");
-		for (int i = 0; i < 500 && Application.loadedLevelName != "farm_levelselection"; i++) Runtime.Step(Program.Step);
+		RunTo("farm_levelselection");
 		Settle(2.1f);
 	}
 
 	static void WinLevel1(int score)
 	{
-		Tap("Level1");
-		Wait(1.2f);
-		Tap("TR_Play");
-		for (int i = 0; i < 500 && Application.loadedLevelName != "InGame"; i++) Runtime.Step(Program.Step);
-		Wait(0.5f);
+		PlayLevel(1);
 		Do("score " + score);
 		for (int i = 0; i < 15 && !WinningConditions.obj.isGameOver; i++) Do("swap 0 7 0 6");
 		Settle(3.5f);
@@ -179,7 +175,7 @@ public class FacebookTests : GameTest
 		me.SaveAsync();
 		PlayerPrefs.DeleteKey(StoreManager.levelstarsStr);
 		Tap("LC_Close");
-		for (int i = 0; i < 500 && Application.loadedLevelName != "farm_levelselection"; i++) Runtime.Step(Program.Step);
+		RunTo("farm_levelselection");
 		Settle(2);
 		Assert.StartsWith("23", PlayerPrefs.GetString(StoreManager.levelstarsStr));
 		Assert.Equal(3, PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr));

@@ -61,7 +61,7 @@ public abstract class GameTest : IDisposable
 	{
 		Scenes.Register();
 		Application.LoadLevel(Scenes.First);
-		for (int i = 0; i < 1000 && Application.loadedLevelName != until; i++) Runtime.Step(Program.Step);
+		RunTo(until, 1000);
 		Assert.Equal(until, Application.loadedLevelName);
 		Wait(0.1f);
 	}
@@ -73,12 +73,28 @@ public abstract class GameTest : IDisposable
 		if (seenHelp) PlayerPrefs.SetInt(StoreManager.NewUSer_count, 1);
 		Wait(5.5f);
 		Do("click play_btn");
-		for (int i = 0; i < 500 && Application.loadedLevelName != "farm_levelselection"; i++) Runtime.Step(Program.Step);
+		RunTo("farm_levelselection");
 		Wait(2.1f);
 	}
 
 	protected static string Text(string name) { return Find(name).GetComponent<TextMesh>().text; }
 	protected static bool Active(string name) { return Find(name).activeInHierarchy; }
+
+	/// <summary>Opens level n from the map through its target board and TR_Play.</summary>
+	protected static void PlayLevel(int n)
+	{
+		Tap("Level" + n);
+		Wait(1.2f);
+		Tap("TR_Play");
+		RunTo("InGame");
+		Wait(0.5f);
+	}
+
+	/// <summary>Runs frames until the scene is loaded (at most frames of them).</summary>
+	protected static void RunTo(string scene, int frames = 500)
+	{
+		for (int i = 0; i < frames && Application.loadedLevelName != scene; i++) Runtime.Step(Program.Step);
+	}
 
 	/// <summary>A typed host command, as a player gives it.</summary>
 	protected static string Do(string command) { return Commands.Run(command); }

@@ -12,16 +12,7 @@ public class InGameTests : GameTest
 		PlayerPrefs.SetInt(StoreManager.levelsUnlockedStr, System.Math.Max(n, PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr)));
 		PlayerPrefs.SetInt(StoreManager.KEY_COINS, coins);
 		OpenMap();
-		Play(n);
-	}
-
-	static void Play(int n)
-	{
-		Tap("Level" + n);
-		Wait(1.2f);
-		Tap("TR_Play");
-		for (int i = 0; i < 500 && Application.loadedLevelName != "InGame"; i++) Runtime.Step(Program.Step);
-		Wait(0.5f);
+		PlayLevel(n);
 	}
 
 	/// <summary>A move away from the Dallelix pieces' column.</summary>
@@ -101,7 +92,7 @@ public class InGameTests : GameTest
 		Assert.Equal(50, Prime31.PlayGameServices.Scores[GSConfig.LB_1]);
 
 		Tap("LC_Close");
-		for (int i = 0; i < 500 && Application.loadedLevelName != "farm_levelselection"; i++) Runtime.Step(Program.Step);
+		RunTo("farm_levelselection");
 		Wait(3);
 		Assert.Equal(Find("Level2").transform.position.x, Find("MovingIcon").transform.position.x, 2);
 		Assert.True(Active("target_board"));
@@ -144,7 +135,7 @@ public class InGameTests : GameTest
 
 		Tap("Retry_btn");
 		for (int i = 0; i < 100 && Application.loadedLevelName == "InGame"; i++) Runtime.Step(Program.Step);
-		for (int i = 0; i < 500 && Application.loadedLevelName != "InGame"; i++) Runtime.Step(Program.Step);
+		RunTo("InGame");
 		Wait(0.5f);
 		Assert.Equal(15, WinningConditions.obj.allowedMoves);
 		NoExceptions();
@@ -178,9 +169,9 @@ public class InGameTests : GameTest
 		Tap("quit_yes");
 		Wait(1);
 		Tap("LF_Close");
-		for (int i = 0; i < 500 && Application.loadedLevelName != "farm_levelselection"; i++) Runtime.Step(Program.Step);
+		RunTo("farm_levelselection");
 		Wait(2.1f);
-		Play(1);
+		PlayLevel(1);
 		Assert.Equal(1, PlayerPrefs.GetInt(StoreManager.powerUpsLocked[5]));
 		Assert.Equal(2, PlayerPrefs.GetInt(StoreManager.powerUpsCount[5]));
 		Assert.Equal("2", Text("chocoplustxt"));
