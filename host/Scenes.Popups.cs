@@ -88,7 +88,10 @@ public static partial class Scenes
 		return shop;
 	}
 
-	/// <summary>The target board and its boosters; the settings switches live on the settings page.</summary>
+	/// <summary>
+	/// The target board and its boosters. Where the popups are (settings given): the booster panel,
+	/// awake from the start, and the settings switches, which live on the settings page.
+	/// </summary>
 	static TargetBoard TargetBoardFor(Transform scene, GameObject settings = null)
 	{
 		TargetBoard tb = Wire.Obj("TargetBoard", scene).AddComponent<TargetBoard>();
@@ -105,8 +108,8 @@ public static partial class Scenes
 		GameObject[] ticks = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject booster = pre.Boosters[i] = Wire.Obj("ColorBooster" + (i + 1), b);
-			booster.AddComponent<SpriteRenderer>();
+			GameObject booster = pre.Boosters[i] = Button("ColorBooster" + (i + 1), b);
+			booster.tag = "prebooster";
 			tb.BoosterPlus[i] = Button("Plus", booster.transform);
 			tb.BoostersHave[i] = Button("Contains", booster.transform).AddComponent<TextMesh>();
 			tb.boosterLocks[i] = Wire.Obj("lock", booster.transform);
@@ -120,14 +123,13 @@ public static partial class Scenes
 			Wire.Prefabs.Add("PreGameBoard." + f);
 		Wire.Fill(pre);
 
-		GameObject panel = Wire.Obj("BoosterPanel", b);
-		BoosterPanel bp = panel.AddComponent<BoosterPanel>();
-		bp.closebtn = Button("BPClose", panel.transform);
-		Button("BOOSTER_BUY", panel.transform);
-		Wire.Fill(bp);
-
 		if (settings != null)
 		{
+			GameObject panel = Wire.Obj("BoosterPanel", tb.transform);
+			BoosterPanel bp = panel.AddComponent<BoosterPanel>();
+			bp.closebtn = Button("BPClose", panel.transform);
+			Button("BOOSTER_BUY", panel.transform);
+			Wire.Fill(bp);
 			Transform s = settings.transform;
 			tb.Sound_On = s.Find("Sound_On").gameObject; tb.Sound_Off = s.Find("Sound_Off").gameObject;
 			tb.Music_On = s.Find("Music_On").gameObject; tb.Music_Off = s.Find("Music_Off").gameObject;

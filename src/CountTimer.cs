@@ -2,16 +2,16 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Lives: at most 5, kept in "GameLifes" and StoreManager.NoOfLives. A lost life comes back every
-/// RefillSeconds; while "GivenLives" + "Limit" hours last, lives are unlimited.
+/// Lives: at most 5, kept under StoreManager.TotalLifes and in StoreManager.NoOfLives. A lost life
+/// comes back every RefillSeconds, counted down on the lives page's "Timer" label; while
+/// "GivenLives" + "Limit" hours last, lives are unlimited.
 /// </summary>
 public class CountTimer : MonoBehaviour {
 
 	public static CountTimer Instance;
 	public const int MaxLives = 5;
-	public static string LivesKey = "GameLifes", RefillKey = "LifeRefillFrom";
+	public static string LivesKey = StoreManager.TotalLifes, RefillKey = "LifeRefillFrom";
 	public int RefillSeconds = 1800;
-	public TextMesh timerTxt;
 
 	void Awake () {
 		Instance = this;
@@ -56,7 +56,9 @@ public class CountTimer : MonoBehaviour {
 			GameConfigs2015.mee.GotUnlimitedLives = false;
 			PopUpNavigator.GiveUnlimitedLives();
 		}
-		int lives = PlayerPrefs.GetInt(LivesKey);
+		int lives = StoreManager.NoOfLives = PlayerPrefs.GetInt(LivesKey);
+		GameObject timer = GameObject.Find("Timer");
+		TextMesh timerTxt = timer ? timer.GetComponent<TextMesh>() : null;
 		if (Unlimited && lives < MaxLives)
 			SetLives(MaxLives);
 		if (lives >= MaxLives) {

@@ -60,7 +60,7 @@ public class Dailynew : MonoBehaviour
 	private IEnumerator NewAcheivement()
 	{
 		Debug.Log("new time");
-		PlayerPrefs.SetInt("Daily_challenege", 1);
+		PlayerPrefs.SetInt(StoreManager.Daily_challenege, 1);
 		this.currenttime = DateTime.Now;
 		this.nexttime = this.currenttime.AddHours((double)this.maintime);
 		this.hour = this.currenttime.Hour;

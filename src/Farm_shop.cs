@@ -8,7 +8,13 @@ public class Farm_shop : MonoBehaviour {
 
 	public static Farm_shop mee;
 	/// <summary>The page in front; map scrolling needs "LevelSelction".</summary>
-	public static string PageNameis = "LevelSelction";
+	public static string PageNameis {
+		get { return pageName; }
+		set { if (value != pageName) pageBefore = pageName; pageName = value; }
+	}
+	static string pageName = "LevelSelction", pageBefore = "LevelSelction";
+	/// <summary>The names of the pages beneath those opened here, given back when they close.</summary>
+	readonly System.Collections.Generic.Stack<string> pagesBeneath = new System.Collections.Generic.Stack<string>();
 	/// <summary>Per power-up: the level that unlocks it in game, and its gem price in the garden.</summary>
 	public static int[] PowerUp_cost = { 9, 20, 11, 14, 12, 10, 15, 13 };
 	public static int[] PowerUp_Coins_cost = { 50, 111, 75, 111, 100, 111, 111, 111 };
@@ -33,6 +39,7 @@ public class Farm_shop : MonoBehaviour {
 
 	void Awake () {
 		mee = this;
+		LcontrollerNew.isChallengemode = false;
 		SendLives_task = PlayerPrefs.GetInt(StoreManager.LifesTask);
 	}
 
@@ -44,6 +51,7 @@ public class Farm_shop : MonoBehaviour {
 	}
 
 	void Open (GameObject page, string name, BackButton.CloseCurrentPopup close) {
+		pagesBeneath.Push(PageNameis == name ? pageBefore : PageNameis);
 		PageNameis = name;
 		page.SetActive(true);
 		BackButton.Instance.Add(page);
@@ -54,7 +62,7 @@ public class Farm_shop : MonoBehaviour {
 		if (BackButton.CurrentPopup != page)
 			return false;
 		page.SetActive(false);
-		PageNameis = "LevelSelction";
+		PageNameis = pagesBeneath.Count > 0 ? pagesBeneath.Pop() : "LevelSelction";
 		BackButton.Instance.Remove();
 		BackButton.CloseCurrentPopupEvent -= close;
 		return true;
@@ -76,10 +84,7 @@ public class Farm_shop : MonoBehaviour {
 	public void CloseSettingsPage () { Close(SettingsPage, CloseSettingsPage); }
 
 	public void OpenAboutPage () { Open(AboutPage, "credits_page", CloseAboutPage); }
-	public void CloseAboutPage () {
-		if (Close(AboutPage, CloseAboutPage) && SettingsPage.activeSelf)
-			PageNameis = "settings_page";
-	}
+	public void CloseAboutPage () { Close(AboutPage, CloseAboutPage); }
 
 	/// <summary>Closed by its download_close button.</summary>
 	public void OpenMoregamesPage () {

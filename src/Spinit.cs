@@ -216,6 +216,7 @@ public class Spinit : MonoBehaviour
 					case "5":
 						Farm_shop.mee.PopUpText_powerups.GetComponent<TextMesh> ().text = "CHEERS!! YOU WON 3x LIVES";
 						GameObject.Find("powerup_i").GetComponent<SpriteRenderer>().sprite=Farm_shop.mee.powerupSprites[10];
+						StoreManager.AddLifes(3);
 						break;
 					case "6":
 						Farm_shop.mee.PopUpText_powerups.GetComponent<TextMesh> ().text = "OOPS!! BETTER LUCK NEXT TIME";

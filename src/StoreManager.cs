@@ -93,7 +93,7 @@ public class StoreManager : MonoBehaviour
 
 	public static string TotalGems="CyvizaGems";
 
-	public static string TotalLifes="CyvizaLifes";
+	public static string TotalLifes="GameLifes";
 
 	public static string[] CollectedTargets={"Ta1","Ta2","Ta3","Ta4","Ta5","Ta6","Ta7","Ta8","Ta9"};//collected targets no.
 

@@ -49,6 +49,9 @@ public class TargetBoard : MonoBehaviour {
 			SliderControlHorizontal.mee.HideMe();
 		BackButton.Instance.Remove();
 		BackButton.CloseCurrentPopupEvent -= HideTarget;
+		// A challenge level's board: the challenge map it hid is closed too.
+		if (BackButton.CurrentPopup == Farm_shop.mee.dailyChallengeHolder)
+			Farm_shop.mee.closeDailyChallenge();
 	}
 
 	/// <summary>Each booster shows its count or "+", and a lock until its level.</summary>
@@ -66,6 +69,8 @@ public class TargetBoard : MonoBehaviour {
 		rt4.SetActive(false);
 		StoreManager.isBooster1_selected = StoreManager.isBooster2_selected = StoreManager.isBooster3_selected = StoreManager.isBooster4_selected = 0;
 		PreGameBoard.myCountt = 0;
+		foreach (Transform goal in preGameBoard.TargetsHolder.transform)
+			Destroy(goal.gameObject);
 	}
 
 	public void SoundOn () { SetSound(true); }

@@ -86,7 +86,8 @@ public class WinningConditions : MonoBehaviour {
 		string key = LcontrollerNew.isChallengemode ? StoreManager.levelsUnlockedDaillyChallenge : StoreManager.levelsUnlockedStr;
 		if (BalaLevelParserXML.currentLevel >= PlayerPrefs.GetInt(key)) {
 			PlayerPrefs.SetInt(key, BalaLevelParserXML.currentLevel + 1);
-			Maxlevelplayed = true;
+			// The map's marker walks to a new map level; challenge levels open at once.
+			Maxlevelplayed = !LcontrollerNew.isChallengemode;
 			if (InitializeParseUser.mee && !LcontrollerNew.isChallengemode)
 				InitializeParseUser.mee.saveUserDataToParse(key, BalaLevelParserXML.currentLevel + 1);
 		}

@@ -24,6 +24,7 @@ public class MapTests : GameTest
 		Assert.Equal(Find("Level9").transform.position.x, Find("MovingIcon").transform.position.x, 2);
 		Assert.Equal("50", Text("coins_txt"));
 		Assert.Equal("7", Text("gems_txt"));
+		Assert.Equal(" L: 5", Text("lifes_txt"));
 		Assert.False(Active("Help_holder"));
 		Assert.Equal(new[] { 1, 0, 1, 1 }, StoreManager.dallelixBoostersUnlocked.Select(k => PlayerPrefs.GetInt(k)).ToArray());
 		NoExceptions();
@@ -61,9 +62,13 @@ public class MapTests : GameTest
 	[Fact]
 	public void TappingAnOpenLevelShowsItsBoardALockedOneNothingAndNoLivesTheLivesPage()
 	{
+		PlayerPrefs.SetInt(StoreManager.levelsUnlockedStr, 3);
 		OpenMap();
-		Do("click Level2"); Wait(0.5f);
+		Do("click Level4"); Wait(0.5f);
 		Assert.False(Active("target_board"));
+		Do("click Level3"); Wait(1.5f);
+		Assert.Equal(3, Find("TargetsHolder").transform.childCount / 2);
+		Tap("TR_Close");
 		Do("click Level1"); Wait(1.5f);
 		Assert.True(Active("target_board"));
 		Assert.Equal("LEVEL 1", Text("Level_txt"));
@@ -87,12 +92,12 @@ public class MapTests : GameTest
 		OpenMap();
 		PlayerPrefs.SetInt(StoreManager.KEY_COINS, 80);
 		Do("click Level1"); Wait(1.5f);
-		Transform b1 = Find("ColorBooster1").transform, b2 = Find("ColorBooster2").transform;
-		Runtime.Click(b2.Find("Plus").gameObject); Wait(0.4f);
+		Transform b1 = Find("ColorBooster1").transform;
+		Tap("ColorBooster2");
 		Assert.Equal("Unlocks at Level 11", Text("PopUpText_powerups"));
 		Tap("farmShop_Ok_btn");
 
-		Runtime.Click(b1.Find("Plus").gameObject); Wait(0.4f);
+		Tap("ColorBooster1/Plus");
 		Assert.True(Active("BoosterPanel"));
 		Assert.Equal("50", Text("Booster_cost_txt"));
 		Tap("BOOSTER_BUY");
@@ -100,18 +105,27 @@ public class MapTests : GameTest
 		Assert.Equal("5", b1.Find("Contains").GetComponent<TextMesh>().text);
 		Assert.False(b1.Find("Plus").gameObject.activeSelf);
 
-		Runtime.Click(b1.Find("Contains").gameObject); Wait(0.4f);
+		Tap("ColorBooster1/Contains");
 		Assert.True(b1.Find("tick").gameObject.activeSelf);
 		Assert.Equal("Score 600 in 20 moves", Text("Mission2_txt"));
-		Runtime.Click(b1.Find("Contains").gameObject); Wait(0.4f);
+		Tap("ColorBooster1/Contains");
 		Assert.False(b1.Find("tick").gameObject.activeSelf);
 		Assert.Equal("Score 600 in 15 moves", Text("Mission2_txt"));
 
 		PlayerPrefs.SetInt(StoreManager.dallelixBoostersUnlocked[2], 1);
-		Runtime.Click(Find("ColorBooster3").transform.Find("Plus").gameObject); Wait(0.4f);
+		Tap("ColorBooster3/Plus");
 		Tap("BOOSTER_BUY");
 		Assert.Equal(30, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
 		Assert.True(Active("BuyCoins"));
+		Tap("Shop_close_btn");
+		Assert.Equal("targetDisplay", Farm_shop.PageNameis);
+
+		Tap("ColorBooster1/Contains");
+		Tap("TR_Play");
+		RunTo("InGame");
+		Wait(0.5f);
+		Assert.Equal(20, WinningConditions.obj.allowedMoves);
+		Assert.Equal(0, StoreManager.GET_BOOSTER1_SAVED());
 	}
 
 	[Fact]
@@ -156,6 +170,7 @@ public class MapTests : GameTest
 		PlayerPrefs.SetInt(StoreManager.KEY_COINS, 150);
 		Do("click lives_btn"); Wait(1.5f);
 		Assert.True(Active("Conformation_BuyLives"));
+		Assert.Matches(@"^\d\d:\d\d$", Text("Timer"));
 		Do("click VideoAdd_buy"); Wait(1.1f);
 		Assert.Equal(3, PlayerPrefs.GetInt("GameLifes"));
 		Assert.Equal("VideoAdd_buy takes no taps", Do("click VideoAdd_buy"));
@@ -166,6 +181,7 @@ public class MapTests : GameTest
 		Tap("Buy");
 		Assert.Equal(5, PlayerPrefs.GetInt("GameLifes"));
 		Assert.Equal(50, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Assert.Equal("Full", Text("Timer"));
 		Tap("VideoAdd_buy");
 		Assert.Contains("[toast] Already lives are full", Log);
 		PlayerPrefs.SetInt("GameLifes", 4);
@@ -190,14 +206,20 @@ public class MapTests : GameTest
 		Assert.Equal("Free", Text("spinbetmoney"));
 		Do("click Buttonplus");
 		Assert.Equal(0, Spinit.betAmount);
-		Do("click spin_btn");
+		PlayerPrefs.SetInt(StoreManager.Daily_challenege, 2);
+		Spinit spin = Find("spin_btn").GetComponent<Spinit>();
+		Runtime.Click(spin.gameObject);
+		Assert.Equal(1, PlayerPrefs.GetInt(StoreManager.Daily_challenege));
 		Assert.Equal(1, PlayerPrefs.GetInt("SpinCount"));
+		// A start speed the wheel stops from in the second sector, whose prize is 3 lives.
+		typeof(Spinit).GetField("speed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(spin, 2.13f);
 		Wait(32);
-		string[] prizes = { "CHEERS!! YOU WON 500 COINS", "CHEERS!! YOU WON DIGGER POWERUP", "CHEERS!! YOU WON 1000 COINS", "CHEERS!! YOU WON A DIAMOND", "CHEERS!! YOU WON 3x LIVES", "OOPS!! BETTER LUCK NEXT TIME" };
-		int lucky = int.Parse(Text("luckynum"));
-		Assert.Equal(prizes[lucky - 1], Text("PopUpText_powerups"));
-		Assert.Equal(50 + (lucky == 1 ? 500 : lucky == 3 ? 1000 : 0), PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Assert.Equal("5", Text("luckynum"));
+		Assert.Equal("CHEERS!! YOU WON 3x LIVES", Text("PopUpText_powerups"));
+		Assert.Equal(8, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal("L: 8", Text("lifes_txt"));
 		Assert.Equal("1000 coins to spin", Text("spinbetmoney"));
+		Tap("farmShop_Ok_btn");
 		Do("click Buttonplus");
 		Assert.Equal(1100, Spinit.betAmount);
 		Do("click Buttonminus");
@@ -208,6 +230,7 @@ public class MapTests : GameTest
 		Tap("spin_close");
 		Assert.False(Active("SPIN_WHEEL"));
 		Assert.Equal("LevelSelction", Farm_shop.PageNameis);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -260,6 +283,26 @@ public class MapTests : GameTest
 		Assert.Equal(1001, LoadThisLevel.lvlnum);
 		Assert.Equal("LEVEL 2", Text("Level_txt"));
 		Assert.False(Active("DailyChallengeMap"));
+		Tap("TR_Close");
+		Do("click Level1"); Wait(1.5f);
+		Assert.Equal("LEVEL 1", Text("Level_txt"));
+		Tap("TR_Close");
+
+		Tap("Challenge_btn");
+		Do("click DCLevel2"); Wait(1.5f);
+		Tap("TR_Play");
+		RunTo("InGame"); Wait(0.5f);
+		Do("score 1500"); Wait(3);
+		Tap("DC_Close"); Wait(1.5f);
+		Tap("LC_Close");
+		RunTo("farm_levelselection"); Wait(2.1f);
+		Assert.Equal(3, PlayerPrefs.GetInt(StoreManager.levelsUnlockedDaillyChallenge));
+		Do("click Level1"); Wait(1.5f);
+		Assert.Equal("LEVEL 1", Text("Level_txt"));
+		Tap("TR_Close");
+		Tap("Challenge_btn");
+		Assert.True(Find("DCLevel3").GetComponent<BoxCollider>().enabled);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -288,6 +331,15 @@ public class MapTests : GameTest
 		Assert.Equal("Purchase Successful!", Text("PopUpText_powerups"));
 		Assert.Equal(5, PlayerPrefs.GetInt(StoreManager.powerUpsCount[0]));
 		Assert.Equal(50, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+
+		Tap("Garden_powerup_2");
+		Assert.True(Active("BuyCoins"));
+		Tap("Shop_close_btn");
+		Assert.Equal("Garden_powerups", Farm_shop.PageNameis);
+		PlayerPrefs.SetInt(StoreManager.TotalGems, 20);
+		Tap("Garden_powerup_2");
+		Assert.Equal(1, PlayerPrefs.GetInt(StoreManager.powerUpsLocked[1]));
+		NoExceptions();
 	}
 
 	[Fact]

@@ -1,7 +1,8 @@
 // Stand-in for the "JMF" match-3 framework (a game engine: plain stand-in). It builds the board
-// from the current level when the InGame scene starts, places the level's Dallelix pieces, takes
-// the player's swaps (from the host), tells WinningConditions a move was used, then stabilizes
-// every filled Board. It has no matching rules: the points a move scores come from the host.
+// from the current level when the InGame scene starts, places the level's Dallelix pieces, spends
+// the chosen pre-game boosters, takes the player's swaps (from the host), tells WinningConditions a
+// move was used, then stabilizes every filled Board. It has no matching rules: the points a move
+// scores come from the host.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -36,6 +37,16 @@ public class GameManager : MonoBehaviour
 		PlayerMoved = false;
 		BarScaleValue = 0;
 		BuildBoard();
+		SpendPreGameBoosters();
+	}
+
+	/// <summary>The boosters chosen on the target board are taken as the board starts (their pieces aren't placed here).</summary>
+	static void SpendPreGameBoosters()
+	{
+		if (StoreManager.GET_BOOSTER1_SELECTED() > 0) StoreManager.DEDUCT_A_BOOSTER1();
+		if (StoreManager.GET_BOOSTER2_SELECTED() > 0) StoreManager.DEDUCT_A_BOOSTER2();
+		if (StoreManager.GET_BOOSTER3_SELECTED() > 0) StoreManager.DEDUCT_A_BOOSTER3();
+		if (StoreManager.GET_BOOSTER4_SELECTED() > 0) StoreManager.DEDUCT_A_BOOSTER4();
 	}
 
 	/// <summary>boardWidth x boardHeight cells, each with a piece of one of the level's types.</summary>

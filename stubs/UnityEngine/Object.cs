@@ -107,10 +107,17 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { Runtime.SendMessage(this, methodName, null, false); }
 		public void SendMessage(string methodName, object value) { Runtime.SendMessage(this, methodName, value, true); }
 
+		/// <summary>An active object by name, or by the end of its path ("parent/child").</summary>
 		public static GameObject Find(string name)
 		{
-			string leaf = name.Contains("/") ? name.Substring(name.LastIndexOf('/') + 1) : name;
-			return Runtime.Live().FirstOrDefault(g => g.name == leaf && g.activeInHierarchy);
+			string[] path = name.Split('/');
+			return Runtime.FirstLive(g => EndsWith(g.transform, path) && g.activeInHierarchy);
+		}
+		static bool EndsWith(Transform t, string[] path)
+		{
+			for (int i = path.Length - 1; i >= 0; i--, t = t.parent)
+				if (t == null || t.name != path[i]) return false;
+			return true;
 		}
 	}
 

@@ -32,9 +32,10 @@ namespace UnityEngine
 		internal static void Log(string line) { lock (logLock) Logged?.Invoke(line); }
 		internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && !g.isAsset).ToList(); }
 		internal static void Register(GameObject go) { objects.Add(go); }
+		internal static GameObject FirstLive(Func<GameObject, bool> match) { return objects.FirstOrDefault(g => !g.destroyed && !g.isAsset && match(g)); }
 
 		/// <summary>The first object of that name, active or not (for the host's "show").</summary>
-		public static GameObject FindAny(string name) { return Live().FirstOrDefault(g => g.name == name); }
+		public static GameObject FindAny(string name) { return FirstLive(g => g.name == name); }
 
 		/// <summary>Builds a scene the way the host's builders do: Awake and OnEnable run once it is built.</summary>
 		public static void Build(Action builder) { main.Run(() => BuildNow(builder)); }
