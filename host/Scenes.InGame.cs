@@ -31,8 +31,12 @@ public static partial class Scenes
 		engine.AddComponent<Dallelix_CharBomb>().skin = new[] { Skin("dallelix_bomb", true) };
 		GameManager gm = engine.AddComponent<GameManager>();
 		gm.pieceTypes = new[] { normal };
+		Wire.Obj("Main Camera", scene).AddComponent<Camera>().tag = "MainCamera";
+		// The pause view: the character slides in with Back to Menu when the game pauses, out when it resumes.
 		gm.HumanCharacter = Wire.Obj("HumanCharacter", scene);
+		gm.HumanCharacter.transform.position = new Vector3(-8.5f, 0, 0);
 		gm.HumanCharacter.AddComponent<Animator>();
+		Wire.Obj("Back to Menu", gm.HumanCharacter.transform).AddComponent<BoxCollider>().gameObject.AddComponent<LoadThisLevel>();
 		gm.transparentBg = Wire.Obj("transparentBg", scene, false);
 		gm.NewUserHelpa = Wire.Obj("NewUserHelpa", scene, false);
 		gm.doorObja_shuffle = Wire.Obj("doorObja_shuffle", scene, false);
@@ -66,7 +70,6 @@ public static partial class Scenes
 
 		PopUps(scene);
 		Button("pause_btn", scene);
-		Wire.Obj("Back to Menu", scene).AddComponent<BoxCollider>().gameObject.AddComponent<LoadThisLevel>();
 		ExitU5 exit = Wire.Obj("ExitU5", scene).AddComponent<ExitU5>();
 		exit.Exitcam = Wire.Obj("Exitcam", scene, false);
 		exit.ExitQuitTint = Wire.Obj("ExitQuitTint", scene, false);

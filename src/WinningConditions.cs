@@ -42,7 +42,8 @@ public class WinningConditions : MonoBehaviour {
 			return;
 		if (DallelixCharbombEscaped && !bombHandled) {
 			bombHandled = true;
-			StartCoroutine(gameOver(true, 1.5f));
+			// After the blast the level ends as the no-moves popup's end button ends it.
+			PopUpNavigator.obj.Invoke("OkClicked", 1.5f);
 		}
 		if (isTimerGame && !GameManager.gamePaused && !showNoMovesPopup && TimeGiven > 0) {
 			TimeGiven -= Time.deltaTime;

@@ -73,6 +73,8 @@ public class InGameTests : GameTest
 		Assert.True(WinningConditions.obj.DallelixCharbombEscaped);
 		Wait(2);
 		Assert.True(Active("LevelFail"));
+		Assert.Contains("END GAME POPUP", Log);
+		Assert.Equal(4, PlayerPrefs.GetInt("GameLifes"));
 	}
 
 	[Fact]
@@ -81,6 +83,7 @@ public class InGameTests : GameTest
 		OpenLevel(1);
 		Do("score 300");
 		Assert.Equal(2, bar.StarCount);
+		Assert.Equal(45f, Find("Barscale").transform.localScale.x, 2);
 		Do("score 300");
 		Wait(3);
 		Assert.True(Active("level_cleared"));
@@ -165,6 +168,7 @@ public class InGameTests : GameTest
 
 		PlayerPrefs.SetInt(StoreManager.levelsUnlockedStr, 10);
 		PlayerPrefs.SetInt(StoreManager.powerUpsLocked[5], 0);
+		Tap("pause_btn"); Wait(1);
 		Tap("Back to Menu");
 		Tap("quit_yes");
 		Wait(1);
@@ -186,11 +190,15 @@ public class InGameTests : GameTest
 		Assert.Equal("swap refused", Do("swap 0 7 0 6"));
 		Tap("pause_btn");
 		Assert.Equal("swapped", Do("swap 0 7 0 6"));
+		Assert.Equal("Back to Menu takes no taps", Do("click Back to Menu"));
+		Tap("pause_btn"); Wait(1);
 		Tap("Back to Menu");
 		Assert.True(Active("quitHolder"));
 		Tap("quit_no");
 		Wait(0.5f);
 		Assert.False(Active("quitHolder"));
+		Assert.Equal("swapped", Do("swap 0 7 0 6"));
+		Tap("pause_btn"); Wait(1);
 		Tap("Back to Menu");
 		Tap("quit_yes");
 		Wait(2);

@@ -131,6 +131,7 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>The points the engine's matches would award (from the host): they fill the star bar.</summary>
+	/// <summary>Points scored: the star bar fills with the share of the level's target, stars at 30, 50 and 85 %.</summary>
 	public void AddScore(int points)
 	{
 		float before = BarScaleValue;
@@ -141,6 +142,12 @@ public class GameManager : MonoBehaviour
 			if (before < 0.3f && BarScaleValue >= 0.3f) bar.obj.ShowOneStar();
 			if (before < 0.5f && BarScaleValue >= 0.5f) bar.obj.ShowTwoStar();
 			if (before < 0.85f && BarScaleValue >= 0.85f) bar.obj.ShowThreeStar();
+		}
+		if (bar.bars)
+		{
+			Vector3 fill = bar.bars.transform.localScale;
+			fill.x = Mathf.Min(BarScaleValue, 1) * bar.barwidth;
+			bar.bars.transform.localScale = fill;
 		}
 		JMFUtils.wc.ScoreChanged();
 	}

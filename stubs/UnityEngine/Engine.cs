@@ -239,7 +239,19 @@ namespace UnityEngine
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 	}
 
-	public class Camera : Behaviour { }
+	/// <summary>The camera tagged "MainCamera" shows orthographicSize world units either side vertically.</summary>
+	public class Camera : Behaviour
+	{
+		public float orthographicSize = 5;
+		public static Camera main
+		{
+			get
+			{
+				GameObject go = Runtime.FirstLive(g => g.tag == "MainCamera" && g.activeInHierarchy);
+				return go == null ? null : go.GetComponent<Camera>();
+			}
+		}
+	}
 	public class Collider : Component { public bool enabled = true; }
 	public class BoxCollider : Collider { }
 	public class Rigidbody : Component { public bool freezeRotation; }

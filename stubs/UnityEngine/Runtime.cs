@@ -252,6 +252,9 @@ namespace UnityEngine
 		{
 			Collider col = go.GetComponent<Collider>();
 			if (!go.activeInHierarchy || (col != null && !col.enabled)) return false;
+			// A tap lands only on what the main camera shows across the screen's width.
+			Camera cam = Camera.main;
+			if (cam != null && Math.Abs(go.transform.position.x - cam.transform.position.x) > cam.orthographicSize * Screen.width / Screen.height) return false;
 			foreach (string msg in new[] { "OnMouseDown", "OnMouseUpAsButton" })
 				foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
 					if (!mb.destroyed && mb.enabled) Call(mb, msg);
