@@ -75,6 +75,7 @@ public class ExitPage : MonoBehaviour
 
 	public void HideInviteOnly ()
 	{
+		ClosePopup.Obj.HidePopup ();
 		hideAllChildrens ();
 	}
 

@@ -7,6 +7,7 @@ using UnityEngine;
 /// <summary>
 /// The game's Facebook layer: login through FBLoginButton.LoginEvent, the player's friends who
 /// play (AppFriendIds), life requests kept as Parse "LifeRequest" objects, sharing and invites.
+/// The Parse user linked to the Facebook id, saved from any phone, is the player's Parse user.
 /// </summary>
 public class FBMainMenu : MonoBehaviour {
 
@@ -19,6 +20,8 @@ public class FBMainMenu : MonoBehaviour {
 	public static bool IsFBPopupOpened, IsShareOnLoggedIn, OpenPopupOnLoggedIn, ShoouldShowScores, showInvitePopup;
 	public static bool IsInternetON = true;
 	public static int ActiveFriendsList, ActiveRequestsList;
+	/// <summary>The messages page's SEND answers the friends who asked for lives.</summary>
+	public static bool AnswerAsks;
 	public static List<string> AppFriendIds = new List<string>();
 	public static List<string> SelectedFriends = new List<string>();
 	public int NoOfRequests;
@@ -55,21 +58,27 @@ public class FBMainMenu : MonoBehaviour {
 				return;
 			GameStateManager.Username = FB.UserId;
 			GameStateManager.UserTexture = GetProfilePic(FB.UserId);
-			if (InitializeParseUser.mee) {
-				InitializeParseUser.mee.saveUserDataToParse("FBUserID", FB.UserId);
-				InitializeParseUser.mee.saveUserDataToParse("myname", FB.UserId);
-				InitializeParseUser.mee.saveUserDataToParse(StoreManager.levelsUnlockedStr, PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr));
-			}
-			AppFriendIds = FB.Friends.ToList();
-			if (parseScoreLoaderScript.obj)
-				parseScoreLoaderScript.obj.SetAppFriendsArray();
-			if (LoggedInEvent != null) LoggedInEvent(true);
-			if (IsShareOnLoggedIn) { IsShareOnLoggedIn = false; ShareLevelComplete(); }
-			if (OpenPopupOnLoggedIn && ExitPage.Obj) { OpenPopupOnLoggedIn = false; ExitPage.Obj.ShowBGAskLives(); }
-			if (showInvitePopup && ExitPage.Obj) { showInvitePopup = false; ExitPage.Obj.ShowInviteOnly(); }
-			if (ShoouldShowScores && parseScoreLoaderScript.obj) { ShoouldShowScores = false; parseScoreLoaderScript.obj.getAllScoresFromParse(BalaLevelParserXML.currentLevel); }
-			RefreshRequests();
+			ParseFacebookUtils.LogInAsync(FB.UserId, FB.AccessToken, System.DateTime.Now.AddDays(1)).ContinueWith(t => LoggedInToParse());
 		});
+	}
+
+	/// <summary>The player's Parse user is in: its saved progress comes back, then this phone's is saved.</summary>
+	void LoggedInToParse () {
+		if (InitializeParseUser.mee) {
+			InitializeParseUser.mee.SetStarsFromParse();
+			InitializeParseUser.mee.saveUserDataToParse("FBUserID", FB.UserId);
+			InitializeParseUser.mee.saveUserDataToParse("myname", FB.UserId);
+			InitializeParseUser.mee.saveUserDataToParse(StoreManager.levelsUnlockedStr, PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr));
+		}
+		AppFriendIds = FB.Friends.ToList();
+		if (parseScoreLoaderScript.obj)
+			parseScoreLoaderScript.obj.SetAppFriendsArray();
+		if (LoggedInEvent != null) LoggedInEvent(true);
+		if (IsShareOnLoggedIn) { IsShareOnLoggedIn = false; ShareLevelComplete(); }
+		if (OpenPopupOnLoggedIn && ExitPage.Obj) { OpenPopupOnLoggedIn = false; ExitPage.Obj.ShowBGAskLives(); }
+		if (showInvitePopup && ExitPage.Obj) { showInvitePopup = false; ExitPage.Obj.ShowInviteOnly(); }
+		if (ShoouldShowScores && parseScoreLoaderScript.obj) { ShoouldShowScores = false; parseScoreLoaderScript.obj.getAllScoresFromParse(BalaLevelParserXML.currentLevel); }
+		RefreshRequests();
 	}
 
 	void SelectFriends (bool isSelect, bool isAskFriends) {
@@ -98,6 +107,9 @@ public class FBMainMenu : MonoBehaviour {
 	/// <summary>Brings the friends popup in; its ClosePopup button (or the back key) takes it out.</summary>
 	public void OpenPopup () {
 		IsFBPopupOpened = true;
+		ActiveRequestsList = 0;
+		AnswerAsks = false;
+		Invoke("ShowRequestsButton", 0);
 		SelectedFriends = AppFriendIds.ToList();
 		GameObject popup = ExitPage.Obj.FriendListPopup;
 		iTween.Stop(popup);
@@ -110,30 +122,50 @@ public class FBMainMenu : MonoBehaviour {
 		if (PopupEvent != null) PopupEvent();
 	}
 
-	/// <summary>The messages page: gifts to accept (list 1) and requests to answer (list 0).</summary>
+	/// <summary>The messages page: gifts to accept (list 1), else the asks to answer.</summary>
 	public void ShowRequests () {
-		ActiveRequestsList = requests.Any(r => r.Get<string>("type") == "gift") ? 1 : 0;
 		if (ExitPage.Obj) ExitPage.Obj.ShowBGAskLives();
-		Invoke("ShowRequestsButton", 0);
+		ActiveRequestsList = Waiting("gift").Any() ? 1 : 0;
+		AnswerAsks = Waiting("ask").Any();
+	}
+
+	IEnumerable<ParseObject> Waiting (string type) {
+		return requests.Where(r => r.Get<string>("type") == type).ToList();
+	}
+
+	/// <summary>Marks the waiting requests of a type done and counts them off.</summary>
+	List<ParseObject> Take (string type) {
+		List<ParseObject> taken = Waiting(type).ToList();
+		foreach (ParseObject r in taken) { r["done"] = true; r.SaveAsync(); requests.Remove(r); }
+		NoOfRequests = requests.Count;
+		FBMessageButton counter = FindObjectOfType<FBMessageButton>();
+		if (counter) counter.GotMessages();
+		return taken;
 	}
 
 	/// <summary>After the popup's first frame, when its send button has started.</summary>
 	void ShowRequestsButton () {
-		LivesHandler.SetTexture();
+		if (ExitPage.Obj.Send.activeInHierarchy)
+			LivesHandler.SetTexture();
 	}
 
-	/// <summary>Sends a life to each selected friend, or accepts the lives waiting.</summary>
+	/// <summary>
+	/// Accepts the lives waiting (then the asks can be answered), answers the asks with a life
+	/// each, or sends the selected friends an ask or a life by the tab.
+	/// </summary>
 	public void SendOrAcceptLives () {
 		if (ActiveRequestsList == 1) {
-			List<ParseObject> gifts = requests.Where(r => r.Get<string>("type") == "gift").ToList();
-			foreach (ParseObject g in gifts) { g["done"] = true; g.SaveAsync(); requests.Remove(g); }
-			CountTimer.Instance.AddLives(gifts.Count);
-			NoOfRequests = requests.Count;
-			gameConfigs.mee.jarToast(gifts.Count + " lives accepted");
+			int gifts = Take("gift").Count;
+			CountTimer.Instance.AddLives(gifts);
+			ActiveRequestsList = 0;
+			LivesHandler.SetTexture();
+			gameConfigs.mee.jarToast(gifts + " lives accepted");
 			return;
 		}
-		string type = ActiveFriendsList == 0 ? "ask" : "gift";
-		foreach (string friend in SelectedFriends) {
+		List<string> friends = AnswerAsks ? Take("ask").Select(r => r.Get<string>("from")).ToList() : SelectedFriends;
+		string type = AnswerAsks || ActiveFriendsList != 0 ? "gift" : "ask";
+		AnswerAsks = false;
+		foreach (string friend in friends) {
 			ParseObject r = new ParseObject("LifeRequest");
 			r["from"] = FB.UserId;
 			r["to"] = friend;
@@ -141,10 +173,10 @@ public class FBMainMenu : MonoBehaviour {
 			r.SaveAsync();
 		}
 		if (type == "gift") {
-			Farm_shop.SendLives_task += SelectedFriends.Count;
+			Farm_shop.SendLives_task += friends.Count;
 			PlayerPrefs.SetInt(StoreManager.LifesTask, Farm_shop.SendLives_task);
 		}
-		gameConfigs.mee.jarToast((type == "ask" ? "Asked " : "Sent lives to ") + SelectedFriends.Count + " friends");
+		gameConfigs.mee.jarToast((type == "ask" ? "Asked " : "Sent lives to ") + friends.Count + " friends");
 	}
 
 	public void InviteFriendsOnExitPage () { Debug.Log("[facebook] invite friends"); }

@@ -3,8 +3,8 @@ using Parse;
 using UnityEngine;
 
 /// <summary>
-/// Signs this device up as a Parse user on first run, then saves the player's progress and
-/// analytics to it.
+/// Signs this device up as a Parse user on first run (Facebook login may later put the player's
+/// own user in its place), then saves the player's progress and analytics to it.
 /// </summary>
 public class InitializeParseUser : MonoBehaviour {
 
@@ -14,7 +14,7 @@ public class InitializeParseUser : MonoBehaviour {
 		mee = this;
 		DontDestroyOnLoad(gameObject);
 		if (ParseUser.CurrentUser == null) {
-			ParseUser user = new ParseUser { Username = FB.LocalUser + "-" + System.Guid.NewGuid().ToString("N").Substring(0, 6), Password = System.Guid.NewGuid().ToString("N") };
+			ParseUser user = new ParseUser { Username = System.Guid.NewGuid().ToString("N"), Password = System.Guid.NewGuid().ToString("N") };
 			user.SignUpAsync().ContinueWith(t => Debug.Log(t.IsFaulted ? "Parse sign-up failed: " + t.Exception.InnerException.Message : "Parse user " + user.Username));
 		}
 	}

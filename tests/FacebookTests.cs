@@ -86,8 +86,10 @@ public class FacebookTests : GameTest
 		Assert.False(ExitPage.Obj.BG.activeSelf);
 		Tap("Exit_Invite");
 		Assert.Contains("[facebook] invite friends", Log);
-		Tap("InviteClose");
+		Tap("InviteClose"); Wait(0.3f);
 		Assert.False(ExitPage.Obj.InviteBG.activeSelf);
+		Assert.False(FBMainMenu.IsFBPopupOpened);
+		Assert.NotEqual(ExitPage.Obj.FriendListPopup, BackButton.CurrentPopup);
 		NoExceptions();
 	}
 
@@ -125,6 +127,19 @@ public class FacebookTests : GameTest
 		Tap("SendLives");
 		Assert.Equal(4, PlayerPrefs.GetInt("GameLifes"));
 		Assert.Equal(1, FBMainMenu.Instance.NoOfRequests);
+		Assert.Equal("SEND", Text("SendLivesTxt"));
+		Tap("SendLives");
+		Assert.Contains("[toast] Sent lives to 1 friends", Log);
+		Assert.Equal("", Text("messages_count"));
+		Do("key Escape"); Wait(1);
+		Tap("lives_btn"); Wait(1.5f);
+		Tap("GetLives"); Wait(0.1f);
+		Assert.Equal("SEND", Text("SendLivesTxt"));
+
+		Device("bob", "alice");
+		Tap("FBConnect");
+		Settle(0.5f);
+		Assert.Equal(1, FBMainMenu.Instance.NoOfRequests);
 	}
 
 	[Fact]
@@ -132,6 +147,7 @@ public class FacebookTests : GameTest
 	{
 		Device("bob", "alice");
 		Tap("FBConnect");
+		Settle(1.5f);
 		ToMap();
 		WinLevel1(400);
 		Assert.Equal(400, ParseUser.CurrentUser.Get<int>("level1"));
@@ -146,13 +162,32 @@ public class FacebookTests : GameTest
 		Assert.Equal(2, Find("LevelSlider").transform.childCount);
 		Assert.True(LcAnim.IsFBscoreBeated);
 		Assert.Equal("bob", SliderControlHorizontal.beatedPersonName);
-		Tap("LC_Close");
-		Settle(2);
-		Assert.True(Active("FBBeatenPopup"));
-		Assert.Equal("400", Text("FrndScoreText"));
-		Assert.Equal("bob", Text("beatedName"));
-		for (int i = 0; i < 300 && !Log.Contains("balatm error while idiot push...."); i++) { System.Threading.Thread.Sleep(10); Wait(0.02f); }
-		Assert.Contains("balatm error while idiot push....", Log);
+		// The push server named by the game is served here, through the proxy setting.
+		var server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		server.Start();
+		System.Net.IWebProxy proxy = System.Net.Http.HttpClient.DefaultProxy;
+		System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://127.0.0.1:" + ((System.Net.IPEndPoint)server.LocalEndpoint).Port);
+		var request = server.AcceptTcpClientAsync().ContinueWith(t =>
+		{
+			var stream = t.Result.GetStream();
+			string line = new StreamReader(stream).ReadLine();
+			byte[] reply = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok");
+			stream.Write(reply, 0, reply.Length);
+			t.Result.Close();
+			return line;
+		});
+		try
+		{
+			Tap("LC_Close");
+			Settle(2);
+			Assert.True(Active("FBBeatenPopup"));
+			Assert.Equal("400", Text("FrndScoreText"));
+			Assert.Equal("bob", Text("beatedName"));
+			for (int i = 0; i < 300 && !Log.Exists(l => l.StartsWith("balatm sent idiot push")); i++) { System.Threading.Thread.Sleep(10); Wait(0.02f); }
+		}
+		finally { System.Net.Http.HttpClient.DefaultProxy = proxy; server.Stop(); }
+		Assert.Contains("balatm sent idiot push....True ok", Log);
+		Assert.Equal("GET http://push.example/mobilegames/pushwoosh_farmparadise.php?histoken=device-bob&hisname=alice&hisscore=600&hislevel=1 HTTP/1.1", request.Result);
 	}
 
 	[Fact]
@@ -184,5 +219,14 @@ public class FacebookTests : GameTest
 		Settle();
 		Assert.Contains(ParseUser.Query.FindAsync().Result, u => u.Username == "jdoe_Test2");
 		Assert.Contains(Log, l => l.StartsWith("results:::"));
+
+		Device("alice", "bob");
+		Assert.NotEqual(me.ObjectId, ParseUser.CurrentUser.ObjectId);
+		Tap("FBConnect");
+		Assert.Equal(me.ObjectId, ParseUser.CurrentUser.ObjectId);
+		ToMap();
+		Assert.StartsWith("23", PlayerPrefs.GetString(StoreManager.levelstarsStr));
+		Assert.Equal(3, PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr));
+		Assert.Equal("Unlock", Find("Level3").GetComponent<MeshRenderer>().material.name);
 	}
 }

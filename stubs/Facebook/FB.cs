@@ -14,6 +14,7 @@ public static class FB
 {
 	public static bool IsLoggedIn { get; private set; }
 	public static string UserId { get; private set; }
+	public static string AccessToken { get; private set; }
 
 	/// <summary>The local user the stand-ins sign in as (FARM_USER, else "player").</summary>
 	public static string LocalUser { get { return Environment.GetEnvironmentVariable("FARM_USER") ?? "player"; } }
@@ -22,10 +23,11 @@ public static class FB
 	{
 		IsLoggedIn = true;
 		UserId = LocalUser;
+		AccessToken = Guid.NewGuid().ToString("N");
 		callback(new FBResult());
 	}
 
-	public static void Logout() { IsLoggedIn = false; UserId = null; }
+	public static void Logout() { IsLoggedIn = false; UserId = AccessToken = null; }
 
 	/// <summary>The local user's friends: FARM_FRIENDS, ids separated by commas.</summary>
 	public static IEnumerable<string> Friends

@@ -2,7 +2,7 @@
 // small local store in the folder FARM_PARSE_DIR (else "parse" in the save folder), one JSON file
 // per class, that really saves objects and really filters, orders and limits queries (the work
 // is done when the call returns; a script's continuations come back at the next frame). The
-// signed-up user stays current on this device (a file in the save folder).
+// signed-up or Facebook-logged-in user stays current on this device (a file in the save folder).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -62,15 +62,40 @@ namespace Parse
 				if (Store.Load("_User").Any(u => Username != null && Username.Equals(u.Get<string>("username"))))
 					return Task.FromException(new InvalidOperationException("username " + Username + " already taken"));
 				Store.Save(this);
-				current = this;
-				currentFile = CurrentFile;
-				Directory.CreateDirectory(Application.persistentDataPath);
-				File.WriteAllText(CurrentFile, ObjectId);
+				Become(this);
 				return Task.CompletedTask;
 			}
 		}
 
+		/// <summary>The user becomes this device's current user.</summary>
+		internal static void Become(ParseUser user)
+		{
+			current = user;
+			currentFile = CurrentFile;
+			Directory.CreateDirectory(Application.persistentDataPath);
+			File.WriteAllText(CurrentFile, user.ObjectId);
+		}
+
 		public static ParseQuery<ParseUser> Query { get { return new ParseQuery<ParseUser>("_User"); } }
+	}
+
+	/// <summary>Log-in with Facebook: the user linked to the Facebook id becomes this device's user.</summary>
+	public static class ParseFacebookUtils
+	{
+		/// <summary>With no user linked to the id yet, this device's user is linked (a new one when it has none, or its own link).</summary>
+		public static Task<ParseUser> LogInAsync(string userId, string accessToken, DateTime tokenExpiration)
+		{
+			lock (Store.Lock)
+			{
+				ParseUser mine = ParseUser.CurrentUser;
+				ParseUser user = (ParseUser)Store.Load("_User").FirstOrDefault(u => u.ContainsKey("facebookId") && u.Get<string>("facebookId") == userId)
+					?? (mine != null && !mine.ContainsKey("facebookId") ? mine : new ParseUser());
+				user["facebookId"] = userId;
+				Store.Save(user);
+				ParseUser.Become(user);
+				return Task.FromResult(user);
+			}
+		}
 	}
 
 	public class ParseQuery<T> where T : ParseObject

@@ -153,7 +153,6 @@ namespace UnityEngine
 	/// <summary>A real HTTP GET; error is set when it fails.</summary>
 	public class WWW
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		public readonly string url;
 		public string error, text = string.Empty;
 		public Texture2D texture;
@@ -163,6 +162,8 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
+			// A client per request, so the proxy setting of the moment applies.
+			HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 			client.GetAsync(url).ContinueWith(t =>
 			{
 				try
@@ -174,6 +175,7 @@ namespace UnityEngine
 					else texture = new Texture2D { name = url, bytes = body };
 				}
 				catch (Exception e) { error = (e.InnerException ?? e).Message; }
+				client.Dispose();
 				done = true;
 			});
 		}
