@@ -32,7 +32,7 @@ public static partial class Scenes
 		GameManager gm = engine.AddComponent<GameManager>();
 		gm.pieceTypes = new[] { normal };
 		Wire.Obj("Main Camera", scene).AddComponent<Camera>().tag = "MainCamera";
-		// The pause view: the character slides in with Back to Menu when the game pauses, out when it resumes.
+		// The pause view: the character slides in with Back to Menu on pause, out on resume.
 		gm.HumanCharacter = Wire.Obj("HumanCharacter", scene);
 		gm.HumanCharacter.transform.position = new Vector3(-8.5f, 0, 0);
 		gm.HumanCharacter.AddComponent<Animator>();

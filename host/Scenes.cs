@@ -50,12 +50,16 @@ public static partial class Scenes
 			foreach (string part in new[] { "BORDER_top_left", "BORDER_top_right", "BORDER_bottom_left", "BORDER_bottom_right", "Border_top", "Border_right", "Border_down", "Border_left", "Boxx" })
 				Wire.Obj(part, go.transform);
 		Component c = Wire.Add(go, type);
-		rotateInARect rect = c as rotateInARect;
-		if (rect != null)
+		// The inspector values a scene would give each effect, so it runs.
+		if (c is rotateInARect rect)
 		{
 			rect.poses[1].localPosition = new Vector3(2, 0, 0);
 			rect.timeToTake = 1;
 		}
+		if (c is Tweens tw) { tw.IsDefault = tw.LoopOn = true; tw.TotalTime = 0.5f; tw.ChangeAmount = 0.2f; }
+		if (c is TransformEffects te) { te.CustomTransform = TransformType.SCALE; te.IsDefault = te.LoopOn = true; te.TotalTime = 0.5f; te.ChangeAmount = 0.2f; }
+		if (c is rotateComponent turn) { turn.zz = 1; turn.speed = 50; }
+		if (c is CFX_AutoRotate auto) auto.rotation = new Vector3(0, 0, 90);
 		return c;
 	}
 

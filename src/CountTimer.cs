@@ -43,6 +43,21 @@ public class CountTimer : MonoBehaviour {
 		PushNotificator.ShowLocalNotification((MaxLives - lives) * RefillSeconds);
 	}
 
+	/// <summary>The menu's unlimited-lives popup, closed with the back key.</summary>
+	static void ShowUnlimitedLives (farm_menu menu) {
+		menu.ShowUnlimitedLivesPopup();
+		BackButton.Instance.Add(menu.UnlimitedLivesPopup);
+		BackButton.CloseCurrentPopup close = null;
+		close = () => {
+			if (BackButton.CurrentPopup != menu.UnlimitedLivesPopup)
+				return;
+			menu.HideUnlimitedLivesPopup();
+			BackButton.Instance.Remove();
+			BackButton.CloseCurrentPopupEvent -= close;
+		};
+		BackButton.CloseCurrentPopupEvent += close;
+	}
+
 	void SetLives (int lives) {
 		PlayerPrefs.SetInt(LivesKey, lives);
 		StoreManager.NoOfLives = lives;
@@ -55,6 +70,9 @@ public class CountTimer : MonoBehaviour {
 		if (GameConfigs2015.mee && GameConfigs2015.mee.GotUnlimitedLives) {
 			GameConfigs2015.mee.GotUnlimitedLives = false;
 			PopUpNavigator.GiveUnlimitedLives();
+			farm_menu menu = FindObjectOfType<farm_menu>();
+			if (menu)
+				ShowUnlimitedLives(menu);
 		}
 		int lives = StoreManager.NoOfLives = PlayerPrefs.GetInt(LivesKey);
 		GameObject timer = GameObject.Find("Timer");

@@ -129,13 +129,13 @@ public class FBMainMenu : MonoBehaviour {
 		AnswerAsks = Waiting("ask").Any();
 	}
 
-	IEnumerable<ParseObject> Waiting (string type) {
+	List<ParseObject> Waiting (string type) {
 		return requests.Where(r => r.Get<string>("type") == type).ToList();
 	}
 
 	/// <summary>Marks the waiting requests of a type done and counts them off.</summary>
 	List<ParseObject> Take (string type) {
-		List<ParseObject> taken = Waiting(type).ToList();
+		List<ParseObject> taken = Waiting(type);
 		foreach (ParseObject r in taken) { r["done"] = true; r.SaveAsync(); requests.Remove(r); }
 		NoOfRequests = requests.Count;
 		FBMessageButton counter = FindObjectOfType<FBMessageButton>();

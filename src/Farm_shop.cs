@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -14,7 +15,7 @@ public class Farm_shop : MonoBehaviour {
 	}
 	static string pageName = "LevelSelction", pageBefore = "LevelSelction";
 	/// <summary>The names of the pages beneath those opened here, given back when they close.</summary>
-	readonly System.Collections.Generic.Stack<string> pagesBeneath = new System.Collections.Generic.Stack<string>();
+	readonly Stack<string> pagesBeneath = new Stack<string>();
 	/// <summary>Per power-up: the level that unlocks it in game, and its gem price in the garden.</summary>
 	public static int[] PowerUp_cost = { 9, 20, 11, 14, 12, 10, 15, 13 };
 	public static int[] PowerUp_Coins_cost = { 50, 111, 75, 111, 100, 111, 111, 111 };

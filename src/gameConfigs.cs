@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Game-wide switches and the bridge to the phone: the Android toast (logged here), the ads shown
-/// at each page, the rating prompt and the promo code dialog.
+/// at the pages, the rating dialog and the promo code dialog.
 /// </summary>
 public class gameConfigs : MonoBehaviour {
 
@@ -12,11 +12,8 @@ public class gameConfigs : MonoBehaviour {
 	public static bool inFailPage;
 	public static string NoAdsDone = "NoAdsDone";
 	public const int MENU_page = 0, OTHER_page = 1, INGAME_page = 2, LEVELCOMPLETE_page = 3, LEVELFAIL_page = 4;
-	/// <summary>Pages that show an interstitial, by page number.</summary>
-	public static bool[] adPages = { true, false, false, true, true };
 	public static float LcAdDelay = 1.5f;
 	public static float LfAdDelay = 1f;
-	public static string RatingShown = "RatingShown";
 	string promoCode, promoMessage;
 
 	void Awake () {
@@ -30,18 +27,15 @@ public class gameConfigs : MonoBehaviour {
 
 	/// <summary>Shows the page's ad, unless ads were bought away.</summary>
 	public void runActions (int page, int level) {
-		if (PlayerPrefs.GetString(NoAdsDone) == "true" || !adPages[page])
+		if (PlayerPrefs.GetString(NoAdsDone) == "true")
 			return;
 		CBMessages cb = GetComponent<CBMessages>();
 		if (cb)
 			cb.showInterstitial();
 	}
 
-	/// <summary>Asks once for a rating, after the first five levels.</summary>
+	/// <summary>The phone's rating dialog.</summary>
 	public void showratingpop () {
-		if (PlayerPrefs.HasKey(RatingShown) || PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr) < 6)
-			return;
-		PlayerPrefs.SetInt(RatingShown, 1);
 		Debug.Log("[dialog] Enjoying the farm? Rate us 5 stars!");
 	}
 

@@ -54,6 +54,13 @@ public class EffectsTests : GameTest
 		Assert.Equal(0.3f, stars.Stars[0].transform.localScale.x, 2);
 		Wait(1.2f);
 		Assert.InRange(arrow.GetComponent<Renderer>().material.color.a, 0.85f, 1f);
+
+		Do("add Tweens jelly");
+		Do("add TransformEffects pulse");
+		Wait(0.3f);
+		Assert.InRange(Find("pulse").transform.localScale.x, 0.85f, 0.95f);
+		Wait(0.3f);
+		Assert.InRange(Find("jelly").transform.localScale.y, 0.85f, 0.95f);
 	}
 
 	[Fact]
@@ -82,6 +89,11 @@ public class EffectsTests : GameTest
 		ray.enableIt();
 		Wait(1.08f);
 		Assert.Equal(99f, spinner.transform.eulerAngles.z, 0);
+		Do("add rotateComponent wheel");
+		Do("add CFX_AutoRotate fan");
+		Wait(0.1f);
+		Assert.NotEqual(0f, Find("wheel").transform.eulerAngles.z, 1);
+		Assert.Equal(9f, Find("fan").transform.eulerAngles.z, 0);
 		Assert.True(ray.Ray_rot.activeSelf);
 		Assert.True(empty == null);
 		Assert.True(sparks == null);

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using Parse;
 using UnityEngine;
 using Xunit;
@@ -163,10 +166,10 @@ public class FacebookTests : GameTest
 		Assert.True(LcAnim.IsFBscoreBeated);
 		Assert.Equal("bob", SliderControlHorizontal.beatedPersonName);
 		// The push server named by the game is served here, through the proxy setting.
-		var server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		var server = new TcpListener(IPAddress.Loopback, 0);
 		server.Start();
-		System.Net.IWebProxy proxy = System.Net.Http.HttpClient.DefaultProxy;
-		System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://127.0.0.1:" + ((System.Net.IPEndPoint)server.LocalEndpoint).Port);
+		IWebProxy proxy = HttpClient.DefaultProxy;
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
 		var request = server.AcceptTcpClientAsync().ContinueWith(t =>
 		{
 			var stream = t.Result.GetStream();
@@ -185,7 +188,7 @@ public class FacebookTests : GameTest
 			Assert.Equal("bob", Text("beatedName"));
 			for (int i = 0; i < 300 && !Log.Exists(l => l.StartsWith("balatm sent idiot push")); i++) { System.Threading.Thread.Sleep(10); Wait(0.02f); }
 		}
-		finally { System.Net.Http.HttpClient.DefaultProxy = proxy; server.Stop(); }
+		finally { HttpClient.DefaultProxy = proxy; server.Stop(); }
 		Assert.Contains("balatm sent idiot push....True ok", Log);
 		Assert.Equal("GET http://push.example/mobilegames/pushwoosh_farmparadise.php?histoken=device-bob&hisname=alice&hisscore=600&hislevel=1 HTTP/1.1", request.Result);
 	}

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -212,7 +213,7 @@ public class MapTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt(StoreManager.Daily_challenege));
 		Assert.Equal(1, PlayerPrefs.GetInt("SpinCount"));
 		// A start speed the wheel stops from in the second sector, whose prize is 3 lives.
-		typeof(Spinit).GetField("speed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(spin, 2.13f);
+		typeof(Spinit).GetField("speed", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(spin, 2.13f);
 		Wait(32);
 		Assert.Equal("5", Text("luckynum"));
 		Assert.Equal("CHEERS!! YOU WON 3x LIVES", Text("PopUpText_powerups"));

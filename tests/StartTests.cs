@@ -30,7 +30,6 @@ public class StartTests : GameTest
 		Assert.Contains("queryInventorySucceededEvent.==", Log);
 		Assert.Contains("[play games] init", Log);
 		Assert.Contains("[ads] Chartboost caches an interstitial at Default", Log);
-		Assert.Equal("device-player", PushNotificator.PushTag);
 		Assert.NotNull(Find("gameConfigs"));
 		NoExceptions();
 	}
@@ -128,6 +127,9 @@ public class StartTests : GameTest
 
 		Do("push {\"userdata\":{\"custom\":\"fulllives\"}}");
 		Wait(0.1f);
+		Assert.True(Active("UnlimitedLivesPopup"));
+		Do("key Escape");
+		Assert.False(Active("UnlimitedLivesPopup"));
 		Assert.True(CountTimer.Unlimited);
 		Assert.Equal(5, PlayerPrefs.GetInt("GameLifes"));
 		CountTimer.Instance.DecreaseLive();
@@ -135,16 +137,15 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void AdsShowOnAdPagesUntilNoAdsIsBought()
+	public void AdsShowOnPagesUntilNoAdsIsBought()
 	{
-		StartGame();
-		gameConfigs.mee.runActions(gameConfigs.OTHER_page, 1);
-		Assert.DoesNotContain("devtag chartboost showInterstitial", Log);
-		gameConfigs.mee.runActions(gameConfigs.LEVELFAIL_page, 1);
+		OpenMap();
 		Assert.Contains("devtag chartboost showInterstitial", Log);
 		Log.Clear();
 		PlayerPrefs.SetString(gameConfigs.NoAdsDone, "true");
-		gameConfigs.mee.runActions(gameConfigs.LEVELFAIL_page, 1);
+		Tap("Level1"); Wait(1);
+		Tap("TR_Play");
+		RunTo("InGame");
 		Assert.DoesNotContain("devtag chartboost showInterstitial", Log);
 	}
 

@@ -131,7 +131,7 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>The points the engine's matches would award (from the host): they fill the star bar.</summary>
-	/// <summary>Points scored: the star bar fills with the share of the level's target, stars at 30, 50 and 85 %.</summary>
+	/// <summary>Points scored: the star bar fills with the share of the level's target.</summary>
 	public void AddScore(int points)
 	{
 		float before = BarScaleValue;

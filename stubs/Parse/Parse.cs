@@ -82,7 +82,7 @@ namespace Parse
 	/// <summary>Log-in with Facebook: the user linked to the Facebook id becomes this device's user.</summary>
 	public static class ParseFacebookUtils
 	{
-		/// <summary>With no user linked to the id yet, this device's user is linked (a new one when it has none, or its own link).</summary>
+		/// <summary>With none linked yet, this device's user is linked (a new one if it has another link).</summary>
 		public static Task<ParseUser> LogInAsync(string userId, string accessToken, DateTime tokenExpiration)
 		{
 			lock (Store.Lock)

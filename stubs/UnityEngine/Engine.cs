@@ -241,7 +241,7 @@ namespace UnityEngine
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 	}
 
-	/// <summary>The camera tagged "MainCamera" shows orthographicSize world units either side vertically.</summary>
+	/// <summary>Camera.main is the one tagged "MainCamera".</summary>
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
