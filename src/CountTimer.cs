@@ -12,6 +12,7 @@ public class CountTimer : MonoBehaviour {
 	public const int MaxLives = 5;
 	public static string LivesKey = StoreManager.TotalLifes, RefillKey = "LifeRefillFrom";
 	public int RefillSeconds = 1800;
+	TextMesh timerTxt;
 
 	void Awake () {
 		Instance = this;
@@ -75,8 +76,10 @@ public class CountTimer : MonoBehaviour {
 				ShowUnlimitedLives(menu);
 		}
 		int lives = StoreManager.NoOfLives = PlayerPrefs.GetInt(LivesKey);
-		GameObject timer = GameObject.Find("Timer");
-		TextMesh timerTxt = timer ? timer.GetComponent<TextMesh>() : null;
+		if (!timerTxt) {
+			GameObject timer = GameObject.Find("Timer");
+			if (timer) timerTxt = timer.GetComponent<TextMesh>();
+		}
 		if (Unlimited && lives < MaxLives)
 			SetLives(MaxLives);
 		if (lives >= MaxLives) {

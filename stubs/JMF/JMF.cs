@@ -131,7 +131,6 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>The points the engine's matches would award (from the host): they fill the star bar.</summary>
-	/// <summary>Points scored: the star bar fills with the share of the level's target.</summary>
 	public void AddScore(int points)
 	{
 		float before = BarScaleValue;
