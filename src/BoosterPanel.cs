@@ -275,9 +275,15 @@ public  GameObject bg;
 		GameObject.Find("powerup_i").GetComponent<SpriteRenderer>().sprite = TargetBoard.mee.boosterSprites[boosterNo];
 		Farm_shop.mee.PopUpText_powerups.GetComponent<TextMesh>().text = "Unlocks at Level "+ farm_levelSelection.UnlockBooster[boosterNo];
 		
+		AddBoostersUnlockPopup();
+		}
+
+	/// <summary>Puts the open confirmation popup on the back stack, so its OK button and the back key close it.</summary>
+	public void AddBoostersUnlockPopup()
+	{
 		BackButton.Instance.Add(Farm_shop.mee.ConformationPopUp_powerups);
 		BackButton.CloseCurrentPopupEvent += CloseBoostersUnlockPopup;
-		}
+	}
 	
 	public void CloseBoostersUnlockPopup()
 	{

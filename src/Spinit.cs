@@ -185,6 +185,7 @@ public class Spinit : MonoBehaviour
                     luckynumgui.text = pointsArray[partnum+3].ToString();
 
 					Farm_shop.mee.ConformationPopUp_powerups.SetActive (true);
+					BoosterPanel.obj.AddBoostersUnlockPopup ();
 					int pvalue=int.Parse(luckynumgui.text);
 					iTween.PunchScale (Farm_shop.mee.ConformationPopUp_powerups.gameObject, new Vector3 (.3f, .4f, 1f), 0.6f);
 

@@ -440,6 +440,7 @@ public class onMouseDownFun : MonoBehaviour {
             Farm_shop.mee.PopUpText_powerups.transform.localPosition = new Vector3(Farm_shop.mee.PopUpText_powerups.transform.localPosition.x, 0.4003174f, Farm_shop.mee.PopUpText_powerups.transform.localPosition.z);
             Farm_shop.mee.PopUpText_powerups.GetComponent<TextMesh>().text = "You have completed today's challenge. \n Come back tomorrow for a new challenge!";
             Farm_shop.mee.ConformationPopUp_powerups.SetActive(true);
+            BoosterPanel.obj.AddBoostersUnlockPopup();
             GameObject.Find("powerup_i").gameObject.transform.position = Vector3.back * 5f;
             PunchIt(Farm_shop.mee.ConformationPopUp_powerups);
         }
@@ -581,6 +582,7 @@ public class onMouseDownFun : MonoBehaviour {
                 if ((PlayerPrefs.GetInt(StoreManager.TotalGems) >= Farm_shop.PowerUp_cost[IndexNumber]) && PlayerPrefs.GetInt(StoreManager.powerUpsLocked[IndexNumber]) == 0) {
                     Farm_shop.mee.PopUpText_powerups.GetComponent<TextMesh>().text = "Powerup Unlocked!";
                     Farm_shop.mee.ConformationPopUp_powerups.SetActive(true);
+                    BoosterPanel.obj.AddBoostersUnlockPopup();
                     PunchIt(Farm_shop.mee.ConformationPopUp_powerups);
 
                     GameObject.Find("powerup_i").GetComponent<SpriteRenderer>().sprite = Farm_shop.mee.powerupSprites[IndexNumber];
@@ -595,6 +597,7 @@ public class onMouseDownFun : MonoBehaviour {
                     }
                 }else if (PlayerPrefs.GetInt(StoreManager.powerUpsLocked[IndexNumber]) > 0 && PlayerPrefs.GetInt(StoreManager.KEY_COINS) >= Farm_shop.PowerUp_Coins_cost[IndexNumber]) {
                     Farm_shop.mee.ConformationPopUp_powerups.SetActive(true);
+                    BoosterPanel.obj.AddBoostersUnlockPopup();
                     PunchIt(Farm_shop.mee.ConformationPopUp_powerups);
                     Farm_shop.mee.PopUpText_powerups.GetComponent<TextMesh>().text = "Purchase Successful!";
                     print("index number " + IndexNumber);
@@ -646,6 +649,7 @@ public class onMouseDownFun : MonoBehaviour {
                 }
             } else if (Farm_shop.PageNameis == "Daily_challenge") {
                 Farm_shop.mee.ConformationPopUp_powerups.SetActive(true);
+                BoosterPanel.obj.AddBoostersUnlockPopup();
                 PunchIt(Farm_shop.mee.ConformationPopUp_powerups);
                 switch (PlayerPrefs.GetInt(StoreManager.Daily_challenege_taskNumber)) {
                     case 0:

@@ -221,6 +221,7 @@ public class MapTests : GameTest
 		Assert.Equal("L: 8", Text("lifes_txt"));
 		Assert.Equal("1000 coins to spin", Text("spinbetmoney"));
 		Tap("farmShop_Ok_btn");
+		Assert.False(Active("Conformation_powerups"));
 		Do("click Buttonplus");
 		Assert.Equal(1100, Spinit.betAmount);
 		Do("click Buttonminus");
@@ -327,15 +328,21 @@ public class MapTests : GameTest
 		Assert.Equal("Powerup Unlocked!", Text("PopUpText_powerups"));
 		Assert.Equal(3, PlayerPrefs.GetInt(StoreManager.TotalGems));
 		Assert.Equal(2, PlayerPrefs.GetInt(StoreManager.powerUpsCount[0]));
-		Tap("farmShop_Ok_btn");
+		Do("key Escape");
+		Assert.False(Active("Conformation_powerups"));
 		Tap("Garden_powerup_1");
 		Assert.Equal("Purchase Successful!", Text("PopUpText_powerups"));
 		Assert.Equal(5, PlayerPrefs.GetInt(StoreManager.powerUpsCount[0]));
 		Assert.Equal(50, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
+		Tap("farmShop_Ok_btn");
+		Assert.False(Active("Conformation_powerups"));
 
+		// The store opened over the garden is the next thing the back key closes.
 		Tap("Garden_powerup_2");
 		Assert.True(Active("BuyCoins"));
-		Tap("Shop_close_btn");
+		Do("key Escape");
+		Assert.False(Active("BuyCoins"));
+		Assert.True(Active("garden_powerup_setup"));
 		Assert.Equal("Garden_powerups", Farm_shop.PageNameis);
 		PlayerPrefs.SetInt(StoreManager.TotalGems, 20);
 		Tap("Garden_powerup_2");
