@@ -27,8 +27,8 @@ public class CharAnims : MonoBehaviour {
 		// This is rescheduled before anything else so that the cycle repeats every AnimNewDelay
 		// seconds.
 		Invoke("changeanims", AnimNewDelay);
-		// The int Random.Range excludes its upper bound, animToplay.Length-1.
-		Canim = Random.Range(animToplay[0], animToplay.Length-1);
+		// The int Random.Range excludes its upper bound, so every entry can be picked.
+		Canim = animToplay[Random.Range(0, animToplay.Length)];
 		GetComponent<Animator>().SetInteger(AnimString, Canim);
 		}
 

@@ -8,20 +8,22 @@ public class PerabolicPath {
 		switch(customPath){
 
 		case MovePath.Linear:
+			if(TimeToTravel < 0)
+				TimeToTravel =  Vector3.Distance(obj.transform.position, TargetPosition) * 0.05f;
 			iTween.MoveTo(obj, iTween.Hash("position", TargetPosition, "time", TimeToTravel));
 			break;
 
 		case MovePath.Perabolic:
 			if(TimeToTravel < 0)
 				TimeToTravel =  Vector3.Distance(obj.transform.position, TargetPosition) * 0.05f;
-			iTween.FadeTo(obj, iTween.Hash("delay",TimeToTravel-0.3f,"alpha",fadeamount,"time", 0.3f));
+			iTween.FadeTo(obj, iTween.Hash("delay",TimeToTravel-0.3f+delayy,"alpha",fadeamount,"time", 0.3f));
 			iTween.MoveTo(obj, iTween.Hash("path",Path(obj.transform.position, TargetPosition), "time", TimeToTravel,"easetype",iTween.EaseType.linear, "movetopath", false,"delay",delayy));
 
 			break;
 
 		case MovePath.PerabolicTopToBottom:
 			TimeToTravel  =  Vector3.Distance(obj.transform.position, TargetPosition) * 0.075f;
-			iTween.ScaleTo(obj, iTween.Hash("delay",TimeToTravel-0.3f,"x",1,"y",1,"time", 0.3f));
+			iTween.ScaleTo(obj, iTween.Hash("delay",TimeToTravel-0.3f,"x",scaleval,"y",scaleval,"time", 0.3f));
 			iTween.MoveTo(obj, iTween.Hash("path",Path(obj.transform.position, TargetPosition, true), "time", TimeToTravel,"easetype",iTween.EaseType.linear, "movetopath", false));
 			break;
 
@@ -140,6 +142,8 @@ public class PerabolicPath {
 		switch(customPath){
 
 		case MovePath.Linear:
+			if(TimeToTravel < 0)
+			TimeToTravel =  Vector3.Distance(obj.transform.position, TargetPosition) * 0.05f;
 			iTween.MoveTo(obj, iTween.Hash("position", TargetPosition, "time", TimeToTravel));
 			break;
 

@@ -118,12 +118,27 @@ public class TransformEffects : MonoBehaviour {
 		switch (CustomDirection) {
 		case LocalDirection.X:
 			iTween.MoveTo (this.gameObject, iTween.Hash ("x",defaultVal+defaultVal*ChangeAmount,
-			                                             "time",TotalTime,"islocal",true,"easetype",iTween.EaseType.linear,"oncomplete","TweenScaleReverse"));
+			                                             "time",TotalTime,"islocal",true,"easetype",iTween.EaseType.linear,"oncomplete","TweenPositionReverse"));
 			break;
 			
 		case LocalDirection.Y:
 			iTween.MoveTo (this.gameObject, iTween.Hash ("y",defaultVal+defaultVal*ChangeAmount,
-			                                              "time",TotalTime,"islocal",true,"easetype",iTween.EaseType.linear,"oncomplete","TweenScaleReverse"));
+			                                              "time",TotalTime,"islocal",true,"easetype",iTween.EaseType.linear,"oncomplete","TweenPositionReverse"));
+			break;
+		}
+	}
+
+	public void TweenPositionReverse()
+	{
+		switch (CustomDirection) {
+		case LocalDirection.X:
+			iTween.MoveTo (this.gameObject, iTween.Hash ("x",defaultVal,
+			                                             "time",TotalTime,"islocal",true,"easetype",iTween.EaseType.linear));
+			break;
+			
+		case LocalDirection.Y:
+			iTween.MoveTo (this.gameObject, iTween.Hash ("y",defaultVal,
+			                                              "time",TotalTime,"islocal",true,"easetype",iTween.EaseType.linear));
 			break;
 		}
 	}

@@ -5,13 +5,13 @@ public class rotateComponent : MonoBehaviour {
 	// Use this for initialization
 	public float xx=0,yy=0,zz=0,speed;
 	void Start () {
-		xx=xx*speed*Time.deltaTime;
-		yy=yy*speed*Time.deltaTime;
-		zz=zz*speed*Time.deltaTime;
+		xx=xx*speed;
+		yy=yy*speed;
+		zz=zz*speed;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		transform.Rotate(xx,yy,zz);
+		transform.Rotate(xx*Time.deltaTime,yy*Time.deltaTime,zz*Time.deltaTime);
 	}
 }

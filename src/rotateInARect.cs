@@ -23,7 +23,7 @@ public class rotateInARect : MonoBehaviour {
 		void Update () {
 			 distance = Vector3.Distance (this.transform.localPosition, poses [Targ].localPosition);
 
-			if(distance==0){
+			if(distance<0.001f){
 				if(Targ<poses.Length-1)
 				{
 					Targ++;

@@ -7,7 +7,7 @@ public class verticalAnimScript : MonoBehaviour {
 		animate ();
 	}
 
-	void OnDisble () {
+	void OnDisable () {
 		init ();
 	}
 

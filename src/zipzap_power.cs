@@ -18,7 +18,7 @@ public class zipzap_power : MonoBehaviour {
 		iTween.MoveTo(allItems[3].gameObject,iTween.Hash("x",25,"time",speed,"delay",delayy));
 		
 		iTween.FadeTo(gameObject,iTween.Hash("alpha",0,"delay",0.8,"time",0.5));
-		Destroy (gameObject, 1);
+		Destroy (gameObject, 1.3f);
 
 	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -61,6 +62,41 @@ public class EffectsTests : GameTest
 		Assert.InRange(Find("pulse").transform.localScale.x, 0.85f, 0.95f);
 		Wait(0.3f);
 		Assert.InRange(Find("jelly").transform.localScale.y, 0.85f, 0.95f);
+	}
+
+	[Fact]
+	public void EffectsComeBackResetOnEnableAndGoOnToTheNextPoint()
+	{
+		Wire.Sizes["rotateInARect.poses"] = 2;
+		GameObject ring = null, bob = null, rect = null; Animator anim = null;
+		Runtime.Build(() =>
+		{
+			ring = With<verticalAnimScript>("ring").gameObject;
+			ring.AddComponent<MeshRenderer>();
+			bob = With<TransformEffects>("bob", t => { t.CustomTransform = TransformType.POSITION; t.IsDefault = true; t.TotalTime = 0.2f; t.ChangeAmount = 0.25f; }).gameObject;
+			bob.transform.localPosition = new Vector3(2, 0, 0);
+			rect = With<rotateInARect>("rect", r => { r.transform.localPosition = new Vector3(0.3f, 0, 0); r.poses[1].localPosition = new Vector3(1.9f, 0, 0); r.timeToTake = 1; }).gameObject;
+			anim = Wire.Obj("char").AddComponent<Animator>();
+			CharAnims walker = Wire.Add<CharAnims>(anim.gameObject);
+			walker.animToplay = new[] { 4, 9 };
+			walker.AnimNewDelay = 1;
+		});
+		Wait(0.35f);
+		Assert.InRange(bob.transform.localPosition.x, 2f, 2.4f);
+		Assert.Equal(1f, bob.transform.localScale.x);
+		Wait(0.15f);
+		ring.SetActive(false);
+		ring.SetActive(true);
+		Wait(0.15f);
+		Assert.InRange(ring.GetComponent<Renderer>().material.color.a, 0.9f, 1f);
+		Wait(0.55f);
+		Assert.InRange(rect.transform.localPosition.x, 0f, 1.8f);
+
+		var picked = new System.Collections.Generic.HashSet<object>();
+		var parameters = (System.Collections.IDictionary)typeof(Animator).GetField("parameters", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(anim);
+		Wait(2.4f);
+		for (int i = 0; i < 20; i++) { Wait(1); picked.Add(parameters["char_anim"]); }
+		Assert.Equal(new object[] { 4, 9 }, picked.OrderBy(v => v));
 	}
 
 	[Fact]
