@@ -21,10 +21,6 @@ public class ClosePopup : MonoBehaviour {
     {
         FBMainMenu.IsFBPopupOpened = false;
         ScrollCamera.SetActive(false);
-        if (IsRequestPopup)
-        {
-            Destroy(Popup);
-        }
         iTween.MoveTo(Popup, iTween.Hash("y", 30, "time", 0.5f, "oncomplete", "DestroyThis", "oncompletetarget", this.gameObject));
         BackButton.Instance.Remove();
         BackButton.CloseCurrentPopupEvent -= HidePopup;
@@ -42,8 +38,9 @@ public class ClosePopup : MonoBehaviour {
         if (farm_levelSelection.GameFx_sound)
         {
             print("playing sound....." + GameManager.gamePaused);
-            // Each sounded press adds another AudioSource to this object.
-            MyAudioSource = gameObject.AddComponent<AudioSource>();
+            // The first sounded press adds the AudioSource; later presses reuse it.
+            if (MyAudioSource == null)
+                MyAudioSource = gameObject.AddComponent<AudioSource>();
             MyAudioSource.clip = AllGameSounds.mee.ButtonSound;
             MyAudioSource.Play();
         }

@@ -142,6 +142,8 @@ public class PopUpNavigator : MonoBehaviour {
         }
         Application.LoadLevel("Loading");
         loading.levelname = "farm_levelselection";
+        BackButton.Instance.Remove();
+        BackButton.CloseCurrentPopupEvent -= CloseBeatPopup;
     }
 
     public void HideBeatenPopup () {

@@ -383,12 +383,12 @@ public class PreGameBoard : MonoBehaviour
         }
 
 
-        // With no goals there is no position to look up. Only five positions exist, so c must stay
-        // between 1 and 5.
+        // With no goals there is no position to look up. Only five positions exist, so more than
+        // five goals take the fifth.
         if (c > 0)
         {
             Vector3 pos = TargetsHolder.transform.localPosition;
-            pos.x = targetHolderPos[c - 1];
+            pos.x = targetHolderPos[Mathf.Min(c, targetHolderPos.Length) - 1];
             TargetsHolder.transform.localPosition = pos;
         }
 

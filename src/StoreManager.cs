@@ -217,7 +217,7 @@ public class StoreManager : MonoBehaviour
 		
 		
 		if(oldBoost>0)
-		{oldBoost-=5;
+		{oldBoost--;
 			
 		}
 		

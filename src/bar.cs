@@ -23,6 +23,7 @@ public class bar : MonoBehaviour
 		BeforeScaleval = 5.0f;
 		gemscore = 0.0f;
 		scalevalue = 0.0f;
+		StarCount = 0;
 		bars = GameObject.Find ("Barscale");
 		barwidth = 90.0f;
 		// The bar starts empty: zero width, height 3.3.

@@ -191,6 +191,14 @@ public class FacebookTests : GameTest
 		finally { HttpClient.DefaultProxy = proxy; server.Stop(); }
 		Assert.Contains("balatm sent idiot push....True ok", Log);
 		Assert.Equal("GET http://push.example/mobilegames/pushwoosh_farmparadise.php?histoken=device-bob&hisname=alice&hisscore=600&hislevel=1 HTTP/1.1", request.Result);
+
+		Do("key Escape");
+		RunTo("farm_levelselection", 1000);
+		Settle(3);
+		Do("click Level1"); Settle(1.5f);
+		Do("key Escape"); Settle();
+		Assert.False(Active("target_board"));
+		Assert.Equal("farm_levelselection", Application.loadedLevelName);
 	}
 
 	[Fact]

@@ -100,6 +100,12 @@ public class InGameTests : GameTest
 		Assert.Equal(Find("Level2").transform.position.x, Find("MovingIcon").transform.position.x, 2);
 		Assert.True(Active("target_board"));
 		Assert.Equal("LEVEL 2", Text("Level_txt"));
+		Wait(1);
+		Tap("TR_Play");
+		RunTo("InGame");
+		Wait(0.5f);
+		Assert.Equal("InGame", Application.loadedLevelName);
+		Assert.Equal(0, bar.StarCount);
 		NoExceptions();
 	}
 

@@ -64,7 +64,14 @@ public class MapTests : GameTest
 	public void TappingAnOpenLevelShowsItsBoardALockedOneNothingAndNoLivesTheLivesPage()
 	{
 		PlayerPrefs.SetInt(StoreManager.levelsUnlockedStr, 3);
+		BalaLevelParserXML.getMyBoardColumnsData(1);
+		var levels = (System.Collections.Generic.Dictionary<int, System.Xml.Linq.XElement>)typeof(BalaLevelParserXML).GetField("levels", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		levels[2] = System.Xml.Linq.XElement.Parse("<level number='2' candies='6' moves='20' score='500' targets='5,5,5,5' treasures='1' chars='1' />");
 		OpenMap();
+		Do("click Level2"); Wait(1.5f);
+		Assert.Equal(6, Find("TargetsHolder").transform.childCount / 2);
+		Assert.Equal("Score 500 in 20 moves", Text("Mission2_txt"));
+		Tap("TR_Close");
 		Do("click Level4"); Wait(0.5f);
 		Assert.False(Active("target_board"));
 		Do("click Level3"); Wait(1.5f);
@@ -126,7 +133,7 @@ public class MapTests : GameTest
 		RunTo("InGame");
 		Wait(0.5f);
 		Assert.Equal(20, WinningConditions.obj.allowedMoves);
-		Assert.Equal(0, StoreManager.GET_BOOSTER1_SAVED());
+		Assert.Equal(4, StoreManager.GET_BOOSTER1_SAVED());
 	}
 
 	[Fact]

@@ -138,6 +138,7 @@ namespace UnityEngine
 		public static float Round(float v) { return (float)Math.Round(v, MidpointRounding.ToEven); }
 		public static int RoundToInt(float v) { return (int)Math.Round(v, MidpointRounding.ToEven); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
+		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Abs(float v) { return Math.Abs(v); }
 	}
 
