@@ -65,7 +65,8 @@ public class Buttonlives : MonoBehaviour
 		{
 			print ("playing sound....." + GameManager.gamePaused);
 
-			MyAudioSource = gameObject.AddComponent<AudioSource>();
+			if (MyAudioSource == null)
+				MyAudioSource = gameObject.AddComponent<AudioSource>();
 			MyAudioSource.clip = AllGameSounds.mee.ButtonSound;
 			MyAudioSource.Play ();
 		}

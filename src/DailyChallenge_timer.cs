@@ -29,9 +29,9 @@ public class DailyChallenge_timer : MonoBehaviour
 		this.month = PlayerPrefs.GetInt("Month", this.month);
 		this.year = PlayerPrefs.GetInt("Year", this.year);
 		this.test = PlayerPrefs.GetString("test", this.test);
-		// Rebuilds the start only when a minute was stored; otherwise currenttime keeps its
-		// existing value.
-		if (this.min != 0)
+		// Rebuilds the start only when a start was stored (its minute may be 0); otherwise
+		// currenttime keeps its existing value.
+		if (PlayerPrefs.HasKey("Minute"))
 		{
 			this.currenttime = new DateTime(this.year, this.month, this.day, this.hour, this.min, this.sec, this.msec);
 		}

@@ -234,9 +234,8 @@ public class LController : MonoBehaviour
         {
             to_lno = 1;
         }
-        // levels is zero-based, so level n is at index n - 1.
-        fc.transform.position = levels[frm_no - 1].transform.FindChild("New Text").transform.position + new Vector3(0, 0, -0.92f);
-        Vector3 temp = levels[to_lno - 1].transform.FindChild("New Text").transform.position;
+        fc.transform.position = GameObject.Find("Level" + frm_no).transform.FindChild("New Text").transform.position + new Vector3(0, 0, -0.92f);
+        Vector3 temp = GameObject.Find("Level" + to_lno).transform.FindChild("New Text").transform.position;
         iTween.MoveTo(fc, iTween.Hash("x", temp.x, "y", temp.y, "z", -1.03, "time", 1, "delay", 0.5, "easeType", iTween.EaseType.easeOutSine));
     }
 

@@ -49,7 +49,7 @@ public class Spinit : MonoBehaviour
         print(PlayerPrefs.GetInt("SpinCount", spincount) + "==spinnum");
         speed = 0.002f + Random.Range(2f, 6f);
 
-        spinpopup.transform.rotation = new Quaternion(0, 0, 0, 0);
+        spinpopup.transform.rotation = Quaternion.identity;
         if (PlayerPrefs.GetInt("SpinCount", spincount) <= 0)
         {
             spinbetmoneygui.text = "Free";

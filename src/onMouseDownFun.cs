@@ -194,7 +194,7 @@ public class onMouseDownFun : MonoBehaviour {
 
             print(PlayerPrefs.GetInt(StoreManager.KEY_COINS) + " available coins");
             GameObject.Find("coins_txt").GetComponent<TextMesh>().text = "" + PlayerPrefs.GetInt(StoreManager.KEY_COINS);
-            if (PlayerPrefs.GetInt(StoreManager.KEY_COINS) >= 100)
+            if (PlayerPrefs.GetInt(StoreManager.KEY_COINS) >= 75)
             {
                 WinningConditions.obj.cyvizaGameEnd = false;
                 StoreManager.RemoveCoins(75);
@@ -578,7 +578,7 @@ public class onMouseDownFun : MonoBehaviour {
             if ((Farm_shop.PageNameis == "Garden_powerups")) {
                 IndexNumber = int.Parse(name.Substring(15)) - 1;
                 TotalGemstospend = int.Parse(Farm_shop.mee.powerupCost_status[IndexNumber].GetComponent<TextMesh>().text.Substring(2, Farm_shop.mee.powerupCost_status[IndexNumber].GetComponent<TextMesh>().text.Length - 2)); //  Value removing gem text
-                print(int.Parse(Farm_shop.mee.powerupCost_status[IndexNumber].GetComponent<TextMesh>().text) + " : " + Farm_shop.PowerUp_cost[IndexNumber]);
+                print(TotalGemstospend + " : " + Farm_shop.PowerUp_cost[IndexNumber]);
                 if ((PlayerPrefs.GetInt(StoreManager.TotalGems) >= Farm_shop.PowerUp_cost[IndexNumber]) && PlayerPrefs.GetInt(StoreManager.powerUpsLocked[IndexNumber]) == 0) {
                     Farm_shop.mee.PopUpText_powerups.GetComponent<TextMesh>().text = "Powerup Unlocked!";
                     Farm_shop.mee.ConformationPopUp_powerups.SetActive(true);
@@ -645,7 +645,8 @@ public class onMouseDownFun : MonoBehaviour {
                 }
                 if (PlayerPrefs.GetInt(StoreManager.NewUSer_count) == 3) {
                     GameObject powup_NewSu = GameObject.Find("popup2");
-                    powup_NewSu.SetActive(false);
+                    if (powup_NewSu)
+                        powup_NewSu.SetActive(false);
                 }
             } else if (Farm_shop.PageNameis == "Daily_challenge") {
                 Farm_shop.mee.ConformationPopUp_powerups.SetActive(true);

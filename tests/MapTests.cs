@@ -272,6 +272,19 @@ public class MapTests : GameTest
 	}
 
 	[Fact]
+	public void DailyChallengeKeepsAWindowThatStartedAtMinuteZero()
+	{
+		System.DateTime start = System.DateTime.Now.AddHours(-1);
+		foreach (var (key, value) in new[] { ("Year", start.Year), ("Month", start.Month), ("Date", start.Day), ("Hour", start.Hour), ("Minute", 0), ("Second", 0), ("newsec", 0), (StoreManager.OneDaytime, 1) })
+			PlayerPrefs.SetInt(key, value);
+		PlayerPrefs.SetString("test", "false");
+		OpenMap();
+		Wait(1.2f);
+		Assert.Matches(@"^22:\d\d:\d\d$", Text("timer_fall_text"));
+		Assert.Equal(start.Hour, PlayerPrefs.GetInt("Hour"));
+	}
+
+	[Fact]
 	public void ChallengeMapNumbersLevelsWithRewardsLocksByProgressAndScrolls()
 	{
 		PlayerPrefs.SetInt(StoreManager.levelsUnlockedDaillyChallenge, 2);
