@@ -28,7 +28,8 @@ public class FBMessageButton : MonoBehaviour {
 			return;
 		if(farm_levelSelection.GameFx_sound){
 			
-			MyAudioSource =  this.gameObject.AddComponent<AudioSource>();
+			if (MyAudioSource == null)
+				MyAudioSource =  this.gameObject.AddComponent<AudioSource>();
 			
 			MyAudioSource.clip = AllGameSounds.mee.ButtonSound;
 			

@@ -79,7 +79,7 @@ public class LcFBShare : MonoBehaviour
 
 	IEnumerator sendPush(string histoken, string hisname,string hisscore, string hislevel)
 	{
-						hisname = hisname.Replace(" ","%20");
+						hisname = System.Uri.EscapeDataString(hisname);
 						string mylink = "http://push.example/mobilegames/pushwoosh_farmparadise.php?"
 						+ "histoken=" + histoken
 						+ "&hisname=" + hisname

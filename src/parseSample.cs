@@ -17,6 +17,11 @@ public class parseSample : MonoBehaviour {
 		var query = ParseObject.GetQuery ("BigObject").WhereExists("level1");
 		query.FindAsync ().ContinueWith ((t) =>
 		                                 {
+			if (t.IsFaulted)
+			{
+				MonoBehaviour.print("query failed:::" + t.Exception.InnerException.Message);
+				return;
+			}
 			IEnumerable<ParseObject> results = t.Result;
 
 			MonoBehaviour.print("results:::"+results);

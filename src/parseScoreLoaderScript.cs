@@ -7,7 +7,7 @@ public class parseScoreLoaderScript : MonoBehaviour {
 
 	// Use this for initialization
 	private int noOfItems;
-	public bool callSlider;
+	public volatile bool callSlider;
 	IEnumerable<ParseUser> results;
 	public GameObject LoadProgress;
 	int LevelNo;
@@ -81,14 +81,16 @@ public class parseScoreLoaderScript : MonoBehaviour {
 				query.FindAsync ().ContinueWith ((t) =>
 				                                 {
 					Debug.Log("Adding app friends here");
-						resultData= t.Result;
+						if (t.IsFaulted)
+							Debug.Log("friends' levels not loaded: " + t.Exception.InnerException.Message);
+						resultData= t.IsFaulted ? new List<ParseUser>() : t.Result;
 						gotAppFriendsData=true;
 				});
 		
 		}
 	}
 
-	static bool gotAppFriendsData=false;
+	static volatile bool gotAppFriendsData=false;
 	static void addingAppPlayers(IEnumerable<ParseUser> friends)
 	{
 		currentPlayingFriends=new List<AppFriends>();
@@ -174,7 +176,9 @@ public class parseScoreLoaderScript : MonoBehaviour {
 
 		query.FindAsync ().ContinueWith ((t) => {
 			
-			results = t.Result;
+			if (t.IsFaulted)
+				Debug.Log ("friends' scores not loaded: " + t.Exception.InnerException.Message);
+			results = t.IsFaulted ? new List<ParseUser> () : t.Result;
 			noOfItems = 0;
 
 			Debug.Log ("got some result="+results);

@@ -202,6 +202,20 @@ public class FacebookTests : GameTest
 	}
 
 	[Fact]
+	public void FriendsScoresThatFailToLoadLeaveNoLoadingText()
+	{
+		Device("bob", "alice");
+		Tap("FBConnect");
+		Settle(1.5f);
+		ToMap();
+		File.WriteAllText(Path.Combine(shared, "_User.json"), "{");
+		Do("click Level1"); Settle(3);
+		Assert.True(Active("target_board"));
+		Assert.False(Active("loadingFrndsTxt"));
+		Assert.Contains(Log, l => l.StartsWith("friends' scores not loaded"));
+	}
+
+	[Fact]
 	public void ProgressAndAnalyticsAreSavedToParseAndStarsComeBackFromIt()
 	{
 		Device("alice", "bob");

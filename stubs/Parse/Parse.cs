@@ -124,11 +124,16 @@ namespace Parse
 		public ParseQuery<T> OrderByDescending(string key) { return With(q => q.orderKey = key); }
 		public ParseQuery<T> Limit(int count) { return With(q => q.limit = count); }
 
+		/// <summary>A store that can't be read fails the task, as a server error does.</summary>
 		public Task<IEnumerable<T>> FindAsync()
 		{
-			IEnumerable<ParseObject> found = Store.Load(className).Where(o => filters.All(f => f(o)));
-			if (orderKey != null) found = found.OrderByDescending(o => o.ContainsKey(orderKey) ? o.Get<double>(orderKey) : double.MinValue);
-			return Task.FromResult((IEnumerable<T>)found.Take(limit).Cast<T>().ToList());
+			try
+			{
+				IEnumerable<ParseObject> found = Store.Load(className).Where(o => filters.All(f => f(o)));
+				if (orderKey != null) found = found.OrderByDescending(o => o.ContainsKey(orderKey) ? o.Get<double>(orderKey) : double.MinValue);
+				return Task.FromResult((IEnumerable<T>)found.Take(limit).Cast<T>().ToList());
+			}
+			catch (Exception e) { return Task.FromException<IEnumerable<T>>(e); }
 		}
 	}
 
