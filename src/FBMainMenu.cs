@@ -99,6 +99,7 @@ public class FBMainMenu : MonoBehaviour {
 		if (!FB.IsLoggedIn)
 			return;
 		ParseObject.GetQuery("LifeRequest").WhereContainedIn("to", new[] { FB.UserId }).FindAsync().ContinueWith(t => {
+			if (t.IsFaulted) { Debug.Log("life requests not loaded: " + t.Exception.InnerException.Message); return; }
 			requests = t.Result.Where(r => !r.ContainsKey("done")).ToList();
 			NoOfRequests = requests.Count;
 		});
