@@ -81,9 +81,11 @@ public class parseScoreLoaderScript : MonoBehaviour {
 				query.FindAsync ().ContinueWith ((t) =>
 				                                 {
 					Debug.Log("Adding app friends here");
-						if (t.IsFaulted)
+						if (t.IsFaulted) {
 							Debug.Log("friends' levels not loaded: " + t.Exception.InnerException.Message);
-						resultData= t.IsFaulted ? new List<ParseUser>() : t.Result;
+							resultData= new List<ParseUser>();
+						} else
+							resultData= t.Result;
 						gotAppFriendsData=true;
 				});
 		
@@ -176,9 +178,11 @@ public class parseScoreLoaderScript : MonoBehaviour {
 
 		query.FindAsync ().ContinueWith ((t) => {
 			
-			if (t.IsFaulted)
+			if (t.IsFaulted) {
 				Debug.Log ("friends' scores not loaded: " + t.Exception.InnerException.Message);
-			results = t.IsFaulted ? new List<ParseUser> () : t.Result;
+				results = new List<ParseUser> ();
+			} else
+				results = t.Result;
 			noOfItems = 0;
 
 			Debug.Log ("got some result="+results);
