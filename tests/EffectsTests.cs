@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 34-36 and 38: effect scripts run frame by frame on the engine.</summary>
+/// <summary>Effect scripts run frame by frame on the engine.</summary>
 public class EffectsTests : GameTest
 {
 	static T With<T>(string name, System.Action<T> set = null) where T : Component

@@ -8,7 +8,7 @@ using Parse;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 28-31: two local users who are friends share one Parse folder.</summary>
+/// <summary>Facebook, friends and cloud save: two local users who are friends share one Parse folder.</summary>
 public class FacebookTests : GameTest
 {
 	readonly string shared = Path.Combine(Path.GetTempPath(), "farmparse-" + Guid.NewGuid().ToString("N"));

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 21-27: a level played from the map.</summary>
+/// <summary>A level played from the map.</summary>
 public class InGameTests : GameTest
 {
 	/// <summary>Opens level n from the map through its target board and TR_Play.</summary>

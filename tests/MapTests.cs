@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6-18 and 20: the level map and its popups.</summary>
+/// <summary>The level map and its popups.</summary>
 public class MapTests : GameTest
 {
 	[Fact]

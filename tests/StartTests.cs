@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-5, 19, 32, 33 and 37: from the splash to the menu, and the services around it.</summary>
+/// <summary>From the splash to the menu, and the services around it.</summary>
 public class StartTests : GameTest
 {
 	[Fact]
