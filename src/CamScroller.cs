@@ -3,9 +3,9 @@ using UnityEngine;
 public class CamScroller : MonoBehaviour {
 	
 	private bool onpress;
-	private float inity;
+	private float initx;
 	private float offset;
-	private float ydiff;
+	private float xdiff;
 	private float xpos;
 	
 	// Use this for initialization
@@ -22,7 +22,7 @@ public class CamScroller : MonoBehaviour {
 		 if(Input.GetMouseButtonDown(0))
 		 {
 			onpress = true;
-			inity = Input.mousePosition.x;
+			initx = Input.mousePosition.x;
 		 }
 		if(Input.GetMouseButtonUp(0))
 		 {
@@ -31,10 +31,10 @@ public class CamScroller : MonoBehaviour {
 		 
 		 if(onpress)
 		 {
-			ydiff = Input.mousePosition.x - inity;
-			inity = Input.mousePosition.x;
+			xdiff = Input.mousePosition.x - initx;
+			initx = Input.mousePosition.x;
 			// Drag speed is the pointer's x movement this frame times 0.01.
-			offset = ydiff*0.01f;
+			offset = xdiff*0.01f;
 		 }
 		 else
 		 {

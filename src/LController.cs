@@ -74,7 +74,7 @@ public class LController : MonoBehaviour
     /// </summary>
     public static void StarsStringSet()
     {
-        string above123 = "";
+        string padded = "";
 
         string fromstring = PlayerPrefs.GetString(StoreManager.levelstarsStr, "");
         char[] m = fromstring.ToCharArray();
@@ -85,20 +85,20 @@ public class LController : MonoBehaviour
             {
                 if (i < m.Length)
                 {
-                    above123 += m[i];
+                    padded += m[i];
                 }
                 else
                 {
-                    above123 += '0';
+                    padded += '0';
                 }
             }
 
-            PlayerPrefs.SetString(StoreManager.levelstarsStr, above123);
+            PlayerPrefs.SetString(StoreManager.levelstarsStr, padded);
             // The padded record goes to Parse only when the player is signed in to Facebook.
             // Otherwise it is saved locally only.
             if (InitializeParseUser.mee != null && FB.IsLoggedIn)
             {
-                InitializeParseUser.mee.saveUserDataToParse(StoreManager.levelstarsStr, above123.ToString());
+                InitializeParseUser.mee.saveUserDataToParse(StoreManager.levelstarsStr, padded);
             }
         }
     }

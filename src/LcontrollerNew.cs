@@ -26,8 +26,8 @@ public class LcontrollerNew : MonoBehaviour {
     int currentLevel;
     public static bool isChallengemode;
     bool onpress;
-    float ydiff;
-    float inity;
+    float xdiff;
+    float initx;
     
     void Awake() {
         obj = this;
@@ -145,7 +145,7 @@ public class LcontrollerNew : MonoBehaviour {
             if(Input.GetMouseButtonDown(0))
             {
                 onpress = true;
-                inity = Input.mousePosition.x;
+                initx = Input.mousePosition.x;
             }
             if(Input.GetMouseButtonUp(0))
             {
@@ -153,11 +153,10 @@ public class LcontrollerNew : MonoBehaviour {
             }
             if(onpress)
             {
-                // These fields hold horizontal x despite their names; each frame's drag becomes
-                // the camera step.
-                ydiff = Input.mousePosition.x - inity;
-                inity = Input.mousePosition.x;
-                offset = ydiff * 0.013f;
+                // Each frame's horizontal drag becomes the camera step.
+                xdiff = Input.mousePosition.x - initx;
+                initx = Input.mousePosition.x;
+                offset = xdiff * 0.013f;
             }
             else
             {

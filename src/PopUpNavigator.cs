@@ -359,21 +359,21 @@ public class PopUpNavigator : MonoBehaviour {
         Invoke("submitscore", gameConfigs.LcAdDelay + 1.2f);
         Invoke("UnlocjAchiv", gameConfigs.LcAdDelay + 1.5f);
         Invoke("parseScoreAgain", gameConfigs.LcAdDelay + 2f);
-        GameObject obj1 = GameObject.Find("BestScore");
-        GameObject obj2 = GameObject.Find("levelScore");
-        obj2.GetComponent<TextMesh>().text = JMFUtils.gm.score.ToString();
+        GameObject bestScore = GameObject.Find("BestScore");
+        GameObject levelScore = GameObject.Find("levelScore");
+        levelScore.GetComponent<TextMesh>().text = JMFUtils.gm.score.ToString();
 
         Invoke("FbListShow", 4f);
 
         if (FB.IsLoggedIn && ParseUser.CurrentUser != null && ParseUser.CurrentUser.ContainsKey(thisLevel)) {
             if (int.Parse((ParseUser.CurrentUser[thisLevel]).ToString()) > High_Score[BalaLevelParserXML.currentLevel - 1]) {
-                obj1.GetComponent<TextMesh>().text = (ParseUser.CurrentUser[thisLevel]).ToString();
+                bestScore.GetComponent<TextMesh>().text = (ParseUser.CurrentUser[thisLevel]).ToString();
             } else {
-                obj1.GetComponent<TextMesh>().text = High_Score[BalaLevelParserXML.currentLevel - 1] + string.Empty;
+                bestScore.GetComponent<TextMesh>().text = High_Score[BalaLevelParserXML.currentLevel - 1] + string.Empty;
             }
         } else {
             Debug.LogWarning("Level best score 3 score....current");
-            obj1.GetComponent<TextMesh>().text = High_Score[BalaLevelParserXML.currentLevel - 1] + string.Empty;
+            bestScore.GetComponent<TextMesh>().text = High_Score[BalaLevelParserXML.currentLevel - 1] + string.Empty;
         }
     }
 

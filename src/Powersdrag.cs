@@ -9,7 +9,7 @@ public class Powersdrag : MonoBehaviour {
     bool ishold = false;
     public float diff = 0;
 
-    private float ydiff;
+    private float xdiff;
     private float initx;
     private float offset;
     private float Maxlimit;
@@ -34,10 +34,10 @@ public class Powersdrag : MonoBehaviour {
         }
 
         if (onpress) {      
-            ydiff = Input.mousePosition.x - initx;
+            xdiff = Input.mousePosition.x - initx;
             initx = Input.mousePosition.x;
-            offset = ydiff * 0.0053f;
-            if(ydiff < 0.1f && ydiff > (-0.1f))
+            offset = xdiff * 0.0053f;
+            if(xdiff < 0.1f && xdiff > (-0.1f))
             {
                 isMoving = false;
             }

@@ -551,18 +551,18 @@ public class StoreManager : MonoBehaviour
 
 
 	}
-	public static void AddLifes(int Lcoins)
+	public static void AddLifes(int lifes)
 	{
 		Debug.LogError ("giving lifes");
 
-		PlayerPrefs.SetInt(TotalLifes, PlayerPrefs.GetInt(TotalLifes)+Lcoins);
+		PlayerPrefs.SetInt(TotalLifes, PlayerPrefs.GetInt(TotalLifes)+lifes);
 
 		GameObject.Find ("lifes_txt").GetComponent<TextMesh> ().text = "L: " +PlayerPrefs.GetInt(TotalLifes);
 
 	}
-	public static void RemoveLifes(int Lcoins)
+	public static void RemoveLifes(int lifes)
 	{
-		PlayerPrefs.SetInt(TotalLifes, PlayerPrefs.GetInt(TotalLifes)-Lcoins);
+		PlayerPrefs.SetInt(TotalLifes, PlayerPrefs.GetInt(TotalLifes)-lifes);
 
 		print ("QUAREBEX:=" + PlayerPrefs.GetInt (TotalLifes));
 
