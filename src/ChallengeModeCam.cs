@@ -50,7 +50,7 @@ public class ChallengeModeCam : MonoBehaviour {
 		int id= 0;
 		
 		// Piece 0 is placed in the scene beforehand and its levels count first.
-		int totalLevels = (pieces[id].GetComponentsInChildren<LoadThisLevel>() as LoadThisLevel[]).Length;
+		int totalLevels = (pieces[id].GetComponentsInChildren<LoadThisLevel>()).Length;
 		
 		Debug.Log(DailyChallengeTotlevels + " t levels " + totalLevels);
 		int loopVal = 0;
@@ -67,7 +67,7 @@ public class ChallengeModeCam : MonoBehaviour {
 			PathStartVal += PathDistance;
 			
 			id++;
-			totalLevels += (pieces[id].GetComponentsInChildren<LoadThisLevel>() as LoadThisLevel[]).Length;
+			totalLevels += (pieces[id].GetComponentsInChildren<LoadThisLevel>()).Length;
 		}
 		
 		
@@ -96,7 +96,7 @@ public class ChallengeModeCam : MonoBehaviour {
 	
 	void AssignChallengeLevs(GameObject pce)
 	{
-		LoadThisLevel[] lev = pce.GetComponentsInChildren<LoadThisLevel>() as LoadThisLevel[];
+		LoadThisLevel[] lev = pce.GetComponentsInChildren<LoadThisLevel>();
 		
 		for(int i=0; i < lev.Length; i++)
 		{
@@ -105,10 +105,10 @@ public class ChallengeModeCam : MonoBehaviour {
 			// Lev_No and reward_txt must be siblings of each level object.
 			go.name = "DCLevel" + Dcno;
 			
-			TextMesh lev_txt = go.transform.parent.FindChild("Lev_No").GetComponent<TextMesh>() as TextMesh;
+			TextMesh lev_txt = go.transform.parent.FindChild("Lev_No").GetComponent<TextMesh>();
 			lev_txt.text = Dcno.ToString();
 			
-			TextMesh rw_txt = go.transform.parent.FindChild("reward_txt").GetComponent<TextMesh>() as TextMesh;
+			TextMesh rw_txt = go.transform.parent.FindChild("reward_txt").GetComponent<TextMesh>();
 			// Levels 1–10 reward DCMoney1 (50). Later levels reward DCMoney2 (100).
 			if(Dcno < 11)
 			rw_txt.text = "Reward " + DCMoney1 + " coins";

@@ -35,7 +35,7 @@ public class DailyChallenge_timer : MonoBehaviour
 		{
 			this.currenttime = new DateTime(this.year, this.month, this.day, this.hour, this.min, this.sec, this.msec);
 		}
-		this.nexttime = this.currenttime.AddHours((double)this.maintime);
+		this.nexttime = this.currenttime.AddHours(this.maintime);
 		yield return new WaitForSeconds(2f);
 		yield break;
 	}
@@ -74,7 +74,7 @@ public class DailyChallenge_timer : MonoBehaviour
 	private IEnumerator ResetTimer()
 	{
 		this.currenttime = DateTime.Now;
-		this.nexttime = this.currenttime.AddHours((double)this.maintime);
+		this.nexttime = this.currenttime.AddHours(this.maintime);
 		this.hour = this.currenttime.Hour;
 		this.min = this.currenttime.Minute;
 		this.sec = this.currenttime.Second;

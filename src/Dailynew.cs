@@ -27,7 +27,7 @@ public class Dailynew : MonoBehaviour
 		this.year = PlayerPrefs.GetInt("Year", this.year);
 		this.test = PlayerPrefs.GetString("test", this.test);
 		this.currenttime = new DateTime(this.year, this.month, this.day, this.hour, this.min, this.sec, this.msec);
-		this.nexttime = this.currenttime.AddHours((double)this.maintime);
+		this.nexttime = this.currenttime.AddHours(this.maintime);
 		// Deactivating the object also stops Update, so the countdown only advances while
 		// something reactivates it.
 		base.gameObject.SetActive(false);
@@ -62,7 +62,7 @@ public class Dailynew : MonoBehaviour
 		Debug.Log("new time");
 		PlayerPrefs.SetInt(StoreManager.Daily_challenege, 1);
 		this.currenttime = DateTime.Now;
-		this.nexttime = this.currenttime.AddHours((double)this.maintime);
+		this.nexttime = this.currenttime.AddHours(this.maintime);
 		this.hour = this.currenttime.Hour;
 		this.min = this.currenttime.Minute;
 		this.sec = this.currenttime.Second;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 public class Dallelix_charpiece : PieceDefinition {
 	public static bool Charcheckgotofail=true;
 	private WinningConditions	wc			{ get { return JMFUtils.wc; } }
-	private int[] tempArray;
 	private int[] tempArray2 = new int[2];
 	public static  bool switchChar;
 	public static bool ReadyForDie;
@@ -68,12 +67,10 @@ public class Dallelix_charpiece : PieceDefinition {
 		{
 			MoveChar=true;
 			ReadyForDie =false;
-		int[] a = board.arrayRef;
 		tempArray2[0] = board.arrayRef[0];
 		tempArray2[1] = board.arrayRef[1]+1;
-		tempArray = tempArray2;
 		iTween.PunchScale(board.piece.thisPiece.gameObject,new Vector3(1,2,1),2f);
-		board.piece.thisPiece.GetComponent<PieceTracker>().CyvizaSwap(a,tempArray);
+		board.piece.thisPiece.GetComponent<PieceTracker>().CyvizaSwap(board.arrayRef,tempArray2);
 		gm.audioScript.badMoveSoundFx.play();
 		}
 

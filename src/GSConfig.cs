@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using Prime31;
 public class GSConfig : MonoBehaviour
 {
@@ -46,7 +45,7 @@ public static string LB_1 = "CgkIhbHIx5AWEAIQBg";
 			{
 		// Only mobile builds initialize the service and register for sign-in results.
 		PlayGameServices.init("YOUR_PLAY_GAMES_APP_ID",true,true,true);
-		GPGManager.authenticationSucceededEvent+=(new Action<string>(authenticationSucceededEvent));
+		GPGManager.authenticationSucceededEvent+=authenticationSucceededEvent;
 		
 		}
 		// A zero-length read is taken as no saved data.

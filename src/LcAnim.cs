@@ -364,7 +364,7 @@ public class LcAnim : MonoBehaviour
 		}
 		
 		if(InitializeParseUser.mee) {
-			InitializeParseUser.mee.saveUserDataToParse ("level"+MironoLevelParserXML.currentLevel, (object)High_Score [(MironoLevelParserXML.currentLevel) - 1]);
+			InitializeParseUser.mee.saveUserDataToParse ("level"+MironoLevelParserXML.currentLevel, High_Score [(MironoLevelParserXML.currentLevel) - 1]);
 		}
 		if(parseScoreLoaderScript.obj) {
 			SliderControlHorizontal.ScoreScrollerY=0.2f;
@@ -377,7 +377,7 @@ public class LcAnim : MonoBehaviour
 	}
 	void StarEffect()
 	{
-		GameObject obj =Instantiate(Effect,Effect_posi.transform.position,Effect_posi.transform.rotation) as GameObject;
+		Instantiate(Effect,Effect_posi.transform.position,Effect_posi.transform.rotation);
 		
 	}
 }

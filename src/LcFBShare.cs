@@ -85,7 +85,6 @@ public class LcFBShare : MonoBehaviour
 						+ "&hisname=" + hisname
 						+ "&hisscore=" + hisscore
 						+ "&hislevel=" + hislevel;
-						;
 						
 						WWW www = new WWW(mylink);
 						

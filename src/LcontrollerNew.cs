@@ -65,7 +65,7 @@ public class LcontrollerNew : MonoBehaviour {
             PlayerPrefs.SetString(StoreManager.levelstarsStr, str);
             if(InitializeParseUser.mee && FB.IsLoggedIn)
             {
-                InitializeParseUser.mee.saveUserDataToParse(StoreManager.levelstarsStr, str.ToString());
+                InitializeParseUser.mee.saveUserDataToParse(StoreManager.levelstarsStr, str);
             }
         }
     }

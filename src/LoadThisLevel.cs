@@ -192,7 +192,7 @@ public class LoadThisLevel : MonoBehaviour {
 		for (int i = 0; i < ChildTotal; i++) {		
 			// At or above totallevels all stars are hidden. The loop also stops at the first child
 			// not named Star1 to Star3, so the star children must come first.
-			if (int.Parse(GetComponentInChildren<TextMesh>().text.ToString()) >= LcontrollerNew.totallevels)//checking for totallevels so,last level star number will not become invisble
+			if (int.Parse(GetComponentInChildren<TextMesh>().text) >= LcontrollerNew.totallevels)//checking for totallevels so,last level star number will not become invisble
 			{
 			if (transform.GetChild(i).name == "Star1") {
 				
@@ -210,7 +210,7 @@ public class LoadThisLevel : MonoBehaviour {
 				break;
 			}
 	
-            else if (lvlcheckstrIS [int.Parse (GetComponentInChildren<TextMesh> ().text.ToString ()) - 1] == '1') {
+            else if (lvlcheckstrIS [int.Parse (GetComponentInChildren<TextMesh> ().text) - 1] == '1') {
 				if (transform.GetChild(i).name == "Star1") {
 					transform.GetChild (i).gameObject.SetActive (true);
 				} 
@@ -221,7 +221,7 @@ public class LoadThisLevel : MonoBehaviour {
 					transform.GetChild (i).gameObject.SetActive (false);
 				}
 			}
-            else if (lvlcheckstrIS[int.Parse(GetComponentInChildren<TextMesh> ().text.ToString ()) - 1] == '2')
+            else if (lvlcheckstrIS[int.Parse(GetComponentInChildren<TextMesh> ().text) - 1] == '2')
             {
 				if(transform.GetChild(i).name=="Star1")
                 {
@@ -236,7 +236,7 @@ public class LoadThisLevel : MonoBehaviour {
 					transform.GetChild (i).gameObject.SetActive (false);
                 }
             }
-            else if(lvlcheckstrIS[int.Parse(GetComponentInChildren<TextMesh>().text.ToString()) - 1] == '3')
+            else if(lvlcheckstrIS[int.Parse(GetComponentInChildren<TextMesh>().text) - 1] == '3')
             {
 				if (transform.GetChild(i).name == "Star1")
 				{

@@ -45,7 +45,6 @@ public class Spinit : MonoBehaviour
         betAmount = 0;
         spinAngle = 0;
         betIncrement = 100;
-        PlayerPrefs.GetInt("SpinCount", spincount);
         print(PlayerPrefs.GetInt("SpinCount", spincount) + "==spinnum");
         speed = 0.002f + Random.Range(2f, 6f);
 
@@ -186,7 +185,6 @@ public class Spinit : MonoBehaviour
 
 					Farm_shop.mee.ConformationPopUp_powerups.SetActive (true);
 					BoosterPanel.obj.AddBoostersUnlockPopup ();
-					int pvalue=int.Parse(luckynumgui.text);
 					iTween.PunchScale (Farm_shop.mee.ConformationPopUp_powerups.gameObject, new Vector3 (.3f, .4f, 1f), 0.6f);
 
 					switch (luckynumgui.text)

@@ -193,8 +193,7 @@ public class StoreManager : MonoBehaviour
 		
 	public static int GET_BOOSTER1_SAVED()
 	{
-		int b=PlayerPrefs.GetInt(BOOSTER_KEY1);
-		return b;
+		return PlayerPrefs.GetInt(BOOSTER_KEY1);
 	}
 
 
@@ -241,9 +240,7 @@ public class StoreManager : MonoBehaviour
 	
 	public static int GET_BOOSTER2_SAVED()
 	{
-		int b=PlayerPrefs.GetInt(BOOSTER_KEY2);
-		
-		return b;
+		return PlayerPrefs.GetInt(BOOSTER_KEY2);
 	}
 	
 	
@@ -290,9 +287,7 @@ public class StoreManager : MonoBehaviour
 	
 	public static int GET_BOOSTER3_SAVED()
 	{
-		int b=PlayerPrefs.GetInt(BOOSTER_KEY3);
-		
-		return b;
+		return PlayerPrefs.GetInt(BOOSTER_KEY3);
 	}
 	
 	
@@ -340,9 +335,7 @@ public class StoreManager : MonoBehaviour
 
 	public static int GET_BOOSTER4_SAVED()
 	{
-		int b=PlayerPrefs.GetInt(BOOSTER_KEY4);
-		
-		return b;
+		return PlayerPrefs.GetInt(BOOSTER_KEY4);
 	}
 	
 	

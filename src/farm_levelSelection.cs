@@ -108,7 +108,7 @@ public class farm_levelSelection : MonoBehaviour {
 		BackButton.Instance.Add(Farm_shop.mee.Help_holder);
 		
 		// The handler removes itself when the help closes, so it runs once per subscription.
-		BackButton.CloseCurrentPopupEvent+=new   BackButton.CloseCurrentPopup(HandleCloseCurrentPopupEvent);
+		BackButton.CloseCurrentPopupEvent+=HandleCloseCurrentPopupEvent;
 				
 					
 				}
@@ -151,7 +151,7 @@ public class farm_levelSelection : MonoBehaviour {
 				Farm_shop.mee.Help_holder.SetActive(true);
 		
 		BackButton.Instance.Remove();
-		BackButton.CloseCurrentPopupEvent-=new   BackButton.CloseCurrentPopup(HandleCloseCurrentPopupEvent);
+		BackButton.CloseCurrentPopupEvent-=HandleCloseCurrentPopupEvent;
 	}
 
 	
@@ -205,7 +205,7 @@ public class farm_levelSelection : MonoBehaviour {
 				continue;
 			GameObject profile = Instantiate (CustomProfile) as GameObject;
 			profile.GetComponent<FBFriendLevelSelection>().ProfilePic.material.mainTexture =  FBMainMenu.Instance.GetProfilePic(friends[i].FBUserID);
-			GameObject level  = GameObject.Find(("Level" + friends[i].CurrentLevel).ToString());
+			GameObject level  = GameObject.Find("Level" + friends[i].CurrentLevel);
 			if(level)
 			{
 				profile.transform.position = level.transform.position;
@@ -236,7 +236,7 @@ public class farm_levelSelection : MonoBehaviour {
 						// If Parse has no stars yet, the padded string is uploaded. Otherwise the
 						// Parse copy is loaded.
 						if (!ParseUser.CurrentUser.ContainsKey (StoreManager.levelstarsStr)) {
-								InitializeParseUser.mee.saveUserDataToParse (StoreManager.levelstarsStr, s.ToString ());
+								InitializeParseUser.mee.saveUserDataToParse (StoreManager.levelstarsStr, s);
 						} else {
 								InitializeParseUser.mee.SetStarsFromParse ();
 						}

@@ -14,7 +14,6 @@ public class onMouseDownFun : MonoBehaviour {
     AudioSource MyAudioSource;
     GameObject doorObj;
     public GameObject pagetoOpen;
-    int dummynum;
     int DallelixBooster;
     public bool lessanimRequired=false;
     public static string clickBtName=string.Empty;
@@ -58,7 +57,7 @@ public class onMouseDownFun : MonoBehaviour {
             Invoke("waitAndCheckImage", 1);
             return;
         }
-        farm_menu fm = FindObjectOfType(typeof(farm_menu)) as farm_menu;
+        farm_menu fm = FindObjectOfType<farm_menu>();
         if (fm) {
             Debug.Log("Player signout check " + PlayGameServices.isSignedIn());
             fm.CheckGoogleSignin();
@@ -620,8 +619,7 @@ public class onMouseDownFun : MonoBehaviour {
 
             }else if (Farm_shop.PageNameis == "Shop_collections") {
                 Debug.Log(name.Substring(8));
-                dummynum = int.Parse(name.Substring(8));
-                IndexNumber = dummynum - 1;
+                IndexNumber = int.Parse(name.Substring(8)) - 1;
                 if (Farm_shop.mee.StatusTexts[IndexNumber].GetComponent<TextMesh>().text == " Claim") {
                     float ffgems = float.Parse(PlayerPrefs.GetString(StoreManager.FarmTargets[IndexNumber]));
                     float f_0 = int.Parse(Farm_shop.Targettoreach);

@@ -113,10 +113,9 @@ public class parseScoreLoaderScript : MonoBehaviour {
 		}
 		
 		//adding player to the list
-		int PlayerLevel=PlayerCurrentLevel;
 		AppFriends playerfriend=new AppFriends();
 		
-		playerfriend.CurrentLevel=PlayerLevel;
+		playerfriend.CurrentLevel=PlayerCurrentLevel;
 		playerfriend.FBUserID=FB.UserId;
 		
 		currentPlayingFriends.Add(playerfriend);
@@ -188,18 +187,8 @@ public class parseScoreLoaderScript : MonoBehaviour {
 			Debug.Log ("got some result="+results);
 
 			foreach (ParseUser player in results) {		
-				int highScore = player.Get<int>("level" + missionNo);
-				if (player.ContainsKey ("myname")) {
-						string playerName = player.Get<string> ("myname");
-				} else {
+				if (!player.ContainsKey ("myname")) {
 						Debug.Log ("result doesNot contain my name");
-			
-				}
-
-				if (FB.IsLoggedIn) {
-			
-						 string fbId = player.Get<string> ("FBUserID");
-			
 				}
 
 				noOfItems++;
