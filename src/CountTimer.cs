@@ -4,22 +4,22 @@ using UnityEngine;
 /// <summary>
 /// Lives: at most 5, kept under StoreManager.TotalLifes and in StoreManager.NoOfLives. A lost life
 /// comes back every RefillSeconds, counted down on the lives page's "Timer" label; while
-/// "GivenLives" + "Limit" hours last, lives are unlimited.
+/// StoreManager.UNLIMITED_LIVES + "Limit" hours last, lives are unlimited.
 /// </summary>
 public class CountTimer : MonoBehaviour {
 
 	public static CountTimer Instance;
 	public const int MaxLives = 5;
-	public static string LivesKey = StoreManager.TotalLifes, RefillKey = "LifeRefillFrom";
+	public static string RefillKey = "LifeRefillFrom";
 	public int RefillSeconds = 1800;
 	TextMesh timerTxt;
 
 	void Awake () {
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
-		if (!PlayerPrefs.HasKey(LivesKey))
-			PlayerPrefs.SetInt(LivesKey, MaxLives);
-		StoreManager.NoOfLives = PlayerPrefs.GetInt(LivesKey);
+		if (!PlayerPrefs.HasKey(StoreManager.TotalLifes))
+			PlayerPrefs.SetInt(StoreManager.TotalLifes, MaxLives);
+		StoreManager.NoOfLives = PlayerPrefs.GetInt(StoreManager.TotalLifes);
 	}
 
 	public static bool Unlimited {
@@ -31,14 +31,14 @@ public class CountTimer : MonoBehaviour {
 	}
 
 	public void AddLives (int lives) {
-		SetLives(Math.Min(MaxLives, PlayerPrefs.GetInt(LivesKey) + lives));
+		SetLives(Math.Min(MaxLives, PlayerPrefs.GetInt(StoreManager.TotalLifes) + lives));
 	}
 
 	public void DecreaseLive () {
 		if (Unlimited)
 			return;
-		int lives = Math.Max(0, PlayerPrefs.GetInt(LivesKey) - 1);
-		if (lives < MaxLives && PlayerPrefs.GetInt(LivesKey) == MaxLives)
+		int lives = Math.Max(0, PlayerPrefs.GetInt(StoreManager.TotalLifes) - 1);
+		if (lives < MaxLives && PlayerPrefs.GetInt(StoreManager.TotalLifes) == MaxLives)
 			PlayerPrefs.SetString(RefillKey, DateTime.Now.ToString("o"));
 		SetLives(lives);
 		PushNotificator.ShowLocalNotification((MaxLives - lives) * RefillSeconds);
@@ -60,7 +60,7 @@ public class CountTimer : MonoBehaviour {
 	}
 
 	void SetLives (int lives) {
-		PlayerPrefs.SetInt(LivesKey, lives);
+		PlayerPrefs.SetInt(StoreManager.TotalLifes, lives);
 		StoreManager.NoOfLives = lives;
 		GameObject label = GameObject.Find("lifes_txt");
 		if (label)
@@ -75,7 +75,7 @@ public class CountTimer : MonoBehaviour {
 			if (menu)
 				ShowUnlimitedLives(menu);
 		}
-		int lives = StoreManager.NoOfLives = PlayerPrefs.GetInt(LivesKey);
+		int lives = StoreManager.NoOfLives = PlayerPrefs.GetInt(StoreManager.TotalLifes);
 		if (!timerTxt) {
 			GameObject timer = GameObject.Find("Timer");
 			if (timer) timerTxt = timer.GetComponent<TextMesh>();

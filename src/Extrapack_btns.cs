@@ -45,7 +45,7 @@ public class Extrapack_btns : MonoBehaviour
 	{
 		// unlok or lok Loly_POOP at 1st icon
 		#region new image change
-		if (name == "loly_pwr" && PlayerPrefs.GetInt (StoreManager.powerUpsLocked [0]) >= 1) {
+		if (name == StoreManager.LOLYPOP && PlayerPrefs.GetInt (StoreManager.powerUpsLocked [0]) >= 1) {
 			gameObject.GetComponent<SpriteRenderer> ().sprite = PopUpNavigator.mee.footer_boosters [0];
 		}
 		if (name == StoreManager.FREESWITCH && PlayerPrefs.GetInt (StoreManager.powerUpsLocked [1]) >= 1) {
@@ -74,7 +74,7 @@ public class Extrapack_btns : MonoBehaviour
 		}
 		#endregion
 		if (LcontrollerNew.isChallengemode) {
-			if (name == "loly_pwr") {
+			if (name == StoreManager.LOLYPOP) {
 				gameObject.GetComponent<SpriteRenderer> ().sprite = PopUpNavigator.mee.footer_boosters [0];
 			}
 			if (name == StoreManager.FREESWITCH) {
@@ -121,7 +121,7 @@ public class Extrapack_btns : MonoBehaviour
 				PlayerPrefs.SetInt (StoreManager.powerUpsLocked [i], 1);
 				PlayerPrefs.SetInt (StoreManager.powerUpsCount [i], PlayerPrefs.GetInt (StoreManager.powerUpsCount [i]) + 2);
 				ExtraPack.powerPacks [i] = PlayerPrefs.GetInt (StoreManager.powerUpsCount [i]);
-				if (PwrString == "colorchanger_pwr") {
+				if (PwrString == StoreManager.COLORCHANGER) {
 					
 					GameObject.Find ("icconnfg").gameObject.GetComponent<SpriteRenderer> ().sprite = PopUpNavigator.mee.footer_boosters [i];
 				}

@@ -84,13 +84,13 @@ public class LcAnim : MonoBehaviour
 		boosterunlock.SetActive (false);
 	 	Welldone_Char.enabled= false;
 		iTween.MoveTo(Welldone_Char.gameObject,iTween.Hash("x",-0.9,"y",1,"z",-5,"time",1,"delay",0,"islocal",true,"easetype","easeInOutBack","onComplete","AfterWelldone","onCompleteTarget",this.gameObject));
-		High_Score = PlayerPrefsX.GetIntArray ("HighScore", 0, LController.totallevels);
+		High_Score = PlayerPrefsX.GetIntArray (StoreManager.BEST_SCORES, 0, LController.totallevels);
         SetHighScoresOnUpdate();
 		Debug.Log ("Currentlevel " + MironoLevelParserXML.currentLevel + " Highscore length " + High_Score.Length);
 		if (High_Score [(MironoLevelParserXML.currentLevel) - 1] < JMFUtils.gm.score) {
 						High_Score [(MironoLevelParserXML.currentLevel) - 1] = (int)JMFUtils.gm.score;
-						PlayerPrefsX.SetIntArray ("HighScore", High_Score);
-						High_Score = PlayerPrefsX.GetIntArray ("HighScore");
+						PlayerPrefsX.SetIntArray (StoreManager.BEST_SCORES, High_Score);
+						High_Score = PlayerPrefsX.GetIntArray (StoreManager.BEST_SCORES);
 				}
 		Booster_Popup.SetActive(false);
 		cc.a=0;
@@ -111,7 +111,7 @@ public class LcAnim : MonoBehaviour
 	{
 		if(PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr)==4 && string.IsNullOrEmpty(PlayerPrefs.GetString( booster1_unlock, string.Empty ) ))
 		{
-			PlayerPrefs.SetString("booster1unlock", "boosterunlocked");
+			PlayerPrefs.SetString(booster1_unlock, "boosterunlocked");
 			Booster_Popup.SetActive(true);
 			Booster_text.text="You have unlocked\nColor Cake";
 			iTween.MoveTo(Booster_Popup,iTween.Hash("x",0,"time",1,"islocal",true));
@@ -166,8 +166,8 @@ public class LcAnim : MonoBehaviour
                     newHighScore[i] = 0;
                 }
             }
-            PlayerPrefsX.SetIntArray ("HighScore", newHighScore);
-            High_Score = PlayerPrefsX.GetIntArray ("HighScore");
+            PlayerPrefsX.SetIntArray (StoreManager.BEST_SCORES, newHighScore);
+            High_Score = PlayerPrefsX.GetIntArray (StoreManager.BEST_SCORES);
         }
     }
 	void playbgsndfun()
@@ -249,10 +249,10 @@ public class LcAnim : MonoBehaviour
 		grid_pwr.SetActive(false);
 		switch(TargetBoard.obj.LevelNo)
 		{
-		case 9:
-			if(PlayerPrefs.GetInt("IsLolipopUnlocked",0)==0)
+		case StoreManager.LOLIPOP_UNLOCK_LVL:
+			if(PlayerPrefs.GetInt(StoreManager.LOLIPOP_UNLOCK_LVL_STR,0)==0)
 			{
-				PlayerPrefs.SetInt("IsLolipopUnlocked",1);
+				PlayerPrefs.SetInt(StoreManager.LOLIPOP_UNLOCK_LVL_STR,1);
 				boostername.text="Pastry Popper";
 				boosternametxt.text="Pops one pastry ...";
 				boosternametxt2.text="... from the board";
@@ -260,10 +260,10 @@ public class LcAnim : MonoBehaviour
 				lolipop_pwr.SetActive(true);
 			}	
 			break;
-		case 14:
-			if(PlayerPrefs.GetInt("IsMagicUnlocked",0)==0)
+		case StoreManager.MAGIC_UNLOCK_LVL:
+			if(PlayerPrefs.GetInt(StoreManager.MAGIC_UNLOCK_LVL_STR,0)==0)
 			{
-				PlayerPrefs.SetInt("IsMagicUnlocked",1);			
+				PlayerPrefs.SetInt(StoreManager.MAGIC_UNLOCK_LVL_STR,1);			
 				boostername.text="Color Cake";
 				boosternametxt.text="Removes all pastries of";
 				boosternametxt2.text="one color from the board";
@@ -271,10 +271,10 @@ public class LcAnim : MonoBehaviour
 				magic_pwr.SetActive(true);
 			}	
 			break;
-		case 10:
-			if(PlayerPrefs.GetInt("IsChacoplusUnlocked",0)==0)
+		case StoreManager.CHACOPLUS_UNLOCK_LVL:
+			if(PlayerPrefs.GetInt(StoreManager.CHACOPLUS_UNLOCK_LVL_STR,0)==0)
 			{
-				PlayerPrefs.SetInt("IsChacoplusUnlocked",1);				
+				PlayerPrefs.SetInt(StoreManager.CHACOPLUS_UNLOCK_LVL_STR,1);				
 				boostername.text="Criss Cross Cutters";
 				boosternametxt.text="Clears one row and";
 				boosternametxt2.text="one column full of pastries";
@@ -282,10 +282,10 @@ public class LcAnim : MonoBehaviour
 				chacoplus_pwr.SetActive(true);
 			}	
 			break;
-		case 20:
-			if(PlayerPrefs.GetInt("IsSwapUnlocked",0)==0)
+		case StoreManager.SWAP_UNLOCK_LVL:
+			if(PlayerPrefs.GetInt(StoreManager.SWAP_UNLOCK_LVL_STR,0)==0)
 			{
-				PlayerPrefs.SetInt("IsSwapUnlocked",1);
+				PlayerPrefs.SetInt(StoreManager.SWAP_UNLOCK_LVL_STR,1);
 				boostername.text="Oven Mittens";
 				boosternametxt.text="Helps to make...";
 				boosternametxt2.text="... one free swap";
@@ -293,10 +293,10 @@ public class LcAnim : MonoBehaviour
 				swap_pwr.SetActive(true);
 			}	
 			break;
-		case 13:
-			if(PlayerPrefs.GetInt("IsGridUnlocked",0)==0)
+		case StoreManager.GRID_UNLOCK_LVL:
+			if(PlayerPrefs.GetInt(StoreManager.GRID_UNLOCK_LVL_STR,0)==0)
 			{
-				PlayerPrefs.SetInt("IsGridUnlocked",1);				
+				PlayerPrefs.SetInt(StoreManager.GRID_UNLOCK_LVL_STR,1);				
 				boostername.text="Flavour Bomb ";
 				boosternametxt.text="Explodes to clear !";
 				boosternametxt2.text="... nearby pastries";

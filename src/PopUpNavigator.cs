@@ -218,13 +218,13 @@ public class PopUpNavigator : MonoBehaviour {
     }
 
     public static void GiveUnlimitedLives () {
-        CountTimer.Instance.AddLives(5);
-        PlayerPrefs.SetString("GivenLives", DateTime.Now.ToString());
+        CountTimer.Instance.AddLives(CountTimer.MaxLives);
+        PlayerPrefs.SetString(StoreManager.UNLIMITED_LIVES, DateTime.Now.ToString());
         PlayerPrefs.SetFloat("Limit", 24f);
     }
     public static void GiveUnlimitedLives(float hours) {
-        CountTimer.Instance.AddLives(5);
-        PlayerPrefs.SetString("GivenLives", DateTime.Now.ToString());
+        CountTimer.Instance.AddLives(CountTimer.MaxLives);
+        PlayerPrefs.SetString(StoreManager.UNLIMITED_LIVES, DateTime.Now.ToString());
         PlayerPrefs.SetFloat("Limit", hours);
     }
 
@@ -239,8 +239,8 @@ public class PopUpNavigator : MonoBehaviour {
                     temp_HighScoreArray[i] = 0;
                 }
             }
-            PlayerPrefsX.SetIntArray("HighScore", temp_HighScoreArray);
-            High_Score = PlayerPrefsX.GetIntArray("HighScore");
+            PlayerPrefsX.SetIntArray(StoreManager.BEST_SCORES, temp_HighScoreArray);
+            High_Score = PlayerPrefsX.GetIntArray(StoreManager.BEST_SCORES);
         }
     } 
 
@@ -305,13 +305,13 @@ public class PopUpNavigator : MonoBehaviour {
         #endregion
 
         string thisLevel = "level" + BalaLevelParserXML.currentLevel;
-        High_Score = PlayerPrefsX.GetIntArray("HighScore", 0, LcontrollerNew.totalwithDcLevels);
+        High_Score = PlayerPrefsX.GetIntArray(StoreManager.BEST_SCORES, 0, LcontrollerNew.totalwithDcLevels);
         SetHighScoresOnUpdate();
 
         if (High_Score[BalaLevelParserXML.currentLevel - 1] < JMFUtils.gm.score) {
             High_Score[BalaLevelParserXML.currentLevel - 1] = (int)JMFUtils.gm.score;
-            PlayerPrefsX.SetIntArray("HighScore", High_Score);
-            High_Score = PlayerPrefsX.GetIntArray("HighScore");
+            PlayerPrefsX.SetIntArray(StoreManager.BEST_SCORES, High_Score);
+            High_Score = PlayerPrefsX.GetIntArray(StoreManager.BEST_SCORES);
         }
         if (InitializeParseUser.mee) {
             InitializeParseUser.mee.saveUserDataToParse(thisLevel, High_Score[BalaLevelParserXML.currentLevel - 1]);

@@ -74,7 +74,7 @@ public class PushNotificator : MonoBehaviour
 			if ((checkk == "fulllives")) {
 				Debug.Log("Give Unlimited lifes");
 				// Stored as local time in the current culture's format.
-				PlayerPrefs.SetString("GivenLives",System.DateTime.Now.ToString());
+				PlayerPrefs.SetString(StoreManager.UNLIMITED_LIVES,System.DateTime.Now.ToString());
 				GameConfigs2015.mee.GotUnlimitedLives = true;
 			}
 

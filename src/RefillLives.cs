@@ -36,7 +36,7 @@ public class RefillLives : MonoBehaviour {
 		MironoLevelParserXML.mee.StartCoroutine (MironoLevelParserXML.mee.RestrictButtonClick ());
 
 		print ("btn name " + name);
-			if (name == ("VideoAdd_buy") && PlayerPrefs.GetInt ("GameLifes") < 5) {
+			if (name == ("VideoAdd_buy") && PlayerPrefs.GetInt (StoreManager.TotalLifes) < CountTimer.MaxLives) {
 			Debug.Log(" ad is ready : "+Advertisement.IsReady(null));
 
 			if(Advertisement.IsReady(null)){
@@ -65,13 +65,13 @@ public class RefillLives : MonoBehaviour {
 		} else if (name == ("VideoAdd_buy")) {
 			gameConfigs.mee.jarToast ("Already lives are full");
         
-		} else if (name == ("Buy") && PlayerPrefs.GetInt ("GameLifes") < 5) {
+		} else if (name == ("Buy") && PlayerPrefs.GetInt (StoreManager.TotalLifes) < CountTimer.MaxLives) {
 			
 
 			if (StoreManager.CHECK_COINS_AND_DEDUCT (100)) {
 				CountTimer.Instance.AddLives (5);
 				if(GameObject.Find ("coins_txt")){
-				GameObject.Find ("coins_txt").GetComponent<TextMesh> ().text = PlayerPrefs.GetInt ("GAMEKEY4COINS").ToString ();
+				GameObject.Find ("coins_txt").GetComponent<TextMesh> ().text = PlayerPrefs.GetInt (StoreManager.KEY_COINS).ToString ();
 				}
 
 				Farm_shop.PageNameis="LevelSelction";

@@ -276,7 +276,7 @@ public class onMouseDownFun : MonoBehaviour {
             LcAnim.IsFBscoreBeated = false;
             
             if (!LcontrollerNew.isChallengemode) {
-                int[] scores = PlayerPrefsX.GetIntArray("HighScore", 0, LController.totallevels);
+                int[] scores = PlayerPrefsX.GetIntArray(StoreManager.BEST_SCORES, 0, LController.totallevels);
                 SliderControlHorizontal.CurrentPlayerLevelBestScore = scores[MironoLevelParserXML.currentLevel - 1];
             }
             Application.LoadLevel("Loading");
@@ -492,7 +492,7 @@ public class onMouseDownFun : MonoBehaviour {
                 }
             }
             if ((gameObject.transform.parent.transform).name == ("Conformation_BuyLives")) {
-                if (PlayerPrefs.GetInt("GameLifes") <= 0) {
+                if (PlayerPrefs.GetInt(StoreManager.TotalLifes) <= 0) {
                     if (pagetoOpen != null) {
                         pagetoOpen.SetActive(true);
                         PunchIt(pagetoOpen);
@@ -671,7 +671,7 @@ public class onMouseDownFun : MonoBehaviour {
                         if (dc <= 0) {
                             dc = 0;
                             Farm_shop.mee.PopUpText_powerups.GetComponent<TextMesh>().text = "Cheers! Your lives are refilled";
-                            CountTimer.Instance.AddLives(5);
+                            CountTimer.Instance.AddLives(CountTimer.MaxLives);
                             PlayerPrefs.SetInt(StoreManager.Daily_challenege, 2);
                             PlayerPrefs.SetInt(StoreManager.reward_DC[PlayerPrefs.GetInt(StoreManager.Daily_challenege_taskNumber)], 0);
                             Invoke("GiveNewtask",10.0f);
@@ -714,7 +714,7 @@ public class onMouseDownFun : MonoBehaviour {
                         if (dc <= 0) {
                             dc = 0;
                             Farm_shop.mee.PopUpText_powerups.GetComponent<TextMesh>().text = "Congrats! Your Lives are refilled!";
-                            CountTimer.Instance.AddLives(5);
+                            CountTimer.Instance.AddLives(CountTimer.MaxLives);
                             PlayerPrefs.SetInt(StoreManager.Daily_challenege, 2);
                             PlayerPrefs.SetInt(StoreManager.reward_DC[PlayerPrefs.GetInt(StoreManager.Daily_challenege_taskNumber)], 0);
                             Invoke("GiveNewtask", 10.0f);

@@ -119,7 +119,7 @@ public class FacebookTests : GameTest
 		Assert.Equal(1, Farm_shop.SendLives_task);
 
 		Device("alice", "bob");
-		PlayerPrefs.SetInt("GameLifes", 3);
+		PlayerPrefs.SetInt(StoreManager.TotalLifes, 3);
 		Tap("FBConnect");
 		Settle(0.5f);
 		Assert.Equal(2, FBMainMenu.Instance.NoOfRequests);
@@ -128,7 +128,7 @@ public class FacebookTests : GameTest
 		Tap("FBMessages");
 		Assert.Equal("ACCEPT", Text("SendLivesTxt"));
 		Tap("SendLives");
-		Assert.Equal(4, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(4, PlayerPrefs.GetInt(StoreManager.TotalLifes));
 		Assert.Equal(1, FBMainMenu.Instance.NoOfRequests);
 		Assert.Equal("SEND", Text("SendLivesTxt"));
 		Tap("SendLives");

@@ -55,7 +55,7 @@ public class InGameTests : GameTest
 		Assert.True(WinningConditions.obj.DallelixCharEscaped);
 		Wait(3);
 		Assert.True(Active("LevelFail"));
-		Assert.Equal(4, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(4, PlayerPrefs.GetInt(StoreManager.TotalLifes));
 	}
 
 	[Fact]
@@ -74,7 +74,7 @@ public class InGameTests : GameTest
 		Wait(2);
 		Assert.True(Active("LevelFail"));
 		Assert.Contains("END GAME POPUP", Log);
-		Assert.Equal(4, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(4, PlayerPrefs.GetInt(StoreManager.TotalLifes));
 	}
 
 	[Fact]
@@ -90,7 +90,7 @@ public class InGameTests : GameTest
 		Assert.Equal("600", Text("levelScore"));
 		Assert.Equal('3', PlayerPrefs.GetString(StoreManager.levelstarsStr)[0]);
 		Assert.Equal(2, PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr));
-		Assert.Equal(600, PlayerPrefsX.GetIntArray("HighScore")[0]);
+		Assert.Equal(600, PlayerPrefsX.GetIntArray(StoreManager.BEST_SCORES)[0]);
 		Assert.Contains(GSConfig.Achievements[0], Prime31.PlayGameServices.Achievements);
 		Assert.Equal(50, Prime31.PlayGameServices.Scores[GSConfig.LB_1]);
 
@@ -140,7 +140,7 @@ public class InGameTests : GameTest
 		Tap("endgame");
 		Wait(2);
 		Assert.True(Active("LevelFail"));
-		Assert.Equal(4, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(4, PlayerPrefs.GetInt(StoreManager.TotalLifes));
 
 		Tap("Retry_btn");
 		for (int i = 0; i < 100 && Application.loadedLevelName == "InGame"; i++) Runtime.Step(Program.Step);
@@ -209,6 +209,6 @@ public class InGameTests : GameTest
 		Tap("quit_yes");
 		Wait(2);
 		Assert.True(Active("LevelFail"));
-		Assert.Equal(4, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(4, PlayerPrefs.GetInt(StoreManager.TotalLifes));
 	}
 }

@@ -86,7 +86,7 @@ public class MapTests : GameTest
 		Tap("TR_Close");
 		Assert.False(Active("target_board"));
 
-		PlayerPrefs.SetInt("GameLifes", 0);
+		PlayerPrefs.SetInt(StoreManager.TotalLifes, 0);
 		StoreManager.NoOfLives = 0;
 		Do("click Level1"); Wait(0.5f);
 		Assert.False(Active("target_board"));
@@ -174,36 +174,36 @@ public class MapTests : GameTest
 	public void LivesAreBoughtWithCoinsWonByVideoAndRefillOverTime()
 	{
 		OpenMap();
-		PlayerPrefs.SetInt("GameLifes", 2);
+		PlayerPrefs.SetInt(StoreManager.TotalLifes, 2);
 		PlayerPrefs.SetInt(StoreManager.KEY_COINS, 150);
 		Do("click lives_btn"); Wait(1.5f);
 		Assert.True(Active("Conformation_BuyLives"));
 		Assert.Matches(@"^\d\d:\d\d$", Text("Timer"));
 		Do("click VideoAdd_buy"); Wait(1.1f);
-		Assert.Equal(3, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(3, PlayerPrefs.GetInt(StoreManager.TotalLifes));
 		Assert.Equal("VideoAdd_buy takes no taps", Do("click VideoAdd_buy"));
 		Assert.Equal(0.2f, Find("VideoAd").GetComponent<Renderer>().material.color.a, 2);
 		Wait(10);
 		Assert.True(Find("VideoAdd_buy").GetComponent<BoxCollider>().enabled);
 
 		Tap("Buy");
-		Assert.Equal(5, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(5, PlayerPrefs.GetInt(StoreManager.TotalLifes));
 		Assert.Equal(50, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
 		Assert.Equal("Full", Text("Timer"));
 		Tap("VideoAdd_buy");
 		Assert.Contains("[toast] Already lives are full", Log);
-		PlayerPrefs.SetInt("GameLifes", 4);
+		PlayerPrefs.SetInt(StoreManager.TotalLifes, 4);
 		Tap("Buy");
 		Assert.True(Active("BuyCoins"));
 
-		PlayerPrefs.SetInt("GameLifes", 2);
+		PlayerPrefs.SetInt(StoreManager.TotalLifes, 2);
 		PlayerPrefs.SetString(CountTimer.RefillKey, System.DateTime.Now.AddMinutes(-61).ToString("o"));
 		Wait(0.1f);
-		Assert.Equal(4, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(4, PlayerPrefs.GetInt(StoreManager.TotalLifes));
 
 		PopUpNavigator.GiveUnlimitedLives();
 		CountTimer.Instance.DecreaseLive();
-		Assert.Equal(5, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(5, PlayerPrefs.GetInt(StoreManager.TotalLifes));
 	}
 
 	[Fact]
@@ -224,7 +224,7 @@ public class MapTests : GameTest
 		Wait(32);
 		Assert.Equal("5", Text("luckynum"));
 		Assert.Equal("CHEERS!! YOU WON 3x LIVES", Text("PopUpText_powerups"));
-		Assert.Equal(8, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(8, PlayerPrefs.GetInt(StoreManager.TotalLifes));
 		Assert.Equal("L: 8", Text("lifes_txt"));
 		Assert.Equal("1000 coins to spin", Text("spinbetmoney"));
 		Tap("farmShop_Ok_btn");

@@ -116,14 +116,14 @@ public class StartTests : GameTest
 		StartGame();
 		CountTimer.Instance.DecreaseLive();
 		CountTimer.Instance.DecreaseLive();
-		Assert.Equal(3, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(3, PlayerPrefs.GetInt(StoreManager.TotalLifes));
 		Assert.Contains(PushNotificationsAndroid.Scheduled.Values, t => t.StartsWith("Lives full"));
 
 		Do("push {not json");
 		Do("push {\"userdata\":{\"custom\":\"other\"}}");
 		Wait(0.1f);
-		Assert.False(PlayerPrefs.HasKey("GivenLives"));
-		Assert.Equal(3, PlayerPrefs.GetInt("GameLifes"));
+		Assert.False(PlayerPrefs.HasKey(StoreManager.UNLIMITED_LIVES));
+		Assert.Equal(3, PlayerPrefs.GetInt(StoreManager.TotalLifes));
 
 		Do("push {\"userdata\":{\"custom\":\"fulllives\"}}");
 		Wait(0.1f);
@@ -131,7 +131,7 @@ public class StartTests : GameTest
 		Do("key Escape");
 		Assert.False(Active("UnlimitedLivesPopup"));
 		Assert.True(CountTimer.Unlimited);
-		Assert.Equal(5, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(5, PlayerPrefs.GetInt(StoreManager.TotalLifes));
 		CountTimer.Instance.DecreaseLive();
 		Assert.Equal(5, StoreManager.NoOfLives);
 	}
