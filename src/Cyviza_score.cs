@@ -14,10 +14,10 @@ public class Cyviza_score : MonoBehaviour {
 	void Update () {
 	
 	}
-	public void RotateObj(string aa)
+	public void RotateObj(string objectName)
 	{
-		print (" dallelix  "+aa);
-		refGamObj = GameObject.Find(aa);
+		print (" dallelix  "+objectName);
+		refGamObj = GameObject.Find(objectName);
 		LeanTween.rotate(refGamObj ,new Vector3(0,refGamObj.transform.eulerAngles.y+180,0),1);
 	}
 }

@@ -187,7 +187,7 @@ public class LoadThisLevel : MonoBehaviour {
 		// Each character is one level's star count at index level-1, so level 4 reads index 3. '1'
 		// to '3' show that many stars and any other character hides all three. Levels below
 		// totallevels need the string to be at least that long.
-		char[] lvlcheckstrIS =  PlayerPrefs.GetString (StoreManager.levelstarsStr).ToCharArray();
+		char[] stars =  PlayerPrefs.GetString (StoreManager.levelstarsStr).ToCharArray();
 		int ChildTotal=transform.childCount;
 		for (int i = 0; i < ChildTotal; i++) {		
 			// At or above totallevels all stars are hidden. The loop also stops at the first child
@@ -210,7 +210,7 @@ public class LoadThisLevel : MonoBehaviour {
 				break;
 			}
 	
-            else if (lvlcheckstrIS [int.Parse (GetComponentInChildren<TextMesh> ().text) - 1] == '1') {
+            else if (stars [int.Parse (GetComponentInChildren<TextMesh> ().text) - 1] == '1') {
 				if (transform.GetChild(i).name == "Star1") {
 					transform.GetChild (i).gameObject.SetActive (true);
 				} 
@@ -221,7 +221,7 @@ public class LoadThisLevel : MonoBehaviour {
 					transform.GetChild (i).gameObject.SetActive (false);
 				}
 			}
-            else if (lvlcheckstrIS[int.Parse(GetComponentInChildren<TextMesh> ().text) - 1] == '2')
+            else if (stars[int.Parse(GetComponentInChildren<TextMesh> ().text) - 1] == '2')
             {
 				if(transform.GetChild(i).name=="Star1")
                 {
@@ -236,7 +236,7 @@ public class LoadThisLevel : MonoBehaviour {
 					transform.GetChild (i).gameObject.SetActive (false);
                 }
             }
-            else if(lvlcheckstrIS[int.Parse(GetComponentInChildren<TextMesh>().text) - 1] == '3')
+            else if(stars[int.Parse(GetComponentInChildren<TextMesh>().text) - 1] == '3')
             {
 				if (transform.GetChild(i).name == "Star1")
 				{

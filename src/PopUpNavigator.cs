@@ -229,7 +229,7 @@ public class PopUpNavigator : MonoBehaviour {
     }
 
     public void SetHighScoresOnUpdate () {
-        // Uears TOTAL levels increased
+        // When the total levels increased
         if (LController.totallevels >= High_Score.Length) {
             int[] temp_HighScoreArray = new int[LController.totallevels];
             for (int i = 0; i < LController.totallevels; i++) {

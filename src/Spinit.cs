@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class Spinit : MonoBehaviour
 {
-    private float speed;       //speed of the spinirrue;
+    private float speed;       //speed of the spin wheel
 
     public GameObject spinpopup;
     private int spinAngle;

@@ -84,9 +84,7 @@ public class farm_levelSelection : MonoBehaviour {
 		
 		
 				Farm_shop.PageNameis = "help_LevelSelction";
-				int xx = PlayerPrefs.GetInt(StoreManager.NewUSer_count);
-
-				if(xx == 0)
+				if(PlayerPrefs.GetInt(StoreManager.NewUSer_count) == 0)
 				{
 					iTween.MoveTo(Farm_shop.mee.DailyChallenge_btn,iTween.Hash("x",-8,"time",.2f));
 					iTween.MoveTo(Farm_shop.mee.Inventory_btn,iTween.Hash("x",8,"time",.2f));

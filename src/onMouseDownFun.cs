@@ -621,9 +621,9 @@ public class onMouseDownFun : MonoBehaviour {
                 Debug.Log(name.Substring(8));
                 IndexNumber = int.Parse(name.Substring(8)) - 1;
                 if (Farm_shop.mee.StatusTexts[IndexNumber].GetComponent<TextMesh>().text == " Claim") {
-                    float ffgems = float.Parse(PlayerPrefs.GetString(StoreManager.FarmTargets[IndexNumber]));
-                    float f_0 = int.Parse(Farm_shop.Targettoreach);
-                    Debug.Log(" Gems while claiming  " + ffgems + " / " + f_0 + " = " + ffgems / f_0);
+                    float items = float.Parse(PlayerPrefs.GetString(StoreManager.FarmTargets[IndexNumber]));
+                    float itemsPerGem = int.Parse(Farm_shop.Targettoreach);
+                    Debug.Log(" Gems while claiming  " + items + " / " + itemsPerGem + " = " + items / itemsPerGem);
                     if ((float.Parse(PlayerPrefs.GetString(StoreManager.FarmTargets[IndexNumber])) / int.Parse(Farm_shop.Targettoreach)) <= 1)
                         Farm_shop.mee.PopUpText.GetComponent<TextMesh>().text = "Yay! You earned 1 Gem";
                     else
@@ -876,11 +876,11 @@ public class onMouseDownFun : MonoBehaviour {
         Application.Quit();
     }
 	
-	public void PunchIt(GameObject aa,bool lesspunch = false) {
+	public void PunchIt(GameObject target,bool lesspunch = false) {
         if (lesspunch) {
-            iTween.PunchScale(aa.gameObject, new Vector3(0.1f, 0.1f, 1), 0.6f);
+            iTween.PunchScale(target.gameObject, new Vector3(0.1f, 0.1f, 1), 0.6f);
         }else {
-            iTween.PunchScale(aa.gameObject, new Vector3(0.3f, 0.4f, 1), 0.6f);
+            iTween.PunchScale(target.gameObject, new Vector3(0.3f, 0.4f, 1), 0.6f);
         }
 	}
 	
