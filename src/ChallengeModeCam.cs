@@ -50,7 +50,7 @@ public class ChallengeModeCam : MonoBehaviour {
 		int id= 0;
 		
 		// Piece 0 is placed in the scene beforehand and its levels count first.
-		int totalLevels = (pieces[id].GetComponentsInChildren<LoadThisLevel>()).Length;
+		int totalLevels = pieces[id].GetComponentsInChildren<LoadThisLevel>().Length;
 		
 		Debug.Log(DailyChallengeTotlevels + " t levels " + totalLevels);
 		int loopVal = 0;
@@ -67,7 +67,7 @@ public class ChallengeModeCam : MonoBehaviour {
 			PathStartVal += PathDistance;
 			
 			id++;
-			totalLevels += (pieces[id].GetComponentsInChildren<LoadThisLevel>()).Length;
+			totalLevels += pieces[id].GetComponentsInChildren<LoadThisLevel>().Length;
 		}
 		
 		
